@@ -1,0 +1,64 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Walks to the restore temple and forges the titan sword for two seconds, reporting start and end
+/// to the AI.
+/// </summary>
+public class ActionUpgradeTitanSword : IAction
+{
+	private Character mCharacter;
+	public bool CheckConditions(Character character, CharacterItems items, CharacterResources resources)
+	{
+		return true;
+	}
+	public void OnStart(GameObject target, Character character, CharacterItems items, CharacterResources resources, CharacterAudio audio, AIInterface caller)
+	{
+		mCharacter = character;
+		mCharacter.StartCoroutine(execute(BuildingsManager.GetInstance().GetBuilding(Building.RestoreTemple).transform, items, resources, audio, caller));
+	}
+	public void OnExit()
+	{
+		mCharacter.StopAllCoroutines();
+		mCharacter.Show();
+	}
+	IEnumerator execute(Transform templeTransform, CharacterItems items, CharacterResources resources, CharacterAudio audio, AIInterface caller)
+	{
+		Vector3 buildingPosition = new Vector3(templeTransform.position.x, mCharacter.transform.position.y, mCharacter.transform.position.z);
+
+		mCharacter.FlipToLookAtPoint(buildingPosition.x);
+		if (Vector3.Distance(buildingPosition, mCharacter.transform.position) > 0.5f)
+		{
+			audio.StartWalkSound();
+			mCharacter.SetAnimation("Walk");
+		}
+		// Arrival uses 0.1 while the walk setup uses 0.5, so short moves happen without the walk
+		// animation.
+		while (Vector3.Distance(buildingPosition, mCharacter.transform.position) > 0.1f)
+		{
+			mCharacter.WalkTowards(buildingPosition);
+			yield return null;
+		}
+		audio.StopWalkSound();
+		// Uses the same build animation and timing as the armor upgrade; only the reported state
+		// differs.
+		mCharacter.SetAnimation("Build");
+
+		caller.ProcessStarted(CharacterState.ImproveTitanSword, 2f);
+		yield return new WaitForSeconds(2f);
+		// ProcessEnded is skipped when OnExit interrupts, so the AI sees no finished sword upgrade
+		// then.
+		caller.ProcessEnded(CharacterState.ImproveTitanSword);
+		if (caller != null)
+			caller.OnStateExit();
+	}
+	public void OnTriggerEnter(Collider other)
+	{
+
+	}
+	public void OnDayPhaseChange(DayPhase newPhase)
+	{
+
+	}
+}

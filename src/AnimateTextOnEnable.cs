@@ -1,0 +1,32 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AnimateTextOnEnable : MonoBehaviour
+{
+    public Text output;
+
+	/// <summary>
+	/// Uses the text already in the component as the target, then types it out.
+	/// </summary>
+	void OnEnable()
+	{
+		// Re-enabling mid-animation captures the partial text, so the full text would be lost.
+		StartCoroutine(typewriterEffect(output.text));
+	}
+
+    IEnumerator typewriterEffect(string toShow)
+    {
+        string tempText = string.Empty;
+        output.text = tempText;
+
+        foreach(var s in toShow)
+        {
+            tempText += s;
+            output.text = tempText;
+            // 0.08 s per character. For example, 50 characters take 4 s.
+            yield return new WaitForSeconds(0.08f);
+        }
+    }
+}

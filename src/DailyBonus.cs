@@ -1,0 +1,422 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+using System.Collections;
+using System;
+
+/// <summary>
+/// Seven-day login reward panel. Slot i in AwardPre is day i+1 and must have children named Got,
+/// NumberText, Image and HighLights; Tip must contain Tip/TipText, BtnConfirm, BtnYes and BtnNo.
+/// </summary>
+public class DailyBonus : MonoBehaviour {
+    public GameObject[] AwardPre;
+    public GameObject Tip;
+
+    /// <summary>
+    /// Set only by the "give up the ad?" prompt (OpenTip type 3), so the first decline asks again
+    /// and the second one grants the single reward.
+    /// </summary>
+    private bool isGet;
+    private string tip = string.Empty;
+    /// <summary>
+    /// Index of the day whose reward is being claimed; -1 until a slot is tapped, and every grant
+    /// path indexes AwardPre with it.
+    /// </summary>
+    private int current_number = -1;
+    private string todayDate = string.Empty;
+
+    void Start () {
+    }
+
+    void OnEnable() {
+        Debug.Log("sam test");
+        // The "isDaily" flag gates the Escape handler in Update; onReturn clears it before hiding
+        // the panel.
+        PlayerPrefs.SetString("isDaily", "true");
+        updateDailyBonus();
+    }
+
+    //点击手机返回键
+    void Update() {
+        if (Input.GetKeyDown(KeyCode.Escape) && PlayerPrefs.GetString("isDaily") == "true") {
+            onReturn();
+        }
+    }
+
+    #region LoginDay
+    /// <summary>
+    /// Dates are stored as "yyyyMMdd" strings, so "a new day" means only that the string differs,
+    /// not that the date is later.
+    /// </summary>
+    public string GetAgoDate() {
+        if (PlayerPrefs.HasKey("AgoDate")) {
+            return PlayerPrefs.GetString("AgoDate");
+        } else {
+            // With no stored date, DateTime.MinValue formats as "00010101", which never matches a
+            // real today, so the first run always counts as a login day.
+            DateTime ago = DateTime.MinValue;
+            return ago.ToString("yyyyMMdd");
+        }
+    }
+
+    /// <summary>
+    /// The argument is ignored; the field todayDate is written, so GetTime must set it first.
+    /// </summary>
+    public void SetAgoDate(string data) {
+        PlayerPrefs.SetString("AgoDate", todayDate);
+    }
+
+    /// <summary>
+    /// Number of days counted so far, 0 to 7; it stops at 7 and is never reset here.
+    /// </summary>
+    public int GetLoginDay() {
+        if (PlayerPrefs.HasKey("LoginDay")) {
+            return PlayerPrefs.GetInt("LoginDay");
+        } else {
+            return 0;
+        }
+    }
+
+    public void SetLoginDay(int date) {
+        PlayerPrefs.SetInt("LoginDay", date);
+    }
+    #endregion
+
+    #region Got
+    /// <summary>
+    /// Returns 1 once the day with this index has been claimed, otherwise 0. The key is "isDayGot"
+    /// plus the zero-based slot index.
+    /// </summary>
+    public int GetIsGot(int date) {
+        if (PlayerPrefs.HasKey("isDayGot" + date)) {
+            return PlayerPrefs.GetInt("isDayGot" + date);
+        } else {
+            return 0;
+        }
+    }
+
+    public void SetIsGot(int date) {
+        PlayerPrefs.SetInt("isDayGot" + date, 1);
+    }
+    #endregion
+
+    void updateDailyBonus()
+    {
+        StartCoroutine(GetTime());
+    }
+
+    /// <summary>
+    /// The date comes from the time service when it returns text and from the device clock
+    /// otherwise; then the login count is advanced and the slots are redrawn.
+    /// </summary>
+    IEnumerator GetTime() {
+        WWW www = new WWW("http://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1");
+        yield return www;
+
+        // An empty or whitespace reply, e.g. on a network error, falls back to the device's local
+        // date.
+        if (www.text == string.Empty || www.text.Trim() == string.Empty)
+        {
+            todayDate = DateTime.Now.ToString("yyyyMMdd");
+        }
+        else
+        {
+            string str = www.text.Substring(2);
+            
+            DateTime date = DateTime.MinValue;
+            date = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)).AddMilliseconds(Convert.ToDouble(str));
+            str = date.ToString();
+            todayDate = date.ToString("yyyyMMdd");
+        }
+
+        // At most one day is counted per distinct date, and none after day 7. For example,
+        // LoginDay 3 with a new date gives 4, while the same date again leaves it at 3.
+        if (GetLoginDay() < 7 && todayDate != GetAgoDate()) {
+            SetLoginDay(GetLoginDay() + 1);
+            SetAgoDate(todayDate);
+        }
+
+        // Only unlocked days are redrawn: claimed days show the Got mark, and unclaimed ones are
+        // highlighted. Later days keep their prefab state.
+        for (int i = 0; i < GetLoginDay(); i++) {
+            if (GetIsGot(i) == 1) {
+                //已领取
+                AwardPre[i].transform.Find("Got").GetComponent<Image>().enabled = true;
+                AwardPre[i].transform.Find("NumberText").GetComponent<Text>().enabled = false;
+                AwardPre[i].transform.Find("Image").GetComponent<Image>().enabled = false;
+                AwardPre[i].transform.Find("HighLights").GetComponent<Image>().enabled = false;
+            } else {
+                //更新已领取天数高亮
+                AwardPre[i].transform.Find("HighLights").GetComponent<Image>().enabled = true;
+                AwardPre[i].transform.Find("Got").GetComponent<Image>().enabled = false;
+            }
+        }
+        Tip.SetActive(false);
+    }
+
+    /// <summary>
+    /// Called from a day's button with its zero-based index; it only records the index and asks
+    /// whether to watch an ad.
+    /// </summary>
+    public void onGetAward(int index) {
+        current_number = index;
+        OpenTip(1, true, string.Empty);
+    }
+
+    public void onReturn() {
+        PlayerPrefs.SetString("isDaily", "false");
+        gameObject.SetActive(false);
+    }
+
+    public void onWatchTheAds() {
+        print("去观看广告");
+        OpenTip(1, false, string.Empty);
+        // Asks the Android activity to play a video, so this works only on an Android player. The
+        // reward comes later through Dailycallback.
+        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        jo.Call("PlayVideo");
+    }
+    /// <summary>
+    ///  放弃观看
+    /// </summary>
+    public void  onNoWatchTheAds()
+    {
+        print("放弃观看广告");
+        OpenTip(1, false, string.Empty);
+        if (isGet)
+        {
+            // Single rewards, indexed by day. Each amount is half of the matching Dailycallback
+            // amount, e.g. day 7 gives 300 here and 600 there.
+            switch (current_number)
+            {
+                case 0:
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 50;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 50;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[1] += 2;
+                    tip = "恭喜领取成功";
+                    break;
+                case 1:
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 50;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 50;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 50;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[6]++;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[9]++;
+                    tip = "恭喜领取成功";
+                    break;
+                case 2:
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 100;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 100;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 100;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 100;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[7]++;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[11]++;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[12]++;
+                    tip = "恭喜领取成功";
+                    break;
+                case 3:
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 150;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 150;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 150;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[3] += 150;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 150;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[5] += 2;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[10] += 2;
+                    tip = "恭喜领取成功";
+                    break;
+                case 4:
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 200;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 200;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 200;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[3] += 200;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[8] += 200;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 200;
+                    tip = "恭喜领取成功";
+                    break;
+                case 5:
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 250;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 250;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 250;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[3] += 250;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[8] += 250;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 250;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[13]++;
+                    tip = "恭喜领取成功";
+                    break;
+                case 6:
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 300;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 300;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 300;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[3] += 300;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[8] += 300;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 300;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[4] += 2;
+                    tip = "恭喜领取成功";
+                    break;
+            }
+            // Marks the day as claimed and switches the slot to its Got look, matching the redraw
+            // in GetTime.
+            SetIsGot(current_number);
+            AwardPre[current_number].transform.Find("NumberText").GetComponent<Text>().enabled = false;
+            AwardPre[current_number].transform.Find("Image").GetComponent<Image>().enabled = false;
+            AwardPre[current_number].transform.Find("HighLights").GetComponent<Image>().enabled = false;
+            AwardPre[current_number].transform.Find("Got").GetComponent<Image>().enabled = true;
+            OpenTip(2, true, tip);
+            // Cleared so that the next decline starts again with the confirmation prompt.
+            isGet = false;
+        }
+        else
+        {
+            // The delay lets the panel, just hidden by OpenTip(1, false), reopen as the type 3
+            // prompt instead of the same click flow.
+            Invoke("delay", 0.1f);
+        }
+    }
+
+    void delay()
+    {
+        OpenTip(3, true, string.Empty);
+    }
+
+    /// <summary>
+    ///  领取双倍奖励
+    /// </summary>
+    public void Dailycallback()
+    {
+        print("领取双倍奖励");
+        OpenTip(1, false, string.Empty);
+        switch (current_number)
+        {
+            case 0:
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 100;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 100;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[1] += 4;
+                tip = "恭喜领取成功";
+                break;
+            case 1:
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 100;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 100;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 100;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[6] += 2;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[9] += 2;
+                tip = "恭喜领取成功";
+                break;
+            case 2:
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 200;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 200;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 200;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 200;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[7] += 2;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[11] += 2;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[12] += 2;
+                tip = "恭喜领取成功";
+                break;
+            case 3:
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 300;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 300;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 300;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[3] += 300;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 300;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[5] += 4;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[10] += 4;
+                tip = "恭喜领取成功";
+                break;
+            case 4:
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 400;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 400;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 400;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[3] += 400;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[8] += 400;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 400;
+                tip = "恭喜领取成功";
+                break;
+            case 5:
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 500;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 500;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 500;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[3] += 500;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[8] += 500;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 500;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[13] += 2;
+                tip = "恭喜领取成功";
+                break;
+            case 6:
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 600;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 600;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 600;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[3] += 600;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[8] += 600;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 600;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[4] += 4;
+                tip = "恭喜领取成功";
+                break;
+        }
+        SetIsGot(current_number);
+        AwardPre[current_number].transform.Find("NumberText").GetComponent<Text>().enabled = false;
+        AwardPre[current_number].transform.Find("Image").GetComponent<Image>().enabled = false;
+        AwardPre[current_number].transform.Find("HighLights").GetComponent<Image>().enabled = false;
+        AwardPre[current_number].transform.Find("Got").GetComponent<Image>().enabled = true;
+        OpenTip(2, true, tip);
+    }
+
+    /// <summary>
+    /// Type 1 asks about the ad, type 2 shows text with a confirm button, and type 3 confirms
+    /// giving up. When isOpen is false the type is ignored and the panel is hidden.
+    /// </summary>
+    void OpenTip(int type, bool isOpen, string text)
+    {
+        if (isOpen)
+        {
+            switch (type)
+            {
+                case 1:
+                    Tip.transform.Find("Tip").Find("TipText").GetComponent<Text>().text = "　　观看广告即可获得双倍奖励，是否观看广告视频？";
+                    Tip.transform.Find("Tip").Find("BtnConfirm").gameObject.SetActive(false);
+                    Tip.transform.Find("Tip").Find("BtnYes").gameObject.SetActive(true);
+                    Tip.transform.Find("Tip").Find("BtnNo").gameObject.SetActive(true);
+                    // Listeners are removed first because the same buttons are rebound by types 1
+                    // and 3; without this one click would run several handlers.
+                    Tip.transform.Find("Tip").Find("BtnYes").GetComponent<Button>().onClick.RemoveAllListeners();
+                    Tip.transform.Find("Tip").Find("BtnYes").GetComponent<Button>().onClick.AddListener(() =>
+                    {
+                        onWatchTheAds();
+                    });
+                    Tip.transform.Find("Tip").Find("BtnNo").GetComponent<Button>().onClick.RemoveAllListeners();
+                    Tip.transform.Find("Tip").Find("BtnNo").GetComponent<Button>().onClick.AddListener(() =>
+                    {
+                        onNoWatchTheAds();
+                    });
+                    break;
+                case 2:
+                    Tip.transform.Find("Tip").Find("TipText").GetComponent<Text>().text = "　　　" + text;
+                    Tip.transform.Find("Tip").Find("BtnConfirm").gameObject.SetActive(true);
+                    Tip.transform.Find("Tip").Find("BtnYes").gameObject.SetActive(false);
+                    Tip.transform.Find("Tip").Find("BtnNo").gameObject.SetActive(false);
+                    break;
+                case 3:
+                    Tip.transform.Find("Tip").Find("TipText").GetComponent<Text>().text = "　　是否确定放弃观看广告获得双倍奖励?";
+                    Tip.transform.Find("Tip").Find("BtnConfirm").gameObject.SetActive(false);
+                    Tip.transform.Find("Tip").Find("BtnYes").gameObject.SetActive(true);
+                    Tip.transform.Find("Tip").Find("BtnYes").GetComponent<Button>().onClick.RemoveAllListeners();
+                    Tip.transform.Find("Tip").Find("BtnYes").GetComponent<Button>().onClick.AddListener(() =>
+                    {
+                        onNoWatchTheAds();
+                    });
+                    Tip.transform.Find("Tip").Find("BtnNo").gameObject.SetActive(true);
+                    Tip.transform.Find("Tip").Find("BtnNo").GetComponent<Button>().onClick.RemoveAllListeners();
+                    Tip.transform.Find("Tip").Find("BtnNo").GetComponent<Button>().onClick.AddListener(() =>
+                    {
+                        onWatchTheAds();
+                    });
+                    // Arms the next onNoWatchTheAds call to grant the single reward.
+                    isGet = true;
+                    break;
+            }
+            Tip.SetActive(true);
+        }
+        else
+        {
+            Tip.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Spins the wheel in proportion to how far the object moved along x since the last frame.
+/// </summary>
+public class Wheel : MonoBehaviour {
+
+    float lastX;
+    void OnEnable()
+    {
+        lastX = transform.position.x;
+    }
+
+    // Update is called once per frame
+    void Update ()
+    {
+        float deltaX = transform.position.x - lastX;
+        // Abs means moving left or right spins the same way. Example: 0.01 units in a 1/60 s frame
+        // gives 0.01 × 0.0167 × 20000 ≈ 3.3 degrees.
+        transform.Rotate(0, 0, Mathf.Abs(deltaX) * Time.deltaTime * 20000);
+        lastX = transform.position.x;
+	}
+}
