@@ -28,6 +28,7 @@ public class AI : MonoBehaviour, AIInterface
 
 	private bool mIsSleepTime;
 	public bool mIsScared;
+    private bool mIsInSettlement;
     private ICharacterManager myManager;
     public CharacterState currentState;
 
@@ -245,6 +246,20 @@ public class AI : MonoBehaviour, AIInterface
         // Runs the current action's OnExit so its coroutines on the Character are stopped along
         // with this object.
         actions[(int)currentState].OnExit();
+    }
+
+    /// <summary>
+    /// The settlement spans the unlocked areas. Crossing its edge is told to WorkerManager, which
+    /// hands over a returning scout's news and drops a thief who got away.
+    /// </summary>
+    void Update()
+    {
+        bool isInSettlement = GameAreas.GetInstance() != null && transform.position.x >= GameAreas.GetInstance().GetAreaLeftExtent() && transform.position.x <= GameAreas.GetInstance().GetAreaRightExtent();
+        if (isInSettlement && !mIsInSettlement)
+            WorkerManager.GetInstance().OnWorkerEnterSettlement(this);
+        else if (!isInSettlement && mIsInSettlement)
+            WorkerManager.GetInstance().OnWorkerExitSettlement(this);
+        mIsInSettlement = isInSettlement;
     }
 
     public void OnDayPhaseChange(DayPhase newPhase)

@@ -343,8 +343,6 @@ public class DungeonHud : MonoBehaviour {
     public void ShowGameOver()
     {
         Debug.Log("show game over.");
-        // Pausing time stops gameplay; the loot coroutine below therefore needs unscaled waits to
-        // advance.
         Time.timeScale = 0;
         hud.SetActive(false);
         pause.SetActive(false);
@@ -409,6 +407,7 @@ public class DungeonHud : MonoBehaviour {
     public void OnQuit()
     {
         buttonClick.PlaySound();
+        Time.timeScale = 1;
         SceneManager.LoadScene("MainMenu", LoadSceneMode.Single);
     }
 
@@ -438,14 +437,13 @@ public class DungeonHud : MonoBehaviour {
 			foreach (KeyValuePair<Resource, int> kvp in rqDictonary)
 			{
 				list[counter].Show(LocalizationController.GetInstance().GetLocalizedResourceName(kvp.Key), kvp.Value.ToString());
-				// WaitForSeconds uses scaled time, and ShowDungeonOver set the time scale to 0.
-				yield return new WaitForSeconds(0.5f);
+				yield return new WaitForSecondsRealtime(0.5f);
 				counter++;
 			}
 			foreach (KeyValuePair<Item, int> kvp in iqDictonary)
 			{
 				list[counter].Show(LocalizationController.GetInstance().GetLocalizedItemName(kvp.Key), kvp.Value.ToString());
-				yield return new WaitForSeconds(0.5f);
+				yield return new WaitForSecondsRealtime(0.5f);
 				counter++;
 			}
 		}

@@ -17,6 +17,7 @@ public class EnemyAI : MonoBehaviour, AIInterface {
 
 	public bool CanUseAreaAttack;		//can monster use area attack
 	private bool hasUsedAreaAttack;		//has monster already used area attack
+	private bool mIsInSettlement;		//is monster within the settlement (the unlocked areas)
 
 	public EnemyType myType; 			//monster type (wolf/chupacabra/etc)
 	public GameObject eye;				//glowing eye effect
@@ -387,6 +388,17 @@ public class EnemyAI : MonoBehaviour, AIInterface {
 		//character exited trigger, remove it from monster targets list
 		if(mTargets.Contains(other.gameObject))
 			mTargets.Remove(other.gameObject);
+	}
+
+	//crossing the edge of the settlement (the span of the unlocked areas) is told to the manager
+	void Update()
+	{
+		bool isInSettlement = GameAreas.GetInstance() != null && transform.position.x >= GameAreas.GetInstance().GetAreaLeftExtent() && transform.position.x <= GameAreas.GetInstance().GetAreaRightExtent();
+		if (isInSettlement && !mIsInSettlement)
+			EnemyManager.GetInstance().OnEnemyEnteredSettlement(gameObject);
+		else if (!isInSettlement && mIsInSettlement)
+			EnemyManager.GetInstance().OnEnemyExitSettlement(gameObject);
+		mIsInSettlement = isInSettlement;
 	}
 
 	//check if monster can attack

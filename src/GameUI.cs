@@ -104,6 +104,7 @@ public class GameUI : MonoBehaviour {
 
 	public void OnQuitYes() {
 		FMODUnity.RuntimeManager.PlayOneShot(menuButtonClick, transform.position);
+		Time.timeScale = 1;
 		SceneManager.LoadScene ("MainMenu");
 	}
 	public void OnQuitNo() {

@@ -34,12 +34,12 @@ public class InputStack : MonoBehaviour {
 		// prevent accidental double tap
 		ignoreInput = true;
 		// A menu opened by a button release would otherwise catch that same release; input is
-		// blocked for 0.5 s after each Add.
+		// blocked for 0.5 s of real time after each Add, as menus are often added with time stopped.
 		StartCoroutine(delay());
 	}
 
 	IEnumerator delay() {
-		yield return new WaitForSeconds(0.5f);
+		yield return new WaitForSecondsRealtime(0.5f);
 		ignoreInput = false;
 	}
 

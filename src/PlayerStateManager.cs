@@ -80,7 +80,7 @@ public class PlayerStateManager : MonoBehaviour, AIInterface
         actions[(int)CharacterState.SkinBeast] = new ActionSkinBeast();
         actions[(int)CharacterState.WorkInSmelter] = new ActionWorkInSmelter();
         actions[(int)CharacterState.ClearPath] = new ActionClearPath();
-        actions[(int)CharacterState.WorkInSmelter] = new ActionGotoExplore();
+        actions[(int)CharacterState.Explore] = new ActionGotoExplore();
         actions[(int)CharacterState.CollectTreasure] = new ActionCollectTreasure();
         actions[(int)CharacterState.SearchPile] = new ActionSearchPile();
         actions[(int)CharacterState.AreaAttack] = new ActionAreaAttack();

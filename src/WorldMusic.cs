@@ -42,6 +42,16 @@ public class WorldMusic : MonoBehaviour
         return mInstance;
     }
 
+    void OnEnable()
+    {
+        DayNightController.OnDayPhaseChange += OnDayPhaseChange;
+    }
+
+    void OnDisable()
+    {
+        DayNightController.OnDayPhaseChange -= OnDayPhaseChange;
+    }
+
     void Update()
     {     
         // The parameter is pushed every frame so tweens and direct writes both take effect.

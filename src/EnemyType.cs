@@ -1,0 +1,10 @@
+/// <summary>
+/// The kinds of monster that EnemyManager sends at night.
+/// </summary>
+public enum EnemyType
+{
+    Wolf,
+    Chupacabra,
+    Tribe,
+    Spider
+}
