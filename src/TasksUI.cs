@@ -181,14 +181,12 @@ public class TasksUI : MonoBehaviour, ITabs
     }
 
     /// <summary>
-    /// The run takes a day: the villagers and the slot are stored with the next day, which
-    /// DungeonHud.Restart takes off again when it reloads this save. One temple story leads to one
-    /// run.
+    /// The villagers and the slot are stored, so the dungeon loads the party from the save. One
+    /// temple story leads to one run.
     /// </summary>
     private void EnterDungeon()
     {
         MakeTaskUnavailable(Tasks.EnterDungeon);
-        SaveLoadUtility.GetInstance().GetCurrentSaveSlot().gameDays += 1;
         SaveLoadUtility.GetInstance().UpdateWorkerData();
         SaveLoadUtility.GetInstance().SaveCurrentSlot();
         SceneManager.LoadScene("dungeon");
