@@ -113,15 +113,14 @@ public class CharacterItems : MonoBehaviour
     }
 
     /// <summary>
-    /// The effectiveness of every held item of the Armor type (as its own or second type), so
-    /// armor and shields both count.
+    /// The effectiveness of every held armor and shield.
     /// </summary>
     public int GetDamageBlock()
     {
         int block = 0;
         for (int i = 0; i < hasSlotItems.Length; i++)
         {
-            if (hasSlotItems[i] && ItemsManager.GetInstance().IsOfType(slotItems[i], ItemType.Armor))
+            if (hasSlotItems[i] && (ItemsManager.GetInstance().IsOfType(slotItems[i], ItemType.Armor) || ItemsManager.GetInstance().IsOfType(slotItems[i], ItemType.Shield)))
                 block += ItemsManager.GetInstance().GetEffectiveness(slotItems[i]);
         }
         return block;

@@ -46,7 +46,6 @@ public class DayNightController : MonoBehaviour
             {
                 OnDayPhaseChange(mCurrentPhase);
             }
-            return;
         }
 
         currentCycleTime += Time.deltaTime;
