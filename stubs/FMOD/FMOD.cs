@@ -9,7 +9,8 @@ namespace FMOD
 {
     public enum RESULT
     {
-        OK
+        OK,
+        ERR_INVALID_HANDLE
     }
 }
 
@@ -20,67 +21,78 @@ namespace FMOD.Studio
         ALLOWFADEOUT
     }
 
-    public class Bus
+    // Handles, as in FMOD: structs pointing at kept state. A default (never fetched) handle is invalid and changes nothing.
+    internal class State
     {
-        private bool mMute;
+        public bool Flag;
+        public float Value;
+        public Dictionary<string, State> Parameters;
+    }
+
+    public struct Bus
+    {
+        internal State mState;
 
         public RESULT setMute(bool mute)
         {
-            mMute = mute;
+            if (mState == null) return RESULT.ERR_INVALID_HANDLE;
+            mState.Flag = mute;
             return RESULT.OK;
         }
 
         public RESULT getMute(out bool mute)
         {
-            mute = mMute;
-            return RESULT.OK;
+            mute = mState != null && mState.Flag;
+            return mState == null ? RESULT.ERR_INVALID_HANDLE : RESULT.OK;
         }
     }
 
-    public class ParameterInstance
+    public struct ParameterInstance
     {
-        private float mValue;
+        internal State mState;
 
         public RESULT setValue(float value)
         {
-            mValue = value;
+            if (mState == null) return RESULT.ERR_INVALID_HANDLE;
+            mState.Value = value;
             return RESULT.OK;
         }
 
         public RESULT getValue(out float value)
         {
-            value = mValue;
-            return RESULT.OK;
+            value = mState == null ? 0 : mState.Value;
+            return mState == null ? RESULT.ERR_INVALID_HANDLE : RESULT.OK;
         }
     }
 
-    public class EventInstance
+    public struct EventInstance
     {
-        private readonly Dictionary<string, ParameterInstance> mParameters = new Dictionary<string, ParameterInstance>();
+        internal State mState;
 
         /// <summary>Stand-in only (FMOD reads this with getPlaybackState): true between start() and stop().</summary>
-        public bool StandInPlaying { get; private set; }
+        public bool StandInPlaying { get { return mState != null && mState.Flag; } }
 
         public RESULT start()
         {
-            StandInPlaying = true;
+            if (mState == null) return RESULT.ERR_INVALID_HANDLE;
+            mState.Flag = true;
             return RESULT.OK;
         }
 
         public RESULT stop(STOP_MODE mode)
         {
-            StandInPlaying = false;
+            if (mState == null) return RESULT.ERR_INVALID_HANDLE;
+            mState.Flag = false;
             return RESULT.OK;
         }
 
         public RESULT getParameter(string name, out ParameterInstance instance)
         {
-            // One parameter object per name, so a value set through it reads back through any later lookup.
-            if (!mParameters.TryGetValue(name, out instance))
-            {
-                instance = new ParameterInstance();
-                mParameters[name] = instance;
-            }
+            instance = new ParameterInstance();
+            if (mState == null) return RESULT.ERR_INVALID_HANDLE;
+            // One parameter per name, so a value set through it reads back through any later lookup.
+            if (!mState.Parameters.TryGetValue(name, out instance.mState))
+                mState.Parameters[name] = instance.mState = new State();
             return RESULT.OK;
         }
     }
@@ -96,7 +108,7 @@ namespace FMODUnity
     public class RuntimeManager : MonoBehaviour
     {
         // The same bus object for a path, as FMOD's bus handles all point at one mixer bus.
-        private static readonly Dictionary<string, Bus> mBuses = new Dictionary<string, Bus>();
+        private static readonly Dictionary<string, State> mBuses = new Dictionary<string, State>();
 
         public static void PlayOneShot(string path, Vector3 position = default(Vector3))
         {
@@ -105,18 +117,15 @@ namespace FMODUnity
 
         public static EventInstance CreateInstance(string path)
         {
-            return new EventInstance();
+            return new EventInstance { mState = new State { Parameters = new Dictionary<string, State>() } };
         }
 
         public static Bus GetBus(string path)
         {
-            Bus bus;
-            if (!mBuses.TryGetValue(path, out bus))
-            {
-                bus = new Bus();
-                mBuses[path] = bus;
-            }
-            return bus;
+            State state;
+            if (!mBuses.TryGetValue(path, out state))
+                mBuses[path] = state = new State();
+            return new Bus { mState = state };
         }
     }
 }
