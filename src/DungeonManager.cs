@@ -347,8 +347,8 @@ public class DungeonManager : MonoBehaviour, ICharacterManager
 
     #region ICharacterManager
     /// <summary>
-    /// The player's death ends the run; a fallen villager is noted for the exit; a slain monster
-    /// drops its loot, and the last one clears the room.
+    /// The player's death ends the run and, as in the settlement, erases a hardcore save; a fallen
+    /// villager is noted for the exit; a slain monster drops its loot, and the last one clears the room.
     /// </summary>
     public void OnActorDeath(GameObject dead)
     {
@@ -356,6 +356,7 @@ public class DungeonManager : MonoBehaviour, ICharacterManager
         {
             Debug.Log("Player killed in the dungeon. Game Over");
             DungeonHud.GetInstance().ShowGameOver();
+            SaveLoadUtility.GetInstance().ResetSaveIfHardcore();
             return;
         }
 

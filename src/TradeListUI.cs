@@ -73,7 +73,7 @@ public class TradeListUI : MonoBehaviour, ITabs
             CityData city = cities[i];
             mRows[i].gameObject.SetActive(true);
             // Example: "Tarsis" over "+10 Food  -3 Gems", in the same form as the floating texts.
-            mRows[i].GetComponentInChildren<Text>().text = city.cityName + "\n+" + city.buyQuantity + " " + LocalizationController.GetInstance().GetLocalizedResourceName(city.buy)
+            mRows[i].GetComponentInChildren<Text>(true).text = city.cityName + "\n+" + city.buyQuantity + " " + LocalizationController.GetInstance().GetLocalizedResourceName(city.buy)
                 + "  -" + city.sellQuantity + " " + LocalizationController.GetInstance().GetLocalizedResourceName(city.sell);
             mRows[i].interactable = ResourceManager.GetInstance().GetResourceQuantity(city.sell) >= city.sellQuantity;
 
