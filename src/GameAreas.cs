@@ -23,9 +23,16 @@ public class GameAreas : MonoBehaviour
     /// </summary>
     public float areaHalfWidth;
 
+    /// <summary>
+    /// The save's capturedAreas of the game this scene plays, kept so the bounds still read after a
+    /// lost hardcore game has erased its slot.
+    /// </summary>
+    private bool[] mCapturedAreas;
+
     void Awake()
     {
         mInstance = this;
+        mCapturedAreas = SaveLoadUtility.GetInstance().GetCurrentSaveSlot().capturedAreas;
     }
 
     public static GameAreas GetInstance()
@@ -40,7 +47,7 @@ public class GameAreas : MonoBehaviour
 
     public bool GetIsUnlocked(GameArea area)
     {
-        return SaveLoadUtility.GetInstance().GetCurrentSaveSlot().capturedAreas[(int)area];
+        return mCapturedAreas[(int)area];
     }
 
     /// <summary>
@@ -50,7 +57,7 @@ public class GameAreas : MonoBehaviour
     public void UnlockArea(GameArea area)
     {
         Debug.Log("area unlocked: " + area);
-        SaveLoadUtility.GetInstance().GetCurrentSaveSlot().capturedAreas[(int)area] = true;
+        mCapturedAreas[(int)area] = true;
         if (OnAreaUnlock != null)
         {
             OnAreaUnlock();

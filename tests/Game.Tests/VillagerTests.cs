@@ -70,6 +70,20 @@ public class VillagerTests
 
     static bool Shown(string path) { return Play.Find(path) != null; }
 
+    // The object at path, shown or not, for a check made every frame (Find walks the whole screen).
+    static GameObject Object(string path)
+    {
+        string[] names = path.Split('/');
+        foreach (GameObject go in HostCommands.Hierarchy())
+        {
+            Transform t = go.transform;
+            int i = names.Length - 1;
+            for (; i >= 0 && t != null && t.name == names[i]; i--) t = t.parent;
+            if (i < 0) return go;
+        }
+        return null;
+    }
+
     // Workers tab → a job's villagers → the villager's menu.
     static void OpenVillager(Job job, string name)
     {
@@ -205,7 +219,8 @@ public class VillagerTests
         Assert.Equal(new List<int> { 2 }, Save.dayExplorerReturnsList);
         Assert.False(Shown("TabBar/Trade"));
 
-        Watch(150f, () => Shown("TabBar/Trade"));
+        GameObject trade = Object("TabBar/Trade");
+        Watch(150f, () => trade.activeInHierarchy);
         Assert.Equal(2, Save.gameDays);
         CityData city = Assert.Single(Save.discoveredCities);
         Assert.Contains(Message(MessageNames.ExplorerDiscoveredTradeRoute), Watch(10f));
@@ -223,7 +238,8 @@ public class VillagerTests
     public void J18_AStrangerComesOnItsDayTalksAndLeavesUnfedAtDusk()
     {
         Continue(s => { s.gameDays = 2; }, 120f);
-        List<string> messages = Watch(40f, () => Shown("Tasks/TalkToStranger"));
+        GameObject talk = Object("Tasks/TalkToStranger");
+        List<string> messages = Watch(40f, () => talk.activeInHierarchy);
         Assert.Contains(Message(MessageNames.CartNPCArrival), messages);
 
         Play.Run("click Tasks/TalkToStranger");
@@ -308,7 +324,8 @@ public class VillagerTests
             SetStock(s, Resource.Food, 20);
             for (int i = 1; i <= 3; i++) s.workerSaveData.Add(Villager("S" + i, Job.Scout, Traits.Brave, Hunger.WellFed, Item.HuntingBow, Item.SteelArmor));
         });
-        List<string> messages = Watch(240f, () => Shown("Tasks/EnterDungeon"));
+        GameObject dungeon = Object("Tasks/EnterDungeon");
+        List<string> messages = Watch(240f, () => dungeon.activeInHierarchy);
         Assert.True(Shown("Tasks/EnterDungeon"));
         messages.AddRange(Watch(10f));
         Assert.Contains(Message(MessageNames.HuntersReturnWithStoriesOfTemple), messages);
@@ -370,9 +387,10 @@ public class VillagerTests
     public void AFedStrangerGivesItsItemAndCountsAsHelped()
     {
         Continue(s => { s.gameDays = 8; SetStock(s, Resource.Food, 7); }, 120f);
-        Watch(40f, () => Shown("Tasks/TalkToStranger"));
+        GameObject talk = Object("Tasks/TalkToStranger"), give = Object("Tasks/GiveFood");
+        Watch(40f, () => talk.activeInHierarchy);
         Play.Run("click Tasks/TalkToStranger");
-        Watch(10f, () => Shown("Tasks/GiveFood"));
+        Watch(10f, () => give.activeInHierarchy);
         Play.Run("click Tasks/GiveFood");
         Assert.Equal(2, Stock(Resource.Food));
         Assert.Equal(1, Stock(Item.HuntingBow));
