@@ -176,7 +176,7 @@ public static class WorldData
         data[(int)Job.Warrior] = J(Job.Guard, Building.Forge, CharacterState.Guard, false, false, true, true).NeedsItem(Item.SteelSword).Right(ItemType.Weapon).Left(ItemType.Shield).Armor();
         data[(int)Job.Scout] = J(Job.Idler, Building.Bonfire, CharacterState.Raid, true, true, false, false).NeedsItem(Item.HuntingBow).Right(ItemType.Weapon).Armor().Carry();
         data[(int)Job.Exploerer] = J(Job.Idler, Building.Shipyard, CharacterState.Explore, true, true, true, true).NeedsItem(Item.WoodenShip).Carry();
-        data[(int)Job.StudyingTexts] = J(Job.Idler, Building.Campsite, CharacterState.ReadAncientScript, true, true, false, false).NeedsResource(Resource.AncientText).Left(ItemType.Light);
+        data[(int)Job.StudyingTexts] = J(Job.Idler, Building.Campsite, CharacterState.Idle, true, true, false, false).NeedsResource(Resource.AncientText).Left(ItemType.Light);
         data[(int)Job.Alchemist] = J(Job.StudyingTexts, Building.AlchemistsCauldron, CharacterState.ProduceSunStone, true, true, false, false).Carry();
         data[(int)Job.Wanderer] = J(Job.Wanderer, Building.Campsite, CharacterState.Idle, true, true, false, false);
         data[(int)Job.Thief] = J(Job.Thief, Building.Campsite, CharacterState.Steal, false, false, true, true);

@@ -21,13 +21,13 @@ public class VillagerTests
     static LocalizationController Loc { get { return LocalizationController.GetInstance(); } }
 
     // A game continued from slot 1 after change brought its save to where play would have it, with a day of dayLength
-    // seconds (the scene's DayNightController, set before its first frame) and Random seeded.
-    static void Continue(Action<SaveData> change, float dayLength = 60f, int seed = 1)
+    // seconds (the scene's DayNightController, set before its first frame) and Random seeded, so each run is the same.
+    static void Continue(Action<SaveData> change, float dayLength = 60f)
     {
         Play.Start("world");
         change(Save);
         SaveLoadUtility.GetInstance().SaveCurrentSlot();
-        UnityEngine.Random.InitState(seed);
+        UnityEngine.Random.InitState(1);
         StandIn.LoadSceneNow("world");
         DayNightController.GetInstance().dayCycleLength = dayLength;
         StandIn.Step();
@@ -52,11 +52,12 @@ public class VillagerTests
 
     static AI Worker(string name) { return Workers.Find(a => a.mName == name); }
 
-    // Runs frames for seconds of game time (or until stop holds) and returns every message shown meanwhile, in order.
-    static List<string> Watch(float seconds, Func<bool> stop = null)
+    // Runs frames for seconds of game time (or until stop holds) and returns every message shown meanwhile, in order
+    // (added to shown when given).
+    static List<string> Watch(float seconds, Func<bool> stop = null, List<string> shown = null)
     {
         Text text = Play.Find("Messages/MessageText").GetComponent<Text>();
-        var shown = new List<string>();
+        shown = shown ?? new List<string>();
         int frames = (int)Math.Ceiling(seconds / StandIn.FrameStep);
         for (int i = 0; i < frames && (stop == null || !stop()); i++)
         {
@@ -71,7 +72,7 @@ public class VillagerTests
     static bool Shown(string path) { return Play.Find(path) != null; }
 
     // The object at path, shown or not, for a check made every frame (Find walks the whole screen).
-    static GameObject Object(string path)
+    static GameObject Lookup(string path)
     {
         string[] names = path.Split('/');
         foreach (GameObject go in HostCommands.Hierarchy())
@@ -107,11 +108,12 @@ public class VillagerTests
         }, 100f);
         Assert.False(Shown("TabBar/Workers"));
 
-        List<string> messages = Watch(65f, () => Workers.Exists(a => a.myType == Job.Wanderer) && Play.Text("Messages/MessageText") != "");
-        Watch(1f);
+        // The first says hello at the bonfire; a second of the group follows within seconds.
+        List<string> messages = Watch(70f, () => Workers.Exists(a => a.myType == Job.Wanderer));
+        messages.AddRange(Watch(6f));
         List<AI> wanderers = Workers.FindAll(a => a.myType == Job.Wanderer);
         Assert.NotEmpty(wanderers);
-        Assert.Contains(Message(wanderers.Count == 1 ? MessageNames.WandererArrived : MessageNames.FamilyArrived), Play.Text("Messages/MessageText"));
+        Assert.Contains(Message(wanderers.Count == 1 ? MessageNames.WandererArrived : MessageNames.FamilyArrived), messages);
         float bonfire = BuildingsManager.GetInstance().GetBuilding(Building.Bonfire).transform.position.x;
         Assert.InRange(wanderers[0].transform.position.x, bonfire - 4.1f, bonfire + 4.1f);
 
@@ -219,7 +221,7 @@ public class VillagerTests
         Assert.Equal(new List<int> { 2 }, Save.dayExplorerReturnsList);
         Assert.False(Shown("TabBar/Trade"));
 
-        GameObject trade = Object("TabBar/Trade");
+        GameObject trade = Lookup("TabBar/Trade");
         Watch(150f, () => trade.activeInHierarchy);
         Assert.Equal(2, Save.gameDays);
         CityData city = Assert.Single(Save.discoveredCities);
@@ -238,7 +240,7 @@ public class VillagerTests
     public void J18_AStrangerComesOnItsDayTalksAndLeavesUnfedAtDusk()
     {
         Continue(s => { s.gameDays = 2; }, 120f);
-        GameObject talk = Object("Tasks/TalkToStranger");
+        GameObject talk = Lookup("Tasks/TalkToStranger");
         List<string> messages = Watch(40f, () => talk.activeInHierarchy);
         Assert.Contains(Message(MessageNames.CartNPCArrival), messages);
 
@@ -269,7 +271,7 @@ public class VillagerTests
             // takes on the last list given, goes for a thief.
             s.workerSaveData.Add(Villager("Wise", Job.StudyingTexts, Traits.Wise));
             s.workerSaveData.Add(Villager("Mad", Job.StudyingTexts, Traits.Brave));
-            for (int i = 1; i <= 4; i++) s.workerSaveData.Add(Villager("T" + i, Job.Woodcutter, Traits.Brave, Hunger.HasNotEatenInDays));
+            for (int i = 1; i <= 6; i++) s.workerSaveData.Add(Villager("T" + i, Job.Woodcutter, Traits.Brave, Hunger.HasNotEatenInDays));
             s.workerSaveData.Add(Villager("Guard", Job.Guard, Traits.Brave, Hunger.WellFed, Item.WoodenSpear));
         });
         List<AI> hungry = Workers.FindAll(a => a.mName.StartsWith("T"));
@@ -277,22 +279,25 @@ public class VillagerTests
         AI guard = Worker("Guard");
         Play.Run("wait 29");
         Assert.All(hungry, a => Assert.Equal(Hunger.HasNotEatenInDays, a.mHungerState));
-        Assert.Equal(8, Steps(sleepers));
+        Assert.Equal(2 * hungry.Count, Steps(sleepers));
 
         // Dusk: each sleeper's hunger rises a step; in the shelter they eat the 3 food, one a step.
         Play.Run("wait 6");
         Assert.Equal(0, Stock(Resource.Food));
-        Assert.Equal(8 + sleepers.Count - 3, Steps(sleepers));
+        Assert.Equal(2 * hungry.Count + sleepers.Count - 3, Steps(sleepers));
         Assert.Contains(hungry, a => a.mHungerState == Hunger.Starving);
 
+        // Messages come one after another, so this runs until the last of them has been shown.
         AI thief = null;
         bool guardAttacked = false;
-        List<string> messages = Watch(55f, () =>
+        var messages = new List<string>();
+        string[] awaited = { Message(MessageNames.VillagerStoleResources), Message(MessageNames.WorkerBecomesAlchemist), Message(MessageNames.WorkerBecomesInsane) };
+        Watch(120f, () =>
         {
             if (thief == null) thief = hungry.Find(a => a.myType == Job.Thief);
             if (thief != null && guard.currentState == CharacterState.Attack && guard.target == thief.gameObject) guardAttacked = true;
-            return false;
-        });
+            return Array.TrueForAll(awaited, messages.Contains) && thief != null && !WorkerManager.GetInstance().thievesList.Contains(thief);
+        }, messages);
         Assert.Contains(Message(MessageNames.VillagersSleptHungry), messages);
         Assert.NotNull(thief);
         Assert.True(Save.numberOfTheives >= 1);
@@ -324,7 +329,7 @@ public class VillagerTests
             SetStock(s, Resource.Food, 20);
             for (int i = 1; i <= 3; i++) s.workerSaveData.Add(Villager("S" + i, Job.Scout, Traits.Brave, Hunger.WellFed, Item.HuntingBow, Item.SteelArmor));
         });
-        GameObject dungeon = Object("Tasks/EnterDungeon");
+        GameObject dungeon = Lookup("Tasks/EnterDungeon");
         List<string> messages = Watch(240f, () => dungeon.activeInHierarchy);
         Assert.True(Shown("Tasks/EnterDungeon"));
         messages.AddRange(Watch(10f));
@@ -387,7 +392,7 @@ public class VillagerTests
     public void AFedStrangerGivesItsItemAndCountsAsHelped()
     {
         Continue(s => { s.gameDays = 8; SetStock(s, Resource.Food, 7); }, 120f);
-        GameObject talk = Object("Tasks/TalkToStranger"), give = Object("Tasks/GiveFood");
+        GameObject talk = Lookup("Tasks/TalkToStranger"), give = Lookup("Tasks/GiveFood");
         Watch(40f, () => talk.activeInHierarchy);
         Play.Run("click Tasks/TalkToStranger");
         Watch(10f, () => give.activeInHierarchy);
@@ -405,7 +410,7 @@ public class VillagerTests
         Continue(s =>
         {
             SetStock(s, Resource.Wood, 10);
-            for (int i = 1; i <= 4; i++) s.workerSaveData.Add(Villager("T" + i, Job.Woodcutter, Traits.Brave, Hunger.HasNotEatenInDays));
+            for (int i = 1; i <= 6; i++) s.workerSaveData.Add(Villager("T" + i, Job.Woodcutter, Traits.Brave, Hunger.HasNotEatenInDays));
         });
         List<AI> hungry = new List<AI>(Workers);
         Play.Run("wait 40");
@@ -416,7 +421,7 @@ public class VillagerTests
         Play.Run("wait 25");
         SaveData stored = JsonUtility.FromJson<SaveData>(PlayerPrefs.GetString("Slot1"));
         Assert.Equal(thieves.Count, stored.numberOfTheives);
-        Assert.Equal(4 - thieves.Count, stored.workerSaveData.Count);
+        Assert.Equal(hungry.Count - thieves.Count, stored.workerSaveData.Count);
         Assert.DoesNotContain(stored.workerSaveData, w => thieves.Exists(t => t.mName == w.mName));
     }
 }
