@@ -20,6 +20,8 @@ public static class DungeonScene
         // The items' data, as in the settlement: the weapons and armor of the villagers and tribesmen are read from it.
         GameObject items = global::Build.Obj("ItemsManager", null, false);
         items.AddComponent<ItemsManager>().ItemsData = WorldData.ItemTable();
+        // The jobs' data: a villager done with a fight or a heal goes back to its job's default action.
+        items.AddComponent<JobManager>().mJobData = WorldData.JobTable();
 
         // The HUD with its four screens; DungeonHud shows one at a time.
         GameObject canvas = global::Build.Obj("DungeonHud", null, false);
