@@ -63,8 +63,8 @@ public static class WorldHud
         GameObject hud = Build.Obj("HUD", root);
         ControllerButtonInput input = PadInput(hud);
         Build.Button("PauseButton", hud.transform, ui.Pause, "Pause");
-        Picture("LeftArrow", hud.transform);
-        Picture("RightArrow", hud.transform);
+        Build.Label("Arrow", Picture("LeftArrow", hud.transform).transform, "<");
+        Build.Label("Arrow", Picture("RightArrow", hud.transform).transform, ">");
 
         // The tab bar: one button per BottomUIState, each with its label, selected mark and notification dot.
         GameObject bar = Build.Obj("TabBar", hud.transform);
