@@ -34,7 +34,7 @@ public static class WorldData
     {
         switch (b)
         {
-            case Building.Bonfire: return 1f;
+            case Building.Bonfire: return -1f;
             case Building.Farm: return 3f;
             case Building.IronMine: return -2f;
             case Building.Workshop: return 2f;
