@@ -15,7 +15,7 @@ public class ActionWorkInPasture : IAction
     public void OnStart(GameObject target, Character character, CharacterItems items, CharacterResources resources, CharacterAudio audio, AIInterface caller)
     {
         mCharacter = character;
-        mCharacter.StartCoroutine(execute(BuildingsManager.GetInstance().GetBuilding(Building.Farm).transform, items, resources, audio, caller));
+        mCharacter.StartCoroutine(execute(BuildingsManager.GetInstance().GetBuilding(Building.Pasture).transform, items, resources, audio, caller));
     }
     public void OnExit()
     {
