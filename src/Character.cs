@@ -77,14 +77,9 @@ public class Character : MonoBehaviour
         currentHealth -= damage;
     }
 
-    /// <summary>
-    /// Never heals past the maximum, so a heal loop that adds one point at a time ends there.
-    /// </summary>
     public void AddHealth(int i)
     {
         currentHealth += i;
-        if (currentHealth > maxHealth)
-            currentHealth = maxHealth;
     }
     #endregion
 

@@ -51,7 +51,6 @@ public class DungeonManager : MonoBehaviour, ICharacterManager
     /// </summary>
     private List<AI> mParty;
     private List<int> mPartySaveIndices;
-    private List<int> mDeadWorkerIndices;
 
     private List<GameObject> mEnemies;
     private int mEnemiesLeft;
@@ -67,7 +66,6 @@ public class DungeonManager : MonoBehaviour, ICharacterManager
         mInstance = this;
         mParty = new List<AI>();
         mPartySaveIndices = new List<int>();
-        mDeadWorkerIndices = new List<int>();
         mEnemies = new List<GameObject>();
     }
 
@@ -337,8 +335,14 @@ public class DungeonManager : MonoBehaviour, ICharacterManager
         if (mIsDungeonCleared)
             save.dungonesCleared++;
 
-        save.workersDied += mDeadWorkerIndices.Count;
-        SaveLoadUtility.GetInstance().RemoveWorkersWithIndex(mDeadWorkerIndices);
+        List<int> deadWorkerIndices = new List<int>();
+        for (int i = 0; i < mParty.Count; i++)
+        {
+            if (!mParty[i].IsAlive())
+                deadWorkerIndices.Add(mPartySaveIndices[i]);
+        }
+        save.workersDied += deadWorkerIndices.Count;
+        SaveLoadUtility.GetInstance().RemoveWorkersWithIndex(deadWorkerIndices);
         SaveLoadUtility.GetInstance().SaveCurrentSlot();
 
         Debug.Log("leaving the dungeon");
@@ -348,7 +352,8 @@ public class DungeonManager : MonoBehaviour, ICharacterManager
     #region ICharacterManager
     /// <summary>
     /// The player's death ends the run and, as in the settlement, erases a hardcore save; a fallen
-    /// villager is noted for the exit; a slain monster drops its loot, and the last one clears the room.
+    /// villager stays dead until the exit counts it; a slain monster drops its loot, and the last one
+    /// clears the room.
     /// </summary>
     public void OnActorDeath(GameObject dead)
     {
@@ -360,12 +365,8 @@ public class DungeonManager : MonoBehaviour, ICharacterManager
             return;
         }
 
-        AI deadAI = dead.GetComponent<AI>();
-        if (deadAI != null)
-        {
-            mDeadWorkerIndices.Add(mPartySaveIndices[mParty.IndexOf(deadAI)]);
+        if (dead.GetComponent<AI>() != null)
             return;
-        }
 
         addLoot(dead.GetComponent<EnemyAI>().GetLoot(), 1);
         mEnemiesLeft--;

@@ -59,14 +59,10 @@ public class FinalBattleController : MonoBehaviour
         enemyHealth -= baseDamage * (1 + save.titanSwordUpgradeLevel);
         Debug.Log("titan strikes, enemy health " + enemyHealth);
 
-        button.Deactivate(false);
+        button.Deactivate(enemyHealth > 0);
         if (enemyHealth <= 0)
         {
             victoryUI.gameObject.SetActive(true);
-        }
-        else
-        {
-            button.ShowEnabled(true);
         }
     }
 }

@@ -112,26 +112,11 @@ public class GameAreas : MonoBehaviour
     /// </summary>
     public GameArea GetAreaWithSpatialIndex(SpatialIndices index)
     {
-        for (int i = 0; i < areaSpatialIndices.Length; i++)
-        {
-            if (areaSpatialIndices[i] == index)
-            {
-                return (GameArea)i;
-            }
-        }
-        Debug.LogError("no area with spatial index " + index);
-        return (GameArea)0;
+        return (GameArea)System.Array.IndexOf(areaSpatialIndices, index);
     }
 
     public bool HasAreaWithSpatialIndex(SpatialIndices index)
     {
-        for (int i = 0; i < areaSpatialIndices.Length; i++)
-        {
-            if (areaSpatialIndices[i] == index)
-            {
-                return true;
-            }
-        }
-        return false;
+        return System.Array.IndexOf(areaSpatialIndices, index) >= 0;
     }
 }

@@ -34,7 +34,7 @@ public class InputStack : MonoBehaviour {
 		// prevent accidental double tap
 		ignoreInput = true;
 		// A menu opened by a button release would otherwise catch that same release; input is
-		// blocked for 0.5 s of real time after each Add, as menus are often added with time stopped.
+		// blocked for 0.5 s after each Add.
 		StartCoroutine(delay());
 	}
 

@@ -11,7 +11,7 @@ public class ItemUI : MonoBehaviour, ITabs
     private static ItemUI mInstance = null;
 
     /// <summary>
-    /// Indexed by the Item enum value; a null entry is an item with no button.
+    /// Indexed by the Item enum value; every entry must be set.
     /// </summary>
     public ItemButton[] ItemButtons = new ItemButton[Enum.GetNames(typeof(Item)).Length];
 
@@ -52,10 +52,6 @@ public class ItemUI : MonoBehaviour, ITabs
     {
         for (int i = 0; i < ItemsManager.GetInstance().ItemsData.Length; i++)
         {
-            if (ItemButtons[i] == null)
-            {
-                continue;
-            }
             if (ItemsManager.GetInstance().IsUnlocked((Item)i))
             {
                 ItemButtons[i].gameObject.SetActive(true);
@@ -81,7 +77,7 @@ public class ItemUI : MonoBehaviour, ITabs
     {
         for (int i = 0; i < ItemButtons.Length; i++)
         {
-            if (ItemButtons[i] != null && ItemButtons[i].gameObject.activeInHierarchy && ItemButtons[i].myButton.interactable)
+            if (ItemButtons[i].gameObject.activeInHierarchy && ItemButtons[i].myButton.interactable)
             {
                 EventSystem.current.SetSelectedGameObject(ItemButtons[i].gameObject);
                 return;
@@ -92,8 +88,7 @@ public class ItemUI : MonoBehaviour, ITabs
     public void Show()
     {
         contentParent.SetActive(true);
-        // Refreshed on showing as well, since changes made while the tab was shut reach it only
-        // through the next event.
+        // Refreshed on showing as well, since no event may have come since the scene started.
         UpdateItemUI();
         SelectFirstButton();
     }

@@ -40,6 +40,29 @@ public class TasksUI : MonoBehaviour, ITabs
     private static TasksUI mInstance = null;
 
     /// <summary>
+    /// The player's command for each task but GiveFood and EnterDungeon.
+    /// </summary>
+    private static Dictionary<Tasks, CharacterState> mCommands = new Dictionary<Tasks, CharacterState>
+    {
+        { Tasks.CollectWood, CharacterState.CollectWood },
+        { Tasks.WorkInFarm, CharacterState.WorkInFarm },
+        { Tasks.WorkInIronMine, CharacterState.WorkInIronMine },
+        { Tasks.ImproveTitanArmor, CharacterState.UpgradeTitanArmor },
+        { Tasks.ImproveTitanSword, CharacterState.UpgradeTitanSword },
+        { Tasks.ReleaseTheTitan, CharacterState.RaiseTitan },
+        { Tasks.Attack, CharacterState.Attack },
+        { Tasks.TalkToStranger, CharacterState.Talking },
+        { Tasks.WorkInCoalMine, CharacterState.WorkInCoalMine },
+        { Tasks.WorkInPasture, CharacterState.WorkInPasture },
+        { Tasks.WorkInTannery, CharacterState.WorkInTannery },
+        { Tasks.WorkInSmelter, CharacterState.WorkInSmelter },
+        { Tasks.ProduceSunStone, CharacterState.ProduceSunStone },
+        { Tasks.SkinBeast, CharacterState.SkinBeast },
+        { Tasks.ClearPath, CharacterState.ClearPath },
+        { Tasks.OpenTempleGate, CharacterState.OpenTempleGate }
+    };
+
+    /// <summary>
     /// Indexed by the Tasks enum value; every entry must be set.
     /// </summary>
     public TaskButton[] TaskButtons = new TaskButton[Enum.GetNames(typeof(Tasks)).Length];
@@ -119,136 +142,44 @@ public class TasksUI : MonoBehaviour, ITabs
     public void OnTaskButtonClicked(Tasks task)
     {
         Debug.Log("task clicked " + task);
-        switch (task)
+        if (task == Tasks.GiveFood)
         {
-            case Tasks.CollectWood:
-                GameController.GetInstance().RecieveCommand(CharacterState.CollectWood);
-                break;
-            case Tasks.WorkInFarm:
-                GameController.GetInstance().RecieveCommand(CharacterState.WorkInFarm);
-                break;
-            case Tasks.WorkInIronMine:
-                GameController.GetInstance().RecieveCommand(CharacterState.WorkInIronMine);
-                break;
-            case Tasks.WorkInCoalMine:
-                GameController.GetInstance().RecieveCommand(CharacterState.WorkInCoalMine);
-                break;
-            case Tasks.WorkInPasture:
-                GameController.GetInstance().RecieveCommand(CharacterState.WorkInPasture);
-                break;
-            case Tasks.WorkInTannery:
-                GameController.GetInstance().RecieveCommand(CharacterState.WorkInTannery);
-                break;
-            case Tasks.WorkInSmelter:
-                GameController.GetInstance().RecieveCommand(CharacterState.WorkInSmelter);
-                break;
-            case Tasks.ProduceSunStone:
-                GameController.GetInstance().RecieveCommand(CharacterState.ProduceSunStone);
-                break;
-            case Tasks.SkinBeast:
-                GameController.GetInstance().RecieveCommand(CharacterState.SkinBeast);
-                break;
-            case Tasks.ClearPath:
-                GameController.GetInstance().RecieveCommand(CharacterState.ClearPath);
-                break;
-            case Tasks.OpenTempleGate:
-                GameController.GetInstance().RecieveCommand(CharacterState.OpenTempleGate);
-                break;
-            case Tasks.ImproveTitanArmor:
-                GameController.GetInstance().RecieveCommand(CharacterState.UpgradeTitanArmor);
-                break;
-            case Tasks.ImproveTitanSword:
-                GameController.GetInstance().RecieveCommand(CharacterState.UpgradeTitanSword);
-                break;
-            case Tasks.ReleaseTheTitan:
-                GameController.GetInstance().RecieveCommand(CharacterState.RaiseTitan);
-                break;
-            case Tasks.Attack:
-                GameController.GetInstance().RecieveCommand(CharacterState.Attack);
-                break;
-            case Tasks.TalkToStranger:
-                GameController.GetInstance().RecieveCommand(CharacterState.Talking);
-                break;
-            case Tasks.GiveFood:
-                // The stranger is fed once; NPCManager sends it away.
-                MakeTaskUnavailable(Tasks.GiveFood);
-                GameController.GetInstance().GiveFood();
-                break;
-            case Tasks.EnterDungeon:
-                EnterDungeon();
-                break;
+            // The stranger is fed once; NPCManager sends it away.
+            MakeTaskUnavailable(Tasks.GiveFood);
+            GameController.GetInstance().GiveFood();
+        }
+        else if (task == Tasks.EnterDungeon)
+        {
+            // The villagers and the slot are stored, so the dungeon loads the party from the save.
+            // One temple story leads to one run.
+            MakeTaskUnavailable(Tasks.EnterDungeon);
+            SaveLoadUtility.GetInstance().UpdateWorkerData();
+            SaveLoadUtility.GetInstance().SaveCurrentSlot();
+            SceneManager.LoadScene("dungeon");
+        }
+        else
+        {
+            GameController.GetInstance().RecieveCommand(mCommands[task]);
         }
     }
 
     /// <summary>
-    /// The villagers and the slot are stored, so the dungeon loads the party from the save. One
-    /// temple story leads to one run.
-    /// </summary>
-    private void EnterDungeon()
-    {
-        MakeTaskUnavailable(Tasks.EnterDungeon);
-        SaveLoadUtility.GetInstance().UpdateWorkerData();
-        SaveLoadUtility.GetInstance().SaveCurrentSlot();
-        SceneManager.LoadScene("dungeon");
-    }
-
-    /// <summary>
-    /// Receives the state an action reports, which may be another name of the player's command.
+    /// Receives the state an action reports. It may be another name of the player's command, and
+    /// such names share the command's value.
     /// </summary>
     public void OnTaskStarted(CharacterState action, float time)
     {
-        switch (action)
+        foreach (KeyValuePair<Tasks, CharacterState> command in mCommands)
         {
-            case CharacterState.GatherWood:
-                TaskButtons[(int)Tasks.CollectWood].Activate(time);
-                break;
-            case CharacterState.WorkInFarm:
-                TaskButtons[(int)Tasks.WorkInFarm].Activate(time);
-                break;
-            case CharacterState.WorkInIronMine:
-                TaskButtons[(int)Tasks.WorkInIronMine].Activate(time);
-                break;
-            case CharacterState.WorkInCoalMine:
-                TaskButtons[(int)Tasks.WorkInCoalMine].Activate(time);
-                break;
-            case CharacterState.WorkInPasture:
-                TaskButtons[(int)Tasks.WorkInPasture].Activate(time);
-                break;
-            case CharacterState.WorkInTannery:
-                TaskButtons[(int)Tasks.WorkInTannery].Activate(time);
-                break;
-            case CharacterState.WorkInSmelter:
-                TaskButtons[(int)Tasks.WorkInSmelter].Activate(time);
-                break;
-            case CharacterState.WorkInCauldron:
-                TaskButtons[(int)Tasks.ProduceSunStone].Activate(time);
-                break;
-            case CharacterState.SkinBeast:
-                TaskButtons[(int)Tasks.SkinBeast].Activate(time);
-                break;
-            case CharacterState.ClearPath:
-                TaskButtons[(int)Tasks.ClearPath].Activate(time);
-                break;
-            case CharacterState.OpenTempleGate:
-                TaskButtons[(int)Tasks.OpenTempleGate].Activate(time);
-                break;
-            case CharacterState.ImproveTitanArmor:
-                TaskButtons[(int)Tasks.ImproveTitanArmor].Activate(time);
-                break;
-            case CharacterState.ImproveTitanSword:
-                TaskButtons[(int)Tasks.ImproveTitanSword].Activate(time);
-                break;
-            case CharacterState.RaiseTitan:
-                TaskButtons[(int)Tasks.ReleaseTheTitan].Activate(time);
-                break;
-            case CharacterState.Attack:
-                TaskButtons[(int)Tasks.Attack].Activate(time);
-                break;
-            case CharacterState.Talking:
-                TaskButtons[(int)Tasks.TalkToStranger].Activate(time);
-                // The stranger's dialogue asks for food.
-                MakeTaskAvailable(Tasks.GiveFood, true);
-                break;
+            if (command.Value == action)
+            {
+                TaskButtons[(int)command.Key].Activate(time);
+            }
+        }
+        if (action == CharacterState.Talking)
+        {
+            // The stranger's dialogue asks for food.
+            MakeTaskAvailable(Tasks.GiveFood, true);
         }
     }
 
