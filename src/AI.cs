@@ -838,7 +838,7 @@ public class AI : MonoBehaviour, AIInterface
         mCharacter.SetRightMostXPoint(rightX);
     }
 
-    public void RecieveCommand(CharacterState action, GameObject go = null)
+    public void RecieveCommand(CharacterState action, GameObject go)
     {
         if (!IsAlive())
             return;

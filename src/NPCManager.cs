@@ -111,7 +111,7 @@ public class NPCManager : MonoBehaviour,ICharacterManager
                 {
                     RuntimeManager.PlayOneShot(leaveWithoutFood, characterInstance.transform.position);
                     MessagesUI.GetInstance().ShowMessage(MessageNames.NPCGoesBackHungry);
-                    characterInstance.RecieveCommand(CharacterState.Escape);
+                    characterInstance.RecieveCommand(CharacterState.Escape, null);
                     isNPCWaiting = false;
                     TasksUI.GetInstance().MakeTaskUnavailable(TasksUI.Tasks.TalkToStranger);
                     TasksUI.GetInstance().MakeTaskUnavailable(TasksUI.Tasks.GiveFood);
@@ -151,7 +151,7 @@ public class NPCManager : MonoBehaviour,ICharacterManager
         ResourceManager.GetInstance().RemoveResource(Resource.Food,5, GetPlayerPosition().transform);
         MessagesUI.GetInstance().ShowMessage(spawnedNPCData.rewardMessage);
         characterInstance.TransferItemToInventory(spawnedNPCData.rewardItem,ItemsManager.GetInstance().GetSlot(spawnedNPCData.rewardItem));
-        characterInstance.RecieveCommand(CharacterState.Escape);
+        characterInstance.RecieveCommand(CharacterState.Escape, null);
     }
 
     public void OnActorDeath(GameObject dead)
