@@ -76,12 +76,16 @@ public class CharacterItems : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Never below 1: with 0, a worker already at its workplace would finish at once and start
+    /// again within the same frame, without end.
+    /// </summary>
     public int GetCarryCapacity()
     {
         int capacity = carryCapacity;
         if (hasSlotItems[(int)ItemSlot.CarryItem])
             capacity += ItemsManager.GetInstance().GetEffectiveness(slotItems[(int)ItemSlot.CarryItem]);
-        return capacity;
+        return Mathf.Max(capacity, 1);
     }
 
     public bool GetHasWeapon()
