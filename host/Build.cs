@@ -20,6 +20,14 @@ public static class Build
         return Obj(name, parent, active).AddComponent<T>();
     }
 
+    // A new object under parent, standing at x along the side-scrolling world (y and z stay 0).
+    public static Transform Place(string name, Transform parent, float x)
+    {
+        Transform t = Obj(name, parent).transform;
+        t.position = new Vector3(x, 0f, 0f);
+        return t;
+    }
+
     public static Text Label(string name, Transform parent, string text = "")
     {
         Text t = Add<Text>(name, parent);
@@ -34,5 +42,15 @@ public static class Build
         if (onClick != null) b.onClick.AddListener(onClick);
         if (label != null) Label("Text", b.transform, label);
         return b;
+    }
+
+    // A menu's pad/keyboard input: ControllerButtonInput with its CanvasGroup, every event present as serialized.
+    public static ControllerButtonInput PadInput(GameObject menu)
+    {
+        ControllerButtonInput input = menu.AddComponent<ControllerButtonInput>();
+        input.canvas = menu.AddComponent<CanvasGroup>();
+        input.aEvent = new UnityEvent(); input.bEvent = new UnityEvent(); input.xEvent = new UnityEvent(); input.yEvent = new UnityEvent();
+        input.yDownEvent = new UnityEvent(); input.lbEvent = new UnityEvent(); input.rbEvent = new UnityEvent(); input.startEvent = new UnityEvent();
+        return input;
     }
 }

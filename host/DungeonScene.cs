@@ -5,7 +5,6 @@
 // RestartButton and QuitButton; on the loot list ReturnButton. Texts: the buttons' labels, Highlight (the current room's
 // point), SurvivedText and NoReload (game over), LootTitle with the loot rows (LootRow/Name, LootRow/Quantity).
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static class DungeonScene
@@ -23,7 +22,8 @@ public static class DungeonScene
         // The jobs' data: a villager done with a fight or a heal goes back to its job's default action.
         items.AddComponent<JobManager>().mJobData = WorldData.JobTable();
 
-        // The HUD with its four screens; DungeonHud shows one at a time.
+        // The HUD with its four screens, each with its pad/keyboard input (DungeonHud reads it with GetComponent);
+        // DungeonHud shows one at a time.
         GameObject canvas = global::Build.Obj("DungeonHud", null, false);
         DungeonHud hud = canvas.AddComponent<DungeonHud>();
         hud.buttonClick = canvas.AddComponent<DungeonButtonClickSound>();
@@ -31,7 +31,7 @@ public static class DungeonScene
         // The dungeon's own music value (MainMenuMusic maps 180-210 to the menu's 213).
         canvas.AddComponent<PlaySoundTrack>().sceneValueForTransition = 185f;
 
-        hud.hud = Panel("Hud", canvas.transform);
+        hud.hud = global::Build.Obj("Hud", canvas.transform);
         hud.pointsParent = global::Build.Obj("Points", hud.hud.transform).transform;
         hud.pointPrototype = global::Build.Add<DungeonPointUI>("Point", hud.pointsParent);
         hud.pointPrototype.line = global::Build.Obj("Line", hud.pointPrototype.transform);
@@ -50,34 +50,34 @@ public static class DungeonScene
             hud.taskButtons[i] = db;
         }
         global::Build.Button("PauseButton", hud.hud.transform, hud.ShowPause, "PAUSE");
-        PadInput(hud.hud).startEvent.AddListener(hud.ShowPause);
+        global::Build.PadInput(hud.hud).startEvent.AddListener(hud.ShowPause);
 
-        hud.pause = Panel("Pause", canvas.transform, false);
+        hud.pause = global::Build.Obj("Pause", canvas.transform, false);
         global::Build.Label("PauseTitle", hud.pause.transform, "PAUSE");
         global::Build.Button("ResumeButton", hud.pause.transform, hud.ShowHud, "RESUME");
         global::Build.Button("QuitButton", hud.pause.transform, hud.OnQuit, "QUIT");
-        ControllerButtonInput pauseInput = PadInput(hud.pause);
+        ControllerButtonInput pauseInput = global::Build.PadInput(hud.pause);
         pauseInput.aEvent.AddListener(hud.ShowHud);
         pauseInput.bEvent.AddListener(hud.ShowHud);
         pauseInput.startEvent.AddListener(hud.ShowHud);
 
-        hud.gameOver = Panel("GameOver", canvas.transform, false);
+        hud.gameOver = global::Build.Obj("GameOver", canvas.transform, false);
         global::Build.Label("GameOverTitle", hud.gameOver.transform, "GAME OVER");
         hud.gameOver.AddComponent<ShowSurvivedForDays>().days = global::Build.Label("SurvivedText", hud.gameOver.transform);
         ShowHardcoreUI hardcore = hud.gameOver.AddComponent<ShowHardcoreUI>();
         hardcore.reloadButton = global::Build.Button("RestartButton", hud.gameOver.transform, hud.Restart, "RESTART").gameObject;
         hardcore.noReload = global::Build.Label("NoReload", hud.gameOver.transform, "HARDCORE: NO RESTART").gameObject;
         global::Build.Button("QuitButton", hud.gameOver.transform, hud.OnQuit, "QUIT");
-        PadInput(hud.gameOver).bEvent.AddListener(hud.OnQuit);
+        global::Build.PadInput(hud.gameOver).bEvent.AddListener(hud.OnQuit);
 
-        hud.dungeonOver = Panel("DungeonOver", canvas.transform, false);
+        hud.dungeonOver = global::Build.Obj("DungeonOver", canvas.transform, false);
         global::Build.Label("LootTitle", hud.dungeonOver.transform, "LOOT");
         hud.lootParent = global::Build.Obj("Loot", hud.dungeonOver.transform).transform;
         hud.rqPrototype = global::Build.Add<ResourceQuantity>("LootRow", hud.lootParent);
         hud.rqPrototype.nameText = global::Build.Label("Name", hud.rqPrototype.transform);
         hud.rqPrototype.quantityText = global::Build.Label("Quantity", hud.rqPrototype.transform);
         global::Build.Button("ReturnButton", hud.dungeonOver.transform, hud.OnReturnToSettlemetButtonClicked, "RETURN TO SETTLEMENT");
-        PadInput(hud.dungeonOver).aEvent.AddListener(hud.OnReturnToSettlemetButtonClicked);
+        global::Build.PadInput(hud.dungeonOver).aEvent.AddListener(hud.OnReturnToSettlemetButtonClicked);
 
         hud.screenDark = global::Build.Add<Image>("ScreenDark", canvas.transform);
         hud.screenDark.color = new Color(0f, 0f, 0f, 0f);
@@ -97,10 +97,10 @@ public static class DungeonScene
         manager.characterPrefab = Templates.Villager(holder).gameObject;
         manager.enemyPrefabs = new[] { Templates.Wolf(holder).gameObject, Templates.Chupacabra(holder).gameObject, Templates.TribalWarrior(holder).gameObject };
         manager.snakePrefab = snake;
-        manager.leftEdge = Point("LeftEdge", room.transform, -10f);
-        manager.rightEdge = Point("RightEdge", room.transform, 10f);
-        manager.partySpawnPoint = Point("PartySpawnPoint", room.transform, 0f);
-        manager.enemySpawnPoint = Point("EnemySpawnPoint", room.transform, 5f);
+        manager.leftEdge = global::Build.Place("LeftEdge", room.transform, -10f);
+        manager.rightEdge = global::Build.Place("RightEdge", room.transform, 10f);
+        manager.partySpawnPoint = global::Build.Place("PartySpawnPoint", room.transform, 0f);
+        manager.enemySpawnPoint = global::Build.Place("EnemySpawnPoint", room.transform, 5f);
         manager.treasure = Thing("Treasure", room.transform, 5f);
         manager.pile = Thing("Pile", room.transform, 5f);
         manager.stoneScript = Thing("StoneScript", room.transform, 5f);
@@ -119,39 +119,9 @@ public static class DungeonScene
         room.SetActive(true);
     }
 
-    // A screen of the HUD with its pad/keyboard input (DungeonHud reads it with GetComponent).
-    static GameObject Panel(string name, Transform parent, bool shown = true)
-    {
-        GameObject go = global::Build.Obj(name, parent, shown);
-        go.AddComponent<CanvasGroup>();
-        return go;
-    }
-
-    static ControllerButtonInput PadInput(GameObject screen)
-    {
-        ControllerButtonInput input = screen.AddComponent<ControllerButtonInput>();
-        input.canvas = screen.GetComponent<CanvasGroup>();
-        input.xEvent = new UnityEvent();
-        input.yEvent = new UnityEvent();
-        input.aEvent = new UnityEvent();
-        input.bEvent = new UnityEvent();
-        input.yDownEvent = new UnityEvent();
-        input.lbEvent = new UnityEvent();
-        input.rbEvent = new UnityEvent();
-        input.startEvent = new UnityEvent();
-        return input;
-    }
-
-    static Transform Point(string name, Transform parent, float x)
-    {
-        Transform t = global::Build.Obj(name, parent).transform;
-        t.position = new Vector3(x, 0f, 0f);
-        return t;
-    }
-
     static GameObject Thing(string name, Transform parent, float x)
     {
-        GameObject go = Point(name, parent, x).gameObject;
+        GameObject go = global::Build.Place(name, parent, x).gameObject;
         go.AddComponent<Renderer>();
         return go;
     }

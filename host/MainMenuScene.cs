@@ -32,11 +32,8 @@ public static class MainMenuScene
         // The slots, indexed by SaveSlots; a pad's A and Y act on the selected one.
         GameObject slotsObj = global::Build.Obj("SaveSlots", canvas.transform);
         SelectableSaveSlots slots = slotsObj.AddComponent<SelectableSaveSlots>();
-        ControllerButtonInput slotsInput = slotsObj.AddComponent<ControllerButtonInput>();
-        slotsInput.canvas = slotsObj.AddComponent<CanvasGroup>();
-        slotsInput.aEvent = new UnityEngine.Events.UnityEvent();
+        ControllerButtonInput slotsInput = global::Build.PadInput(slotsObj);
         slotsInput.aEvent.AddListener(slots.OnA);
-        slotsInput.yEvent = new UnityEngine.Events.UnityEvent();
         slotsInput.yEvent.AddListener(slots.OnY);
         slots.slots = new SaveSlotUI[System.Enum.GetNames(typeof(SaveSlots)).Length];
         for (int i = 0; i < slots.slots.Length; i++)

@@ -1,8 +1,8 @@
 // The prefabs of the settlement and the dungeon, built as the prefab data would hold them: the player, the
-// villager (WorkerManager's and NPCManager's characterPrefab), the four monsters, bones, the ship and the
+// villager (WorkerManager's and NPCManager's characterPrefab), the four monsters, the props (bones, ships) and the
 // floating text. Each method builds one object under parent and returns its main component; a template goes
 // under Holder() (an inactive root, so Instantiate gives active clones while Find skips the templates), the
-// player goes into the scene. With no parent the object is a new inactive root, for the caller to activate.
+// player goes into the scene: with no parent it is a new inactive root, for the caller to activate.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -127,23 +127,17 @@ public static class Templates
     public static EnemyAI TribalWarrior(Transform parent) { return Monster("TribalWarrior", parent, EnemyType.Tribe, 50, 2, Resource.Leather, Resource.Iron, false); }
     public static EnemyAI Spider(Transform parent) { return Monster("Spider", parent, EnemyType.Spider, 120, 5, Resource.Skin, Resource.MeteorShards, true); }
 
-    public static GameObject Bones(Transform parent)
+    // A thing that is only seen: the bones, a ship.
+    public static GameObject Prop(string name, Transform parent)
     {
-        GameObject go = Build.Obj("Bones", parent, parent != null);
-        go.AddComponent<Renderer>();
-        return go;
-    }
-
-    public static GameObject Ship(Transform parent)
-    {
-        GameObject go = Build.Obj("Ship", parent, parent != null);
+        GameObject go = Build.Obj(name, parent);
         go.AddComponent<Renderer>();
         return go;
     }
 
     public static FloatingText FloatingText(Transform parent)
     {
-        GameObject go = Build.Obj("FloatingText", parent, parent != null);
+        GameObject go = Build.Obj("FloatingText", parent);
         FloatingText ft = go.AddComponent<FloatingText>();
         ft.txt = go.AddComponent<Text>();
         return ft;

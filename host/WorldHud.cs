@@ -3,31 +3,14 @@
 // inactive root; WorldScene activates it after the managers. Object names are listed at the top of WorldScene.cs.
 using System;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static class WorldHud
 {
-    static GameObject Picture(string name, Transform parent, bool active = true)
+    // An image object for the fields that hold a GameObject (selection marks, highlights).
+    static GameObject Picture(string name, Transform parent)
     {
-        GameObject go = Build.Obj(name, parent, active);
-        go.AddComponent<Image>();
-        return go;
-    }
-
-    static Slider Progress(Transform parent)
-    {
-        return Build.Add<Slider>("Progress", parent);
-    }
-
-    // A menu's pad/keyboard input: ControllerButtonInput with its CanvasGroup, every event present as serialized.
-    static ControllerButtonInput PadInput(GameObject panel)
-    {
-        ControllerButtonInput input = panel.AddComponent<ControllerButtonInput>();
-        input.canvas = panel.AddComponent<CanvasGroup>();
-        input.aEvent = new UnityEvent(); input.bEvent = new UnityEvent(); input.xEvent = new UnityEvent(); input.yEvent = new UnityEvent();
-        input.yDownEvent = new UnityEvent(); input.lbEvent = new UnityEvent(); input.rbEvent = new UnityEvent(); input.startEvent = new UnityEvent();
-        return input;
+        return Build.Add<Image>(name, parent).gameObject;
     }
 
     public static GameUI Create(GameObject cameraWithBlur, InputManager inputManager)
@@ -47,7 +30,7 @@ public static class WorldHud
         SavingDisplay saving = Build.Add<SavingDisplay>("Saving", root.transform);
         saving.savingText = saving.gameObject.AddComponent<Image>();
 
-        ui.hud = Hud(root.transform, ui, messages);
+        ui.hud = Hud(root.transform, ui);
         ui.hudInput = ui.hud.GetComponent<ControllerButtonInput>();
         ui.pauseMenu = PauseMenu(root.transform, ui, out ui.pauseInput);
         ui.quitConfirm = QuitConfirm(root.transform, ui, out ui.quitInput);
@@ -58,13 +41,13 @@ public static class WorldHud
 
     // ---- HUD ----
 
-    static GameObject Hud(Transform root, GameUI ui, MessagesUI messages)
+    static GameObject Hud(Transform root, GameUI ui)
     {
         GameObject hud = Build.Obj("HUD", root);
-        ControllerButtonInput input = PadInput(hud);
+        ControllerButtonInput input = Build.PadInput(hud);
         Build.Button("PauseButton", hud.transform, ui.Pause, "Pause");
-        Build.Label("Arrow", Picture("LeftArrow", hud.transform).transform, "<");
-        Build.Label("Arrow", Picture("RightArrow", hud.transform).transform, ">");
+        Build.Label("Arrow", Build.Add<Image>("LeftArrow", hud.transform).transform, "<");
+        Build.Label("Arrow", Build.Add<Image>("RightArrow", hud.transform).transform, ">");
 
         // The tab bar: one button per BottomUIState, each with its label, selected mark and notification dot.
         GameObject bar = Build.Obj("TabBar", hud.transform);
@@ -95,7 +78,6 @@ public static class WorldHud
         GameObject trade = TradeTab(hud.transform);
 
         HudUI hudUI = Build.Add<HudUI>("HudUI", hud.transform);
-        hudUI.messageUI = messages;
         hudUI.UIStates = new[] { tasks, build, crafting, workers, trade };
         hudUI.TabTexts = tabTexts;
         hudUI.BottomMenuOptions = (GameObject[])toggle.options.Clone();
@@ -126,7 +108,7 @@ public static class WorldHud
             Build.Label("Text", go.transform, TaskLabel(task));
             TaskButton button = go.AddComponent<TaskButton>();
             button.myButton = b;
-            button.progressBar = Progress(go.transform);
+            button.progressBar = Build.Add<Slider>("Progress", go.transform);
             button.selection = Picture("Selection", go.transform);
             b.onClick.AddListener(button.OnClick);
             tasks.TaskButtons[i] = button;
@@ -176,10 +158,10 @@ public static class WorldHud
             button.assignedBuilding = b;
             button.buildText = Build.Label("Name", go.transform);
             button.resourcesText = Build.Label("Cost", go.transform);
-            button.icon1 = Picture("Icon1", go.transform).GetComponent<Image>();
-            button.icon2 = Picture("Icon2", go.transform).GetComponent<Image>();
-            button.icon3 = Picture("Icon3", go.transform).GetComponent<Image>();
-            button.progressBar = Progress(go.transform);
+            button.icon1 = Build.Add<Image>("Icon1", go.transform);
+            button.icon2 = Build.Add<Image>("Icon2", go.transform);
+            button.icon3 = Build.Add<Image>("Icon3", go.transform);
+            button.progressBar = Build.Add<Slider>("Progress", go.transform);
             button.selection = Picture("Selection", go.transform);
             go.GetComponent<Button>().onClick.AddListener(button.OnClick);
             build.BuildButtons[(int)b] = button;
@@ -201,10 +183,10 @@ public static class WorldHud
             button.myButton = b;
             button.titleText = Build.Label("Name", go.transform);
             button.resourcesText = Build.Label("Cost", go.transform);
-            button.icon1 = Picture("Icon1", go.transform).GetComponent<Image>();
-            button.icon2 = Picture("Icon2", go.transform).GetComponent<Image>();
-            button.icon3 = Picture("Icon3", go.transform).GetComponent<Image>();
-            button.progressBar = Progress(go.transform);
+            button.icon1 = Build.Add<Image>("Icon1", go.transform);
+            button.icon2 = Build.Add<Image>("Icon2", go.transform);
+            button.icon3 = Build.Add<Image>("Icon3", go.transform);
+            button.progressBar = Build.Add<Slider>("Progress", go.transform);
             button.selection = Picture("Selection", go.transform);
             b.onClick.AddListener(button.OnClick);
             items.ItemButtons[i] = button;
@@ -257,7 +239,7 @@ public static class WorldHud
             slot.assignedSlot = (ItemSlot)i;
             slot.mDisplay = display;
             slot.titleText = Build.Label("Title", go.transform);
-            slot.icon = Picture("Icon", go.transform).GetComponent<Image>();
+            slot.icon = Build.Add<Image>("Icon", go.transform);
             slot.selection = Picture("Selection", go.transform);
             b.onClick.AddListener(slot.OnClick);
             display.slotButtons[i] = slot;
@@ -278,7 +260,7 @@ public static class WorldHud
             Button b = go.AddComponent<Button>();
             UpgradeItemButton button = go.AddComponent<UpgradeItemButton>();
             button.titleText = Build.Label("Title", go.transform);
-            button.icon = Picture("Icon", go.transform).GetComponent<Image>();
+            button.icon = Build.Add<Image>("Icon", go.transform);
             button.equipped = Picture("Equipped", go.transform);
             b.onClick.AddListener(button.OnClick);
             upgradeUI.UpgradeItemButtons[i] = button;
@@ -290,6 +272,7 @@ public static class WorldHud
         JobsUI jobsUI = jobs.AddComponent<JobsUI>();
         Text worker = Build.Label("Worker", jobs.transform);
         worker.gameObject.AddComponent<WorkerNameAndJobDisplay>().output = worker;
+        JobData[] jobData = WorldData.JobTable();
         var jobButtons = new System.Collections.Generic.List<AssignWorkerButton>();
         foreach (Job job in Enum.GetValues(typeof(Job)))
         {
@@ -299,7 +282,7 @@ public static class WorldHud
             AssignWorkerButton button = go.AddComponent<AssignWorkerButton>();
             button.assignJob = job;
             button.title = Build.Label("Title", go.transform);
-            button.requirement = Build.Label("Requirement", go.transform, Requirement(job));
+            button.requirement = Build.Label("Requirement", go.transform, Requirement(jobData[(int)job]));
             button.selection = Picture("Selection", go.transform);
             b.onClick.AddListener(button.OnClick);
             jobButtons.Add(button);
@@ -316,9 +299,8 @@ public static class WorldHud
     }
 
     // The cost line of a job's button, from the job data the scene holds.
-    static string Requirement(Job job)
+    static string Requirement(JobData data)
     {
-        JobData data = WorldData.JobTable()[(int)job];
         if (data.requiresItem == JobRequirement.Item) return "1 " + LocalizationController.GetInstance().GetLocalizedItemName(data.requiredItem);
         if (data.requiresItem == JobRequirement.Resource) return "1 " + LocalizationController.GetInstance().GetLocalizedResourceName(data.requiredResource);
         return string.Empty;
@@ -336,10 +318,10 @@ public static class WorldHud
         row.myEnergyLevel = Build.Label("Energy", go.transform);
         row.highlight = Picture("Highlight", go.transform);
         row.selection = Picture("Selection", go.transform);
-        row.rightHandIcon = Picture("RightHand", go.transform).GetComponent<Image>();
-        row.leftHandIcon = Picture("LeftHand", go.transform).GetComponent<Image>();
-        row.carryIcon = Picture("Carry", go.transform).GetComponent<Image>();
-        row.armorIcon = Picture("Armor", go.transform).GetComponent<Image>();
+        row.rightHandIcon = Build.Add<Image>("RightHand", go.transform);
+        row.leftHandIcon = Build.Add<Image>("LeftHand", go.transform);
+        row.carryIcon = Build.Add<Image>("Carry", go.transform);
+        row.armorIcon = Build.Add<Image>("Armor", go.transform);
         b.onClick.AddListener(row.OnClick);
         return row;
     }
@@ -359,7 +341,7 @@ public static class WorldHud
     static GameObject PauseMenu(Transform root, GameUI ui, out ControllerButtonInput input)
     {
         GameObject pause = Build.Obj("PauseMenu", root, false);
-        input = PadInput(pause);
+        input = Build.PadInput(pause);
         Build.Label("Title", pause.transform, "PAUSED");
         ShowGameDays days = Build.Add<ShowGameDays>("Day", pause.transform);
         days.days = days.gameObject.AddComponent<Text>();
@@ -374,7 +356,7 @@ public static class WorldHud
     static GameObject QuitConfirm(Transform root, GameUI ui, out ControllerButtonInput input)
     {
         GameObject quit = Build.Obj("QuitConfirm", root, false);
-        input = PadInput(quit);
+        input = Build.PadInput(quit);
         Build.Label("Question", quit.transform, "Quit to the main menu?");
         Build.Button("QuitYes", quit.transform, ui.OnQuitYes, "Yes");
         Build.Button("QuitNo", quit.transform, ui.OnQuitNo, "No");
@@ -386,7 +368,7 @@ public static class WorldHud
     static GameObject GameOver(Transform root, GameUI ui, out ControllerButtonInput input)
     {
         GameObject over = Build.Obj("GameOver", root, false);
-        input = PadInput(over);
+        input = Build.PadInput(over);
         Build.Label("Title", over.transform, "GAME OVER");
         ShowSurvivedForDays survived = Build.Add<ShowSurvivedForDays>("SurvivedFor", over.transform);
         survived.days = survived.gameObject.AddComponent<Text>();
@@ -410,10 +392,10 @@ public static class WorldHud
         {
             int index = i;
             Button day = Build.Button("Day" + (i + 1), panel.transform, () => bonus.onGetAward(index));
-            Picture("Got", day.transform).GetComponent<Image>().enabled = false;
+            Build.Add<Image>("Got", day.transform).enabled = false;
             Build.Label("NumberText", day.transform, "Day " + (i + 1) + ": " + WorldData.DailyRewards[i]);
-            Picture("Image", day.transform);
-            Picture("HighLights", day.transform).GetComponent<Image>().enabled = false;
+            Build.Add<Image>("Image", day.transform);
+            Build.Add<Image>("HighLights", day.transform).enabled = false;
             bonus.AwardPre[i] = day.gameObject;
         }
         Build.Button("Close", panel.transform, bonus.onReturn, "Close");

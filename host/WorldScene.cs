@@ -34,12 +34,7 @@ public static class WorldScene
     public static void Build()
     {
         Lasting.EnsureCreated();
-        SaveLoadUtility saves = SaveLoadUtility.GetInstance();
-        if (saves.GetCurrentSaveSlot() == null)
-        {
-            saves.CreateNewSave(false, SaveSlots.Slot1);
-            saves.SaveCurrentSlot();
-        }
+        Lasting.EnsureSlot();
 
         GameObject eventSystem = global::Build.Obj("EventSystem", null, false);
         eventSystem.AddComponent<EventSystem>();
@@ -47,18 +42,18 @@ public static class WorldScene
         // Prefabs.
         Transform holder = Templates.Holder();
         GameObject villager = Templates.Villager(holder).gameObject;
-        GameObject bones = Templates.Bones(holder);
+        GameObject bones = Templates.Prop("Bones", holder);
         FloatingText floatingText = Templates.FloatingText(holder);
 
         // The land: area markers, trees, buildings, the temple gate, the edges and spawn points.
         GameObject world = global::Build.Obj("World", null, false);
         Transform[] areas = new Transform[WorldData.AreaX.Length];
         for (int i = 0; i < areas.Length; i++)
-            areas[i] = Place(((GameArea)i).ToString(), world.transform, WorldData.AreaX[i]);
+            areas[i] = global::Build.Place(((GameArea)i).ToString(), world.transform, WorldData.AreaX[i]);
         GameObject forest = global::Build.Obj("Forest", world.transform);
         for (int i = 0; i < WorldData.TreeX.Length; i++)
         {
-            Transform tree = Place("Tree" + (i + 1), forest.transform, WorldData.TreeX[i]);
+            Transform tree = global::Build.Place("Tree" + (i + 1), forest.transform, WorldData.TreeX[i]);
             tree.gameObject.tag = "Tree";
             tree.gameObject.AddComponent<Renderer>();
         }
@@ -69,20 +64,19 @@ public static class WorldScene
             BuildingClick click = BuildingAt(b, buildings.transform);
             if (b == Building.Campsite) shelter = click;
         }
-        TempleGate gate = Place("TempleGate", world.transform, WorldData.TempleGateX).gameObject.AddComponent<TempleGate>();
+        TempleGate gate = global::Build.Place("TempleGate", world.transform, WorldData.TempleGateX).gameObject.AddComponent<TempleGate>();
         gate.gateTransform = global::Build.Obj("Gate", gate.transform).transform;
         gate.hideIfUnlocked = global::Build.Obj("Rocks", gate.transform);
         gate.upY = 0f;
         gate.downY = -3f;
         gate.openGateSound = "event:/Build/TempleGate";
-        Transform leftEdge = Place("LeftEdge", world.transform, WorldData.LeftEdgeX);
-        Transform rightEdge = Place("RightEdge", world.transform, WorldData.RightEdgeX);
-        Transform spawnPoint = Place("SpawnPoint", world.transform, WorldData.SpawnX);
-        Transform shipSpawn = Place("ShipSpawnPoint", world.transform, WorldData.ShipX);
-        Transform shipDestination = Place("ShipDestination", world.transform, WorldData.ShipDestinationX);
-        GameObject pirateShip = Templates.Ship(world.transform);
-        pirateShip.name = "PirateShip";
-        GameObject titanEye = Place("TitanEyeGlow", world.transform, WorldData.AreaX[(int)GameArea.Temple]).gameObject;
+        Transform leftEdge = global::Build.Place("LeftEdge", world.transform, WorldData.LeftEdgeX);
+        Transform rightEdge = global::Build.Place("RightEdge", world.transform, WorldData.RightEdgeX);
+        Transform spawnPoint = global::Build.Place("SpawnPoint", world.transform, WorldData.SpawnX);
+        Transform shipSpawn = global::Build.Place("ShipSpawnPoint", world.transform, WorldData.ShipX);
+        Transform shipDestination = global::Build.Place("ShipDestination", world.transform, WorldData.ShipDestinationX);
+        GameObject pirateShip = Templates.Prop("PirateShip", world.transform);
+        GameObject titanEye = global::Build.Place("TitanEyeGlow", world.transform, WorldData.AreaX[(int)GameArea.Temple]).gameObject;
 
         PlayerStateManager player = Templates.Player(null);
         player.transform.position = new Vector3(WorldData.PlayerX, 0f, 0f);
@@ -132,7 +126,7 @@ public static class WorldScene
         workers.stopSpawning = DayPhase.Dusk;
         workers.spawnPoint = spawnPoint;
         workers.leftEdge = leftEdge;
-        workers.shipPrefab = Templates.Ship(holder);
+        workers.shipPrefab = Templates.Prop("Ship", holder);
         workers.shipSpawnPoint = shipSpawn;
         workers.shipDestinationPoint = shipDestination;
         workers.explorerLeavingOnShipSound = "event:/Human/ShipLeaves";
@@ -158,7 +152,6 @@ public static class WorldScene
         strangers.spawnPoint = spawnPoint;
         strangers.leftEdge = leftEdge;
         strangers.characterPrefab = villager;
-        strangers.arrivalSound = "event:/Human/StrangerArrives";
         strangers.takeFood = "event:/Human/StrangerEats";
         strangers.leaveWithoutFood = "event:/Human/StrangerLeaves";
 
@@ -182,18 +175,11 @@ public static class WorldScene
         ui.gameObject.SetActive(true);
     }
 
-    static Transform Place(string name, Transform parent, float x)
-    {
-        Transform t = global::Build.Obj(name, parent).transform;
-        t.position = new Vector3(x, 0f, 0f);
-        return t;
-    }
-
     // A building: BuildingClick with its Animator ("Build"/"Built"), its collider (on once built), the work
     // indicator and the sound object.
     static BuildingClick BuildingAt(Building b, Transform parent)
     {
-        GameObject go = Place(WorldData.NameOf(b), parent, WorldData.BuildingX(b)).gameObject;
+        GameObject go = global::Build.Place(WorldData.NameOf(b), parent, WorldData.BuildingX(b)).gameObject;
         go.AddComponent<Renderer>();
         BuildingClick click = go.AddComponent<BuildingClick>();
         click.assignedBuilding = b;

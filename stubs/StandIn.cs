@@ -7,14 +7,11 @@ namespace UnityEngine
     public static class StandIn
     {
         public static float FrameStep = 1f / 30f;
-        public static int FrameCount { get; private set; }
+        internal static int FrameCount;
         public static bool QuitRequested;
         public static readonly List<string> SceneLog = new List<string>();
         public static string PlayerPrefsPath;
         public const int DragFrames = 12;
-
-        // Raised each frame after the coroutines; tweens and other stand-ins advance here.
-        public static event Action OnFrame;
 
         internal static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
         internal static string PendingScene;
@@ -22,7 +19,6 @@ namespace UnityEngine
         public static void Step()
         {
             FrameCount++;
-            Time.mUnscaledDeltaTime = FrameStep;
             Time.mDeltaTime = FrameStep * Time.timeScale;
             Time.mTime += Time.mDeltaTime;
             Time.mUnscaledTime += FrameStep;
@@ -30,11 +26,7 @@ namespace UnityEngine
             Engine.RunStarts();
             Engine.RunMessage("Update");
             Engine.RunCoroutines();
-            if (OnFrame != null)
-                foreach (Action a in OnFrame.GetInvocationList())
-                {
-                    try { a(); } catch (Exception e) { Debug.LogError(e.ToString()); }
-                }
+            try { DG.Tweening.DOTween.Update(); } catch (Exception e) { Debug.LogError(e.ToString()); }
             Engine.RunMessage("LateUpdate");
             Engine.RunPhysics();
             Engine.RunInvokes();
@@ -55,7 +47,7 @@ namespace UnityEngine
             while (passed < seconds - FrameStep * 0.001f && !QuitRequested)
             {
                 Step();
-                passed += Time.timeScale > 0 ? Time.deltaTime : Time.unscaledDeltaTime;
+                passed += Time.timeScale > 0 ? Time.deltaTime : FrameStep;
             }
         }
 
@@ -78,7 +70,7 @@ namespace UnityEngine
         public static void PressKey(string name) { Input.Feed(name); }
         public static void Drag(float dx) { Input.FeedDrag(dx); }
 
-        // Back to a fresh start: every object destroyed, time, input, scenes asked for and PlayerPrefs' cache cleared.
+        // Back to a fresh start: every object destroyed, tweens, time, input, scenes asked for and PlayerPrefs' cache cleared.
         public static void Reset()
         {
             foreach (GameObject root in Engine.Roots()) Engine.DestroyNow(root);
@@ -87,12 +79,13 @@ namespace UnityEngine
             Engine.PendingDestroy.Clear();
             Engine.PendingStart.Clear();
             Engine.Touching.Clear();
+            DG.Tweening.DOTween.Clear();
             PendingScene = null;
             SceneLog.Clear();
             Input.Clear();
             FrameCount = 0;
             Time.mTime = Time.mUnscaledTime = 0;
-            Time.mDeltaTime = Time.mUnscaledDeltaTime = 0;
+            Time.mDeltaTime = 0;
             Time.timeScale = 1f;
             PlayerPrefs.Forget();
             QuitRequested = false;

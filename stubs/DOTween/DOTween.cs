@@ -1,4 +1,4 @@
-// Stands in for DOTween (DG.Tweening): tweens and sequences that advance once a frame with the stand-in's frame loop (UnityEngine.StandIn.OnFrame).
+// Stands in for DOTween (DG.Tweening): tweens and sequences that advance once a frame with the stand-in's frame loop (UnityEngine.StandIn.Step).
 using System;
 using System.Collections.Generic;
 using DG.Tweening.Core;
@@ -32,7 +32,6 @@ namespace DG.Tweening
 
         // Tweens playing on their own (not inside a sequence).
         private static readonly List<Tween> m_Active = new List<Tween>();
-        private static bool m_Hooked;
 
         public static IDOTweenInit Init(bool? recycleAllByDefault = null, bool? useSafeMode = null, LogBehaviour? logBehaviour = null)
         {
@@ -42,12 +41,12 @@ namespace DG.Tweening
 
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
-            return Play(new FloatTweener(null, getter, setter, endValue, duration));
+            return Play(new Tweener(null, getter, setter, endValue, duration));
         }
 
         public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
         {
-            return Play(new Vector3Tweener(null, getter, setter, endValue, duration));
+            return Play(new Tweener(null, getter, setter, endValue, duration));
         }
 
         public static Sequence Sequence()
@@ -57,13 +56,14 @@ namespace DG.Tweening
 
         internal static T Play<T>(T t) where T : Tween
         {
-            if (!m_Hooked)
-            {
-                m_Hooked = true;
-                StandIn.OnFrame += Update;
-            }
             m_Active.Add(t);
             return t;
+        }
+
+        // StandIn.Reset: no tween of one run plays on into the next.
+        internal static void Clear()
+        {
+            m_Active.Clear();
         }
 
         internal static void Detach(Tween t)
@@ -71,7 +71,8 @@ namespace DG.Tweening
             m_Active.Remove(t);
         }
 
-        private static void Update()
+        // Called by StandIn.Step once a frame.
+        internal static void Update()
         {
             // Tweens started during this update (by an OnComplete) begin on the next frame.
             foreach (Tween t in m_Active.ToArray())
@@ -80,42 +81,36 @@ namespace DG.Tweening
                     continue;
                 if (t.target != null && (t.target as UnityEngine.Object) == null)
                 {
-                    Kill(t, false);
+                    Kill(t);
                     continue;
                 }
-                float dt = t.isIndependentUpdate ? Time.unscaledDeltaTime : Time.deltaTime;
-                if (t.Goto(t.position + dt))
-                    Finish(t, true);
+                if (t.Goto(t.position + Time.deltaTime))
+                {
+                    Kill(t);
+                    if (t.onComplete != null)
+                        Callback(t.onComplete);
+                }
             }
         }
 
-        internal static void Kill(Tween t, bool complete)
+        internal static void Kill(Tween t)
         {
-            if (complete && t.loops >= 0)
-                t.Goto(t.FullDuration);
-            Finish(t, complete);
+            t.isActive = false;
+            m_Active.Remove(t);
         }
 
-        internal static int KillTarget(object target, bool complete)
+        internal static int KillTarget(object target)
         {
             int killed = 0;
             foreach (Tween t in m_Active.ToArray())
             {
                 if (t.isActive && t.target == target)
                 {
-                    Kill(t, complete);
+                    Kill(t);
                     killed++;
                 }
             }
             return killed;
-        }
-
-        private static void Finish(Tween t, bool fireComplete)
-        {
-            t.isActive = false;
-            m_Active.Remove(t);
-            if (fireComplete && t.onComplete != null)
-                Callback(t.onComplete);
         }
 
         // As DOTween's safe mode does, an error in a callback is logged and the other tweens go on.
@@ -138,7 +133,6 @@ namespace DG.Tweening
         internal float delay;
         internal int loops = 1;
         internal LoopType loopType = LoopType.Restart;
-        internal bool isIndependentUpdate;
         internal bool isRelative;
         internal Ease easeType = Ease.OutQuad;
         internal TweenCallback onComplete;
@@ -208,73 +202,45 @@ namespace DG.Tweening
         }
     }
 
-    public abstract class Tweener : Tween
-    {
-        internal float duration;
-
-        internal override float LoopDuration
-        {
-            get { return duration; }
-        }
-    }
-
-    internal sealed class FloatTweener : Tweener
-    {
-        private readonly DOGetter<float> mGetter;
-        private readonly DOSetter<float> mSetter;
-        private float mStart;
-        private float mEnd;
-
-        internal FloatTweener(object target, DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
-        {
-            this.target = target;
-            mGetter = getter;
-            mSetter = setter;
-            mEnd = endValue;
-            this.duration = duration;
-        }
-
-        internal override void Startup()
-        {
-            mStart = mGetter();
-            if (isRelative)
-                mEnd += mStart;
-        }
-
-        internal override void Apply(float loopPosition)
-        {
-            float k = Eased(duration > 0f ? loopPosition / duration : 1f);
-            mSetter(mStart + (mEnd - mStart) * k);
-        }
-    }
-
-    internal sealed class Vector3Tweener : Tweener
+    // One tweener for every value: a float is tweened as the x of a Vector3.
+    public sealed class Tweener : Tween
     {
         private readonly DOGetter<Vector3> mGetter;
         private readonly DOSetter<Vector3> mSetter;
+        private readonly float mDuration;
         private Vector3 mStart;
         private Vector3 mEnd;
 
-        internal Vector3Tweener(object target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
+        internal Tweener(object target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
         {
             this.target = target;
             mGetter = getter;
             mSetter = setter;
             mEnd = endValue;
-            this.duration = duration;
+            mDuration = duration;
+        }
+
+        internal Tweener(object target, DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
+            : this(target, () => new Vector3(getter(), 0f, 0f), v => setter(v.x), new Vector3(endValue, 0f, 0f), duration)
+        {
+        }
+
+        internal override float LoopDuration
+        {
+            get { return mDuration; }
         }
 
         internal override void Startup()
         {
             mStart = mGetter();
             if (isRelative)
-                mEnd = new Vector3(mStart.x + mEnd.x, mStart.y + mEnd.y, mStart.z + mEnd.z);
+                mEnd = mStart + mEnd;
         }
 
         internal override void Apply(float loopPosition)
         {
-            float k = Eased(duration > 0f ? loopPosition / duration : 1f);
-            mSetter(new Vector3(mStart.x + (mEnd.x - mStart.x) * k, mStart.y + (mEnd.y - mStart.y) * k, mStart.z + (mEnd.z - mStart.z) * k));
+            float k = Eased(mDuration > 0f ? loopPosition / mDuration : 1f);
+            mSetter(mStart + (mEnd - mStart) * k);
         }
     }
 

@@ -6,60 +6,44 @@ namespace DG.Tweening
 {
     public static class ShortcutExtensions
     {
-        public static int DOKill(this Component target, bool complete = false)
+        public static int DOKill(this Component target)
         {
-            return DOTween.KillTarget(target, complete);
+            return DOTween.KillTarget(target);
         }
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
-            return DOTween.Play(new Vector3Tweener(target, () => target.position, x => target.position = x, endValue, duration));
+            return DOTween.Play(new Tweener(target, () => target.position, x => target.position = x, endValue, duration));
         }
 
         public static Tweener DOMoveX(this Transform target, float endValue, float duration)
         {
-            return DOTween.Play(new FloatTweener(target, () => target.position.x, x =>
-            {
-                Vector3 p = target.position;
-                target.position = new Vector3(x, p.y, p.z);
-            }, endValue, duration));
+            return DOTween.Play(new Tweener(target, () => target.position.x, x => { Vector3 p = target.position; p.x = x; target.position = p; }, endValue, duration));
         }
 
         public static Tweener DOMoveY(this Transform target, float endValue, float duration)
         {
-            return DOTween.Play(new FloatTweener(target, () => target.position.y, y =>
-            {
-                Vector3 p = target.position;
-                target.position = new Vector3(p.x, y, p.z);
-            }, endValue, duration));
+            return DOTween.Play(new Tweener(target, () => target.position.y, y => { Vector3 p = target.position; p.y = y; target.position = p; }, endValue, duration));
         }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
         {
-            return DOTween.Play(new FloatTweener(target, () => target.localPosition.y, y =>
-            {
-                Vector3 p = target.localPosition;
-                target.localPosition = new Vector3(p.x, y, p.z);
-            }, endValue, duration));
+            return DOTween.Play(new Tweener(target, () => target.localPosition.y, y => { Vector3 p = target.localPosition; p.y = y; target.localPosition = p; }, endValue, duration));
         }
 
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration)
         {
-            return DOTween.Play(new Vector3Tweener(target, () => target.eulerAngles, x => target.eulerAngles = x, endValue, duration));
+            return DOTween.Play(new Tweener(target, () => target.eulerAngles, x => target.eulerAngles = x, endValue, duration));
         }
 
         public static Tweener DOScale(this Transform target, float endValue, float duration)
         {
-            return DOTween.Play(new Vector3Tweener(target, () => target.localScale, x => target.localScale = x, new Vector3(endValue, endValue, endValue), duration));
+            return DOTween.Play(new Tweener(target, () => target.localScale, x => target.localScale = x, new Vector3(endValue, endValue, endValue), duration));
         }
 
         public static Tweener DOScaleY(this Transform target, float endValue, float duration)
         {
-            return DOTween.Play(new FloatTweener(target, () => target.localScale.y, y =>
-            {
-                Vector3 s = target.localScale;
-                target.localScale = new Vector3(s.x, y, s.z);
-            }, endValue, duration));
+            return DOTween.Play(new Tweener(target, () => target.localScale.y, y => { Vector3 s = target.localScale; s.y = y; target.localScale = s; }, endValue, duration));
         }
     }
 
@@ -67,44 +51,34 @@ namespace DG.Tweening
     {
         public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)
         {
-            return DOTween.Play(new FloatTweener(target, () => target.alpha, x => target.alpha = x, endValue, duration));
+            return DOTween.Play(new Tweener(target, () => target.alpha, x => target.alpha = x, endValue, duration));
         }
 
-        public static Tweener DOFade(this Image target, float endValue, float duration)
+        // Text and Image alike.
+        public static Tweener DOFade(this Graphic target, float endValue, float duration)
         {
-            return DOTween.Play(new FloatTweener(target, () => target.color.a, x => target.color = WithAlpha(target.color, x), endValue, duration));
-        }
-
-        public static Tweener DOFade(this Text target, float endValue, float duration)
-        {
-            return DOTween.Play(new FloatTweener(target, () => target.color.a, x => target.color = WithAlpha(target.color, x), endValue, duration));
+            return DOTween.Play(new Tweener(target, () => target.color.a, x => { Color c = target.color; c.a = x; target.color = c; }, endValue, duration));
         }
 
         public static Tweener DOValue(this Slider target, float endValue, float duration)
         {
-            return DOTween.Play(new FloatTweener(target, () => target.value, x => target.value = x, endValue, duration));
-        }
-
-        private static Color WithAlpha(Color c, float a)
-        {
-            return new Color(c.r, c.g, c.b, a);
+            return DOTween.Play(new Tweener(target, () => target.value, x => target.value = x, endValue, duration));
         }
     }
 
     public static class TweenExtensions
     {
-        public static void Kill(this Tween t, bool complete = false)
+        public static void Kill(this Tween t)
         {
             // Killing nothing, or a tween already finished or played by a sequence, does nothing.
             if (t == null || !t.isActive || t.isSequenced)
                 return;
-            DOTween.Kill(t, complete);
+            DOTween.Kill(t);
         }
 
-        public static float Duration(this Tween t, bool includeLoops = true)
+        // With its loops, without its delay, as in DOTween.
+        public static float Duration(this Tween t)
         {
-            if (!includeLoops)
-                return t.LoopDuration;
             return t.loops < 0 ? float.PositiveInfinity : t.LoopDuration * t.loops;
         }
     }
@@ -152,13 +126,6 @@ namespace DG.Tweening
             // -1 loops forever; 0 plays once, as in DOTween.
             t.loops = loops == 0 ? 1 : (loops < 0 ? -1 : loops);
             t.loopType = loopType;
-            return t;
-        }
-
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
-        {
-            // True: the tween runs on unscaled time, so it plays while Time.timeScale is 0.
-            t.isIndependentUpdate = isIndependentUpdate;
             return t;
         }
 

@@ -3,42 +3,26 @@ namespace UnityEngine
 {
     public class AndroidJavaObject
     {
-        protected readonly string mClassName;
+        internal AndroidJavaObject() { }
 
-        public AndroidJavaObject(string className) { mClassName = className; }
-
+        // Every call reaches the activity: jihuoma is the activation check, PlayBannerAd and PlayVideo are ads.
         public void Call(string methodName, params object[] args)
         {
-            if (mClassName != Activity) { Debug.Log("AndroidJavaObject " + mClassName + "." + methodName + "(" + string.Join(", ", args) + ")"); return; }
-            switch (methodName)
+            if (methodName == "jihuoma")
             {
-                case "jihuoma":
-                    Debug.Log("Android activity: the activation is refused.");
-                    Application.Quit();
-                    break;
-                case "PlayBannerAd":
-                case "PlayVideo":
-                    Debug.Log("Android activity: " + methodName + ": no ad is shown.");
-                    break;
-                default:
-                    Debug.Log("Android activity: " + methodName + "(" + string.Join(", ", args) + ")");
-                    break;
+                Debug.Log("Android activity: the activation is refused.");
+                Application.Quit();
             }
+            else
+                Debug.Log("Android activity: " + methodName + ": no ad is shown.");
         }
 
-        public FieldType GetStatic<FieldType>(string fieldName)
-        {
-            if (mClassName == "com.unity3d.player.UnityPlayer" && fieldName == "currentActivity" && typeof(FieldType) == typeof(AndroidJavaObject))
-                return (FieldType)(object)new AndroidJavaObject(Activity);
-            Debug.Log("AndroidJavaObject " + mClassName + "." + fieldName + " is not there.");
-            return default;
-        }
-
-        const string Activity = "com.unity3d.player.UnityPlayerActivity";
+        // UnityPlayer.currentActivity, the only field asked for.
+        public FieldType GetStatic<FieldType>(string fieldName) { return (FieldType)(object)new AndroidJavaObject(); }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className) : base(className) { }
+        public AndroidJavaClass(string className) { }
     }
 }

@@ -12,17 +12,15 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
 
-        // World bounds: the centre scaled and moved with the object, the size scaled (rotation ignored).
+        // World bounds: around the object's position, the size scaled with it (rotation ignored).
         public override Bounds bounds
         {
             get
             {
-                Vector3 s = transform.lossyScale;
-                Vector3 sz = Vector3.Scale(size, s);
-                return new Bounds(transform.position + Vector3.Scale(center, s), new Vector3(Math.Abs(sz.x), Math.Abs(sz.y), Math.Abs(sz.z)));
+                Vector3 sz = Vector3.Scale(size, transform.lossyScale);
+                return new Bounds(transform.position, new Vector3(Math.Abs(sz.x), Math.Abs(sz.y), Math.Abs(sz.z)));
             }
         }
     }
@@ -40,9 +38,9 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        // Nothing is drawn here, so playing changes nothing code can read.
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class Camera : Behaviour
@@ -55,12 +53,8 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; }
-        public TextAsset(string text) { this.text = text; }
+        internal TextAsset(string text) { this.text = text; }
     }
 
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-        public static ScriptableObject CreateInstance(Type type) { return (ScriptableObject)Activator.CreateInstance(type, true); }
-    }
+    public class ScriptableObject : Object { }
 }

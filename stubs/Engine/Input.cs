@@ -4,15 +4,14 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None = 0, Escape = 27, Space = 32, A = 97, D = 100, I = 105, O = 111, S = 115, W = 119 }
+    public enum KeyCode { Escape = 27, Space = 32, A = 97, D = 100, I = 105, O = 111, S = 115, W = 119 }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
 
     public struct Touch
     {
-        public Vector2 position { get; set; }
-        public TouchPhase phase { get; set; }
-        public int fingerId { get; set; }
+        public Vector2 position { get; internal set; }
+        public TouchPhase phase { get; internal set; }
     }
 
     public static class Input
@@ -41,7 +40,7 @@ namespace UnityEngine
             sNow.UnionWith(sQueued);
             sQueued.Clear();
             sTouches = sTouchQueue.Count > 0 ? new[] { sTouchQueue.Dequeue() } : new Touch[0];
-            if (sTouches.Length > 0) sMouse = sTouches[0].position;
+            if (sTouches.Length > 0) sMouse = new Vector3(sTouches[0].position.x, sTouches[0].position.y, 0);
         }
 
         internal static void EndFrame() { sNow.Clear(); sTouches = new Touch[0]; }

@@ -45,11 +45,10 @@ namespace UnityEngine
 
         public static string ToJson(object obj) { return obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), sOptions); }
 
-        public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
-        public static object FromJson(string json, Type type) { return JsonSerializer.Deserialize(json, type, sOptions); }
+        public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, sOptions); }
 
-        // Overwrites only the fields the text names.
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
+        // Overwrites only the fields the text names (Resources.Load fills its ScriptableObjects so).
+        internal static void FromJsonOverwrite(string json, object objectToOverwrite)
         {
             JsonTypeInfo info = sOptions.GetTypeInfo(objectToOverwrite.GetType());
             using (JsonDocument doc = JsonDocument.Parse(json))

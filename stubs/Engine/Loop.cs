@@ -6,9 +6,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public class YieldInstruction { }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour mOwner;
         internal IEnumerator mRoutine;
@@ -18,13 +16,13 @@ namespace UnityEngine
         internal bool mDone;
     }
 
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal float mSeconds;
         public WaitForSeconds(float seconds) { mSeconds = seconds; }
     }
 
-    public class WaitForSecondsRealtime : YieldInstruction
+    public class WaitForSecondsRealtime
     {
         internal float mSeconds;
         public WaitForSecondsRealtime(float time) { mSeconds = time; }
@@ -40,7 +38,7 @@ namespace UnityEngine
         internal static readonly List<Behaviour> PendingStart = new List<Behaviour>();
         internal static readonly List<Coroutine> Coroutines = new List<Coroutine>();
         internal static readonly List<Invocation> Invokes = new List<Invocation>();
-        internal static readonly List<KeyValuePair<Object, double>> PendingDestroy = new List<KeyValuePair<Object, double>>();
+        internal static readonly List<Object> PendingDestroy = new List<Object>();
         internal static readonly HashSet<(BoxCollider, BoxCollider)> Touching = new HashSet<(BoxCollider, BoxCollider)>();
 
         internal static IEnumerable<GameObject> Roots()
@@ -182,10 +180,7 @@ namespace UnityEngine
             if (y is WaitForSeconds) return Time.mTime >= c.mUntil - 1e-5;
             if (y is WaitForSecondsRealtime) return Time.mUnscaledTime >= c.mUntil - 1e-5;
             if (y is Coroutine child) return child.mDone;
-            if (y == null) return true;
-            // WWW and anything else that reports isDone waits until it is done.
-            PropertyInfo isDone = y.GetType().GetProperty("isDone");
-            if (isDone != null && isDone.PropertyType == typeof(bool)) return (bool)isDone.GetValue(y);
+            if (y is WWW www) return www.isDone;
             return true;
         }
 
@@ -237,9 +232,7 @@ namespace UnityEngine
                 if (i.Due > Time.mTime + 1e-5) continue;
                 Invokes.Remove(i);
                 if (i.Target.mDestroyed) continue;
-                MethodInfo m = null;
-                for (Type t = i.Target.GetType(); m == null && t != null; t = t.BaseType)
-                    m = t.GetMethod(i.Method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                MethodInfo m = FindMessage(i.Target.GetType(), i.Method, null);
                 if (m == null) Debug.LogError("Trying to Invoke method: " + i.Target.GetType().Name + "." + i.Method + " couldn't be called.");
                 else Call(i.Target, m, null);
             }
@@ -274,20 +267,18 @@ namespace UnityEngine
 
         // ---- destroy ----
 
-        internal static void QueueDestroy(Object obj, float t)
+        internal static void QueueDestroy(Object obj)
         {
             if ((object)obj == null) return;
-            PendingDestroy.Add(new KeyValuePair<Object, double>(obj, Time.mTime + t));
+            PendingDestroy.Add(obj);
         }
 
         internal static void RunDestroys()
         {
-            foreach (var p in PendingDestroy.ToArray())
-            {
-                if (p.Value > Time.mTime + 1e-5) continue;
-                PendingDestroy.Remove(p);
-                DestroyNow(p.Key);
-            }
+            // What OnDestroy asks to destroy waits for the next frame.
+            Object[] due = PendingDestroy.ToArray();
+            PendingDestroy.Clear();
+            foreach (Object obj in due) DestroyNow(obj);
         }
 
         internal static void DestroyNow(Object obj)

@@ -7,12 +7,9 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-        public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-        public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).x * (a - b).x + (a - b).y * (a - b).y < 1e-10f; }
+        public static bool operator ==(Vector2 a, Vector2 b) { float dx = a.x - b.x, dy = a.y - b.y; return dx * dx + dy * dy < 1e-10f; }
         public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-        public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
         public override bool Equals(object o) { return o is Vector2 v && x == v.x && y == v.y; }
         public override int GetHashCode() { return HashCode.Combine(x, y); }
         public override string ToString() { return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ")"; }
@@ -22,53 +19,45 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
         public void Set(float newX, float newY, float newZ) { x = newX; y = newY; z = newZ; }
 
-        public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-        public static Vector3 one { get { return new Vector3(1, 1, 1); } }
+        internal static Vector3 zero { get { return new Vector3(0, 0, 0); } }
+        internal static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
         public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
 
-        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
+        internal float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-        public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
+        internal static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-        public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-        public static Vector3 operator *(float d, Vector3 a) { return a * d; }
-        public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-        public static bool operator ==(Vector3 a, Vector3 b) { Vector3 d = a - b; return d.x * d.x + d.y * d.y + d.z * d.z < 1e-10f; }
-        public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
-        public override bool Equals(object o) { return o is Vector3 v && x == v.x && y == v.y && z == v.z; }
-        public override int GetHashCode() { return HashCode.Combine(x, y, z); }
         public override string ToString() { return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ", " + z.ToString("F2") + ")"; }
     }
 
     public struct Quaternion
     {
-        public float x, y, z, w;
-        public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+        internal float x, y, z, w;
+        internal Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
         public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
         // Unity's order: z, then x, then y (degrees).
-        public static Quaternion Euler(float ex, float ey, float ez)
+        internal static Quaternion Euler(float ex, float ey, float ez)
         {
             return Axis(0, 1, 0, ey) * Axis(1, 0, 0, ex) * Axis(0, 0, 1, ez);
         }
-        public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
+        internal static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
         static Quaternion Axis(float ax, float ay, float az, float degrees)
         {
             double h = degrees * Math.PI / 360.0;
             float s = (float)Math.Sin(h);
             return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(h));
         }
-        public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+        internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
-        public Vector3 eulerAngles
+        internal Vector3 eulerAngles
         {
             get
             {
@@ -97,9 +86,9 @@ namespace UnityEngine
 
     public struct Color
     {
-        public float r, g, b, a;
+        internal float r, g, b;
+        public float a;
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public Color(float r, float g, float b) : this(r, g, b, 1) { }
         public static Color white { get { return new Color(1, 1, 1, 1); } }
         public static Color black { get { return new Color(0, 0, 0, 1); } }
         public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
@@ -108,19 +97,18 @@ namespace UnityEngine
 
     public struct Color32
     {
-        public byte r, g, b, a;
+        internal byte r, g, b, a;
         public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
     }
 
     public struct Bounds
     {
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; }
-        public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-        public Vector3 extents { get { return size * 0.5f; } set { size = value * 2; } }
-        public Vector3 min { get { return center - extents; } }
-        public Vector3 max { get { return center + extents; } }
-        public bool Intersects(Bounds o)
+        internal Vector3 center, size;
+        internal Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
+        public Vector3 extents { get { return size * 0.5f; } }
+        internal Vector3 min { get { return center - extents; } }
+        internal Vector3 max { get { return center + extents; } }
+        internal bool Intersects(Bounds o)
         {
             return min.x <= o.max.x && max.x >= o.min.x && min.y <= o.max.y && max.y >= o.min.y && min.z <= o.max.z && max.z >= o.min.z;
         }
@@ -133,7 +121,7 @@ namespace UnityEngine
         public static float Min(float a, float b) { return a < b ? a : b; }
         public static float Abs(float f) { return Math.Abs(f); }
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
-        public static float Clamp01(float value) { return Clamp(value, 0, 1); }
+        internal static float Clamp01(float value) { return Clamp(value, 0, 1); }
         public static bool Approximately(float a, float b)
         {
             return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8);

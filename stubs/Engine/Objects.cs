@@ -28,14 +28,11 @@ namespace UnityEngine
             return ReferenceEquals(x, y);
         }
         public static bool operator !=(Object x, Object y) { return !(x == y); }
-        public static implicit operator bool(Object o) { return o != null; }
 
-        public static T Instantiate<T>(T original) where T : Object { return Engine.Instantiate(original, null, false, default, default); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return Engine.Instantiate(original, parent, false, default, default); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return Engine.Instantiate(original, null, true, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return Engine.Instantiate(original, parent, true, position, rotation); }
 
-        public static void Destroy(Object obj, float t = 0f) { Engine.QueueDestroy(obj, t); }
+        public static void Destroy(Object obj) { Engine.QueueDestroy(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -68,9 +65,11 @@ namespace UnityEngine
         public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
 
         public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return mGameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return mGameObject.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
+        public T GetComponentInChildren<T>(bool includeInactive = false)
+        {
+            T[] all = mGameObject.GetComponentsInChildren<T>(includeInactive);
+            return all.Length > 0 ? all[0] : default;
+        }
     }
 
     public class Behaviour : Component
@@ -82,7 +81,7 @@ namespace UnityEngine
             get { return mEnabled; }
             set { if (mEnabled == value) return; mEnabled = value; Engine.RefreshBehaviour(this); }
         }
-        public bool isActiveAndEnabled { get { return mOn; } }
+        internal bool isActiveAndEnabled { get { return mOn; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -100,19 +99,16 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             Attach(new Transform());
             Engine.Objects.Add(this);
             Engine.RefreshTree(this);
-            foreach (Type t in components) AddComponent(t);
         }
         internal GameObject(string name, bool bare) { this.name = name; }
 
         public Transform transform { get { return (Transform)mComponents[0]; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return mActiveSelf; } }
         public bool activeInHierarchy { get { return mActive; } }
 
@@ -126,7 +122,7 @@ namespace UnityEngine
         internal void Attach(Component c) { c.mGameObject = this; mComponents.Add(c); }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(Type type)
+        Component AddComponent(Type type)
         {
             if (typeof(Transform).IsAssignableFrom(type))
             {
@@ -157,11 +153,6 @@ namespace UnityEngine
             foreach (Component c in mComponents) if (c is T t && !c.mDestroyed) list.Add(t);
             return list.ToArray();
         }
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default;
-        }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
@@ -175,23 +166,6 @@ namespace UnityEngine
             foreach (Transform child in go.transform.mChildren) Collect(child.gameObject, includeInactive, list);
         }
 
-        // Finds an active object by name, or by a path "A/B" from a root.
-        public static GameObject Find(string name)
-        {
-            if (name.Contains("/"))
-            {
-                string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-                foreach (GameObject root in Engine.Roots())
-                {
-                    if (root.name != parts[0]) continue;
-                    Transform t = root.transform.Find(parts[1]);
-                    if (t != null && t.gameObject.mActive) return t.gameObject;
-                }
-                return null;
-            }
-            foreach (GameObject go in Engine.Objects) if (go.mActive && go.name == name) return go;
-            return null;
-        }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return Engine.Objects.FindAll(go => go.mActive && go.tag == tag).ToArray();
@@ -215,11 +189,10 @@ namespace UnityEngine
         }
         internal void CopyLocal(Transform from) { mLocalPosition = from.mLocalPosition; mLocalRotation = from.mLocalRotation; mLocalScale = from.mLocalScale; }
 
-        public Transform parent { get { return mParent; } set { SetParent(value); } }
+        public Transform parent { get { return mParent; } }
         public int childCount { get { return mChildren.Count; } }
         public Transform GetChild(int index) { return mChildren[index]; }
 
-        public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             Vector3 pos = position; Quaternion rot = rotation;
@@ -262,7 +235,7 @@ namespace UnityEngine
             get { return mParent == null ? mLocalRotation : mParent.rotation * mLocalRotation; }
             set { mLocalRotation = mParent == null ? value : Quaternion.Inverse(mParent.rotation) * value; }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        internal Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
         internal Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         internal Vector3 InverseTransformPoint(Vector3 p)

@@ -6,13 +6,10 @@ namespace UnityEngine
     public static class Time
     {
         internal static double mTime, mUnscaledTime;
-        internal static float mDeltaTime, mUnscaledDeltaTime;
+        internal static float mDeltaTime;
 
         public static float time { get { return (float)mTime; } }
         public static float deltaTime { get { return mDeltaTime; } }
-        public static float unscaledDeltaTime { get { return mUnscaledDeltaTime; } }
-        // Frame time, not the wall clock, so runs are repeatable.
-        public static float realtimeSinceStartup { get { return (float)mUnscaledTime; } }
         public static float timeScale { get; set; } = 1f;
     }
 
@@ -29,20 +26,20 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
         public static int targetFrameRate { get; set; } = -1;
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
-        public static void Quit() { StandIn.QuitRequested = true; }
+        internal static void Quit() { StandIn.QuitRequested = true; }
     }
 
     public static class Screen
     {
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static int width { get { return 1920; } }
-        public static int height { get { return 1080; } }
+        internal static int width { get { return 1920; } }
+        internal static int height { get { return 1080; } }
     }
 
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
+        internal const int SystemSetting = -2;
     }
 
     public static class Cursor
@@ -50,16 +47,14 @@ namespace UnityEngine
         public static CursorLockMode lockState { get; set; }
     }
 
-    public enum CursorLockMode { None, Locked, Confined }
+    public enum CursorLockMode { None, Locked }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, Android = 11, LinuxPlayer = 13 }
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, Android = 11 }
 
     public enum SystemLanguage
     {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese,
-        Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian,
-        Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish,
-        Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
+        Chinese = 6, English = 10, Finnish = 13, French = 14, German = 15, Italian = 21, Japanese = 22, Korean = 23,
+        Portuguese = 28, Russian = 30, Spanish = 34, Turkish = 37, Vietnamese = 39, ChineseSimplified = 40, ChineseTraditional = 41
     }
 
     public struct Resolution
@@ -69,12 +64,7 @@ namespace UnityEngine
         public int refreshRate { get; set; }
     }
 
-    public struct LayerMask
-    {
-        public int value { get; set; }
-    }
-
-    public abstract class PropertyAttribute : Attribute { }
+    public struct LayerMask { }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
@@ -82,7 +72,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0;
-        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+        // The host's scenes add the required components themselves.
+        public RequireComponent(Type requiredComponent) { }
     }
 }

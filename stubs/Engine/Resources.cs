@@ -12,16 +12,15 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path) { return Load(path, typeof(TextAsset)); }
 
-        public static Object Load(string path, Type type)
+        static Object Load(string path, Type type)
         {
             string key = type.FullName + ":" + path;
             if (sLoaded.TryGetValue(key, out Object asset)) return asset;
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
             if (typeof(ScriptableObject).IsAssignableFrom(type) && File.Exists(file + ".json"))
             {
-                ScriptableObject so = ScriptableObject.CreateInstance(type);
-                JsonUtility.FromJsonOverwrite(File.ReadAllText(file + ".json"), so);
-                asset = so;
+                asset = (Object)Activator.CreateInstance(type, true);
+                JsonUtility.FromJsonOverwrite(File.ReadAllText(file + ".json"), asset);
             }
             else if (type.IsAssignableFrom(typeof(TextAsset)) && File.Exists(file + ".txt"))
                 asset = new TextAsset(File.ReadAllText(file + ".txt"));

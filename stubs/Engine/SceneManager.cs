@@ -1,7 +1,7 @@
 // Plain stand-in for Unity's SceneManager: a scene load runs at the end of the frame through the builder the host registered.
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
+    public enum LoadSceneMode { Single = 0 }
 
     public static class SceneManager
     {

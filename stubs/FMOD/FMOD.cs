@@ -57,20 +57,11 @@ namespace FMOD.Studio
             mState.Value = value;
             return RESULT.OK;
         }
-
-        public RESULT getValue(out float value)
-        {
-            value = mState == null ? 0 : mState.Value;
-            return mState == null ? RESULT.ERR_INVALID_HANDLE : RESULT.OK;
-        }
     }
 
     public struct EventInstance
     {
         internal State mState;
-
-        /// <summary>Stand-in only (FMOD reads this with getPlaybackState): true between start() and stop().</summary>
-        public bool StandInPlaying { get { return mState != null && mState.Flag; } }
 
         public RESULT start()
         {
@@ -101,16 +92,16 @@ namespace FMOD.Studio
 namespace FMODUnity
 {
     [AttributeUsage(AttributeTargets.Field)]
-    public class EventRefAttribute : PropertyAttribute
+    public class EventRefAttribute : Attribute
     {
     }
 
-    public class RuntimeManager : MonoBehaviour
+    public static class RuntimeManager
     {
         // The same bus object for a path, as FMOD's bus handles all point at one mixer bus.
         private static readonly Dictionary<string, State> mBuses = new Dictionary<string, State>();
 
-        public static void PlayOneShot(string path, Vector3 position = default(Vector3))
+        public static void PlayOneShot(string path, Vector3 position)
         {
             // A fire-and-forget sound: there is no audio device, and nothing is kept.
         }

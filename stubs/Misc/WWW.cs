@@ -11,7 +11,6 @@ namespace UnityEngine
 
         private volatile bool mIsDone;
         private string mText = string.Empty;
-        private string mError;
 
         public WWW(string url)
         {
@@ -21,16 +20,15 @@ namespace UnityEngine
                 {
                     mText = await mClient.GetStringAsync(url);
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    // As in Unity, a failed request leaves the text empty and says why in error.
-                    mError = e.Message;
+                    // As in Unity, a failed request leaves the text empty.
                 }
                 mIsDone = true;
             });
         }
 
-        public bool isDone
+        internal bool isDone
         {
             get { return mIsDone; }
         }
@@ -38,11 +36,6 @@ namespace UnityEngine
         public string text
         {
             get { return mIsDone ? mText : string.Empty; }
-        }
-
-        public string error
-        {
-            get { return mIsDone ? mError : null; }
         }
     }
 }

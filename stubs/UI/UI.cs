@@ -1,42 +1,37 @@
 // Stands in for UnityEngine.UI: Graphic, Text, Image, Selectable, Button, Toggle, Slider, ScrollRect and LayoutRebuilder, keeping their state; nothing is drawn.
 using System;
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public abstract class Graphic : UIBehaviour
+    public abstract class Graphic : MonoBehaviour
     {
         private Color m_Color = Color.white;
 
-        public virtual Color color
+        public Color color
         {
             get { return m_Color; }
             set { m_Color = value; }
         }
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         private string m_Text = string.Empty;
 
-        public virtual string text
+        public string text
         {
             get { return m_Text; }
             set { m_Text = value ?? string.Empty; }
         }
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite { get; set; }
     }
 
-    public class Selectable : UIBehaviour
+    public class Selectable : MonoBehaviour
     {
         private bool m_Interactable = true;
 
@@ -44,13 +39,6 @@ namespace UnityEngine.UI
         {
             get { return m_Interactable; }
             set { m_Interactable = value; }
-        }
-
-        public virtual void Select()
-        {
-            if (EventSystem.current == null)
-                return;
-            EventSystem.current.SetSelectedGameObject(gameObject);
         }
     }
 
@@ -66,7 +54,6 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick
         {
             get { return m_OnClick; }
-            set { m_OnClick = value; }
         }
     }
 
@@ -96,30 +83,17 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        private float m_MinValue = 0f;
-        private float m_MaxValue = 1f;
         private float m_Value;
 
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set { m_MinValue = value; this.value = m_Value; }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set { m_MaxValue = value; this.value = m_Value; }
-        }
-
-        public virtual float value
+        // From 0 to 1, Unity's default range.
+        public float value
         {
             get { return m_Value; }
-            set { m_Value = Mathf.Clamp(value, m_MinValue, m_MaxValue); }
+            set { m_Value = Mathf.Clamp(value, 0f, 1f); }
         }
     }
 
-    public class ScrollRect : UIBehaviour
+    public class ScrollRect : MonoBehaviour
     {
     }
 
