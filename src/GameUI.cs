@@ -45,9 +45,9 @@ public class GameUI : MonoBehaviour {
 		quitConfirm.SetActive (false);
 		InputStack.GetInstance ().Add (hudInput);
 
-		// Daily bonus opens unless a key for the previous login day exists. E.g. LoginDay 3 checks
-		// "isDayGot2".
-		if (!PlayerPrefs.HasKey ("isDayGot" + (PlayerPrefs.GetInt ("LoginDay") - 1))) {
+		// Daily bonus opens on a new date, or while the current login day is unclaimed. E.g.
+		// LoginDay 3 checks "isDayGot2".
+		if (!PlayerPrefs.HasKey ("isDayGot" + (PlayerPrefs.GetInt ("LoginDay") - 1)) || PlayerPrefs.GetString ("AgoDate") != System.DateTime.Now.ToString ("yyyyMMdd")) {
 			dailyBonus.SetActive (true);
 		}
 	}

@@ -151,22 +151,22 @@ public class WorldTests
     {
         string prefs = Play.Start("world");
         WaitFor(() => PlayerPrefs.GetInt("LoginDay") == 1);
-        Assert.Equal(1, PlayerPrefs.GetInt("LoginDay"));
+        int wood = Wood;
+        Play.Run("click DailyBonus/Day1", "click BtnNo", "wait 0.5", "click BtnYes");
+        Assert.Equal(wood + 50, Wood);
+        Assert.Equal(2, Save.itemQuantity[(int)Item.Cart]);
+        Assert.True(Play.Find("DailyBonus/Day1/Got").GetComponent<Image>().enabled);
 
+        // The same date again: the claimed day stays the login day and the bonus stays shut.
         Play.Start("world", prefs);
-        WaitFor(() => Play.Find("DailyBonus/Day1/HighLights").GetComponent<Image>().enabled);
+        Play.Run("wait 1");
+        Assert.Null(Play.Find("DailyBonus"));
         Assert.Equal(1, PlayerPrefs.GetInt("LoginDay"));
 
         PlayerPrefs.SetString("AgoDate", DateTime.Now.AddDays(-1).ToString("yyyyMMdd"));
         Play.Start("world", prefs);
         WaitFor(() => PlayerPrefs.GetInt("LoginDay") == 2);
         Assert.Equal(2, PlayerPrefs.GetInt("LoginDay"));
-
-        int wood = Wood;
-        Play.Run("click DailyBonus/Day1", "click BtnNo", "wait 0.5", "click BtnYes");
-        Assert.Equal(wood + 50, Wood);
-        Assert.Equal(2, Save.itemQuantity[(int)Item.Cart]);
-        Assert.True(Play.Find("DailyBonus/Day1/Got").GetComponent<Image>().enabled);
     }
 
     [Fact]
