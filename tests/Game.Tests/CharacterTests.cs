@@ -26,15 +26,12 @@ public class CharacterTests
     // A saved game with these villagers, continued in a new run of the world scene.
     internal static List<AI> Continue(params WorkerData[] villagers)
     {
-        string prefs = Play.Start("world");
-        SaveLoadUtility.GetInstance().GetCurrentSaveSlot().workerSaveData.AddRange(villagers);
-        SaveLoadUtility.GetInstance().SaveCurrentSlot();
-        Play.Start("world", prefs);
+        Play.Continue(save => save.workerSaveData.AddRange(villagers));
         return WorkerManager.GetInstance().workersList.ToList();
     }
 
     static int Carried(AI ai) { return ai.GetComponent<CharacterResources>().GetResourceQuantity(); }
-    static int WoodInStock() { return SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Wood]; }
+    static int WoodInStock() { return Play.Save.resourceQuantity[(int)Resource.Wood]; }
 
     [Fact]
     public void TakeDamageTakesArmorOffNeverHealsAndAKillingBlowKillsWithoutKnockBack()

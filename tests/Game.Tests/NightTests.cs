@@ -1,29 +1,11 @@
 // J20, J22 and J23 in the world scene: a night wave and the Attack task, an area unlock and the camera's bounds,
 // the titan armor upgrade and the release. Each starts from a save set up as play would have left it.
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class NightTests
 {
-    // A new normal game in slot 1, changed by setup and stored, then the world started on it as a new run.
-    static void StartWorld(Action<SaveData> setup)
-    {
-        StandIn.Reset();
-        StandIn.PlayerPrefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
-        Lasting.Create();
-        SaveLoadUtility.GetInstance().CreateNewSave(false, SaveSlots.Slot1);
-        setup(SaveLoadUtility.GetInstance().GetCurrentSaveSlot());
-        SaveLoadUtility.GetInstance().SaveCurrentSlot();
-        Play.Start("world", StandIn.PlayerPrefsPath);
-    }
-
-    static SaveData Save()
-    {
-        return SaveLoadUtility.GetInstance().GetCurrentSaveSlot();
-    }
-
     // Runs a second at a time until the task's button shows, for at most seconds.
     static bool WaitForTask(string task, int seconds)
     {
@@ -49,13 +31,13 @@ public class NightTests
         Assert.Null(Play.Find("Tasks/Attack"));
 
         Assert.True(WaitForTask("Attack", 40));
-        for (int i = 0; i < 20 && Save().wolvesKilled == 0; i++)
+        for (int i = 0; i < 20 && Play.Save.wolvesKilled == 0; i++)
         {
             if (Play.Find("Tasks/Attack") != null) Play.Run("click Tasks/Attack");
             Play.Run("wait 1");
         }
 
-        Assert.Equal(1, Save().wolvesKilled);
+        Assert.Equal(1, Play.Save.wolvesKilled);
         Assert.Null(Play.Find("Tasks/Attack"));
     }
 
@@ -63,7 +45,7 @@ public class NightTests
     public void ClearingThePathWidensTheCameraBoundsToTheRiver()
     {
         // An iron axe was crafted, which offers the clear-path task.
-        StartWorld(s =>
+        Play.Continue(s =>
         {
             s.itemQuantity[(int)Item.IronAxe] = 1;
             s.hasItemBeenDiscovered[(int)Item.IronAxe] = true;
@@ -73,7 +55,7 @@ public class NightTests
         Assert.Equal(0f, CameraX(), 2);
 
         Play.Run("click Tasks/ClearPath", "wait 8");
-        Assert.True(Save().capturedAreas[(int)GameArea.River]);
+        Assert.True(Play.Save.capturedAreas[(int)GameArea.River]);
         Assert.Null(Play.Find("Tasks/ClearPath"));
 
         Play.Run("drag -2000", "wait 1");
@@ -97,31 +79,31 @@ public class NightTests
     [Fact]
     public void TenSunStonesRaiseTheTitanArmorLevelInTheSaveAndOnTheTasksTab()
     {
-        StartWorld(s => TempleBuilt(s, 10));
+        Play.Continue(s => TempleBuilt(s, 10));
         Assert.Equal("( 0 )", Play.Text("Tasks/ImproveTitanArmor/Level"));
 
         Play.Run("click Tasks/ImproveTitanArmor", "wait 25");
 
-        Assert.Equal(1, Save().titanArmorUpgradeLevel);
-        Assert.Equal(0, Save().resourceQuantity[(int)Resource.SunStone]);
+        Assert.Equal(1, Play.Save.titanArmorUpgradeLevel);
+        Assert.Equal(0, Play.Save.resourceQuantity[(int)Resource.SunStone]);
         Assert.Equal("( 1 )", Play.Text("Tasks/ImproveTitanArmor/Level"));
     }
 
     [Fact]
     public void FewerThanTenSunStonesLeaveTheTitanArmorLevel()
     {
-        StartWorld(s => TempleBuilt(s, 9));
+        Play.Continue(s => TempleBuilt(s, 9));
 
         Play.Run("click Tasks/ImproveTitanArmor", "wait 25");
 
-        Assert.Equal(0, Save().titanArmorUpgradeLevel);
+        Assert.Equal(0, Play.Save.titanArmorUpgradeLevel);
         Assert.Equal("( 0 )", Play.Text("Tasks/ImproveTitanArmor/Level"));
     }
 
     [Fact]
     public void ReleasingTheTitanLoadsTheCutscene()
     {
-        StartWorld(s => TempleBuilt(s, 0));
+        Play.Continue(s => TempleBuilt(s, 0));
 
         Play.Run("click Tasks/ReleaseTheTitan", "wait 25");
 

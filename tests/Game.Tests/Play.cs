@@ -20,6 +20,20 @@ public static class Play
         return StandIn.PlayerPrefsPath;
     }
 
+    // The save of the game being played.
+    public static SaveData Save { get { return SaveLoadUtility.GetInstance().GetCurrentSaveSlot(); } }
+
+    // A game continued from slot 1 after change brought its save to where play would have it, as MainMenu's
+    // continue loads it.
+    public static void Continue(Action<SaveData> change)
+    {
+        Start("world");
+        change(Save);
+        SaveLoadUtility.GetInstance().SaveCurrentSlot();
+        StandIn.LoadSceneNow("world");
+        StandIn.Step();
+    }
+
     // Host commands, one a line: "click Slot1/NewGame", "wait 5", "key S".
     public static void Run(params string[] lines)
     {

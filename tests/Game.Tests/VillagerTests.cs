@@ -8,11 +8,9 @@ using Xunit;
 
 public class VillagerTests
 {
-    static SaveData Save { get { return SaveLoadUtility.GetInstance().GetCurrentSaveSlot(); } }
+    static int Stock(Resource r) { return Play.Save.resourceQuantity[(int)r]; }
 
-    static int Stock(Resource r) { return Save.resourceQuantity[(int)r]; }
-
-    static int Stock(Item i) { return Save.itemQuantity[(int)i]; }
+    static int Stock(Item i) { return Play.Save.itemQuantity[(int)i]; }
 
     static void SetStock(SaveData s, Resource r, int n) { s.resourceQuantity[(int)r] = n; s.hasResourceBeenDiscovered[(int)r] = true; }
 
@@ -25,7 +23,7 @@ public class VillagerTests
     static void Continue(Action<SaveData> change, float dayLength = 60f)
     {
         Play.Start("world");
-        change(Save);
+        change(Play.Save);
         SaveLoadUtility.GetInstance().SaveCurrentSlot();
         UnityEngine.Random.InitState(1);
         StandIn.LoadSceneNow("world");
@@ -167,7 +165,7 @@ public class VillagerTests
         Assert.Equal(3, Stock(Resource.Food));
 
         Play.Run("wait 40");
-        Assert.Equal(1, Save.gameDays);
+        Assert.Equal(1, Play.Save.gameDays);
         Assert.NotEqual(CharacterState.Sleep, ana.currentState);
         Assert.True(Stock(Resource.Wood) > firstDay);
     }
@@ -218,13 +216,13 @@ public class VillagerTests
         Assert.Contains(Message(MessageNames.ExplorerLeftOnExpedition), messages);
         Assert.True(Shown("Ship(Clone)"));
         Assert.False(Shown("WorkerTypes/Exploerer"));
-        Assert.Equal(new List<int> { 2 }, Save.dayExplorerReturnsList);
+        Assert.Equal(new List<int> { 2 }, Play.Save.dayExplorerReturnsList);
         Assert.False(Shown("TabBar/Trade"));
 
         GameObject trade = Lookup("TabBar/Trade");
         Watch(150f, () => trade.activeInHierarchy);
-        Assert.Equal(2, Save.gameDays);
-        CityData city = Assert.Single(Save.discoveredCities);
+        Assert.Equal(2, Play.Save.gameDays);
+        CityData city = Assert.Single(Play.Save.discoveredCities);
         Assert.Contains(Message(MessageNames.ExplorerDiscoveredTradeRoute), Watch(10f));
 
         Play.Run("click TabBar/Trade");
@@ -255,7 +253,7 @@ public class VillagerTests
         Assert.False(Shown("Tasks/GiveFood"));
         Play.Run("wait 25");
         Assert.False(Shown("Villager(Clone)"));
-        Assert.Equal(0, Save.strangersHelped);
+        Assert.Equal(0, Play.Save.strangersHelped);
     }
 
     [Fact]
@@ -300,7 +298,7 @@ public class VillagerTests
         }, messages);
         Assert.Contains(Message(MessageNames.VillagersSleptHungry), messages);
         Assert.NotNull(thief);
-        Assert.True(Save.numberOfTheives >= 1);
+        Assert.True(Play.Save.numberOfTheives >= 1);
         Assert.Contains(Message(MessageNames.VillagerStoleResources), messages);
         Assert.True(guardAttacked);
         Assert.DoesNotContain(thief, WorkerManager.GetInstance().thievesList);
@@ -308,7 +306,7 @@ public class VillagerTests
 
         Assert.Contains(Message(MessageNames.WorkerBecomesAlchemist), messages);
         Assert.Contains(Message(MessageNames.WorkerBecomesInsane), messages);
-        Assert.Equal(1, Save.numberOfInsaneWorkers);
+        Assert.Equal(1, Play.Save.numberOfInsaneWorkers);
         Play.Run("click TabBar/Workers");
         Assert.Equal("( 1 )", Play.Text("WorkerTypes/Alchemist/Number"));
         Assert.False(Shown("WorkerTypes/StudyingTexts"));
@@ -336,7 +334,7 @@ public class VillagerTests
         Assert.Contains(Message(MessageNames.HuntersReturnWithStoriesOfTemple), messages);
         Assert.True(Stock(Resource.Gems) + Stock(Resource.MeteorShards) + Stock(Resource.Skin) > 0);
         int scouts = WorkerManager.GetInstance().GetNumberOfWorkersOfJobType(Job.Scout) + WorkerManager.GetInstance().GetNumberOfHuntersOnHunt();
-        Assert.Equal(3, scouts + Save.workersDied);
+        Assert.Equal(3, scouts + Play.Save.workersDied);
     }
 
     [Fact]
@@ -399,7 +397,7 @@ public class VillagerTests
         Play.Run("click Tasks/GiveFood");
         Assert.Equal(2, Stock(Resource.Food));
         Assert.Equal(1, Stock(Item.HuntingBow));
-        Assert.Equal(1, Save.strangersHelped);
+        Assert.Equal(1, Play.Save.strangersHelped);
         Assert.False(Shown("Tasks/GiveFood"));
         Assert.Contains(Message(MessageNames.BowNPCReward), Watch(10f));
     }
@@ -416,7 +414,7 @@ public class VillagerTests
         Play.Run("wait 40");
         List<AI> thieves = hungry.FindAll(a => a.myType == Job.Thief);
         Assert.NotEmpty(thieves);
-        Assert.Equal(thieves.Count, Save.numberOfTheives);
+        Assert.Equal(thieves.Count, Play.Save.numberOfTheives);
 
         Play.Run("wait 25");
         SaveData stored = JsonUtility.FromJson<SaveData>(PlayerPrefs.GetString("Slot1"));

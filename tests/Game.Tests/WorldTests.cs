@@ -9,19 +9,7 @@ using Xunit;
 
 public class WorldTests
 {
-    static SaveData Save { get { return SaveLoadUtility.GetInstance().GetCurrentSaveSlot(); } }
-
-    static int Wood { get { return Save.resourceQuantity[(int)Resource.Wood]; } }
-
-    // A game continued from slot 1 after change was made to it, as MainMenu's continue would load it.
-    static void Continue(Action<SaveData> change)
-    {
-        Play.Start("world");
-        change(Save);
-        SaveLoadUtility.GetInstance().SaveCurrentSlot();
-        StandIn.LoadSceneNow("world");
-        StandIn.Step();
-    }
+    static int Wood { get { return Play.Save.resourceQuantity[(int)Resource.Wood]; } }
 
     // Runs frames until cond holds, for what waits on real time (the daily bonus asks a time service first).
     static void WaitFor(Func<bool> cond)
@@ -40,7 +28,7 @@ public class WorldTests
         Play.Start("world");
         Play.Run("wait 242");
 
-        Assert.Equal(1, Save.gameDays);
+        Assert.Equal(1, Play.Save.gameDays);
         Assert.Equal(1, JsonUtility.FromJson<SaveData>(PlayerPrefs.GetString("Slot1")).gameDays);
         Assert.True(Play.Find("Saving").GetComponent<Image>().color.a > 0.5f);
         Play.Run("click PauseButton");
@@ -79,17 +67,17 @@ public class WorldTests
     [Fact]
     public void BuildingABonfirePaysAndMarksItBuilt()
     {
-        Continue(save =>
+        Play.Continue(save =>
         {
             save.resourceQuantity[(int)Resource.Wood] = 5;
             save.isUIOptionUnlocked[(int)BottomUIState.Build] = true;
         });
         Play.Run("click TabBar/Build", "click Build/Bonfire", "wait 1");
         Assert.Equal(2, Wood);
-        Assert.False(Save.isBuilt[(int)Building.Bonfire]);
+        Assert.False(Play.Save.isBuilt[(int)Building.Bonfire]);
 
         Play.Run("wait 4");
-        Assert.True(Save.isBuilt[(int)Building.Bonfire]);
+        Assert.True(Play.Save.isBuilt[(int)Building.Bonfire]);
         Assert.Null(Play.Find("Build/Bonfire"));
         SaveLoadUtility.GetInstance().SaveCurrentSlot();
         Assert.True(JsonUtility.FromJson<SaveData>(PlayerPrefs.GetString("Slot1")).isBuilt[(int)Building.Bonfire]);
@@ -98,7 +86,7 @@ public class WorldTests
     [Fact]
     public void CraftingATorchAddsOne()
     {
-        Continue(save =>
+        Play.Continue(save =>
         {
             save.resourceQuantity[(int)Resource.Wood] = 2;
             save.isBuilt[(int)Building.Bonfire] = true;
@@ -108,7 +96,7 @@ public class WorldTests
         Assert.Equal("Torch(0)", Play.Text("Crafting/Torch/Name"));
 
         Play.Run("click Crafting/Torch", "wait 4");
-        Assert.Equal(1, Save.itemQuantity[(int)Item.Torch]);
+        Assert.Equal(1, Play.Save.itemQuantity[(int)Item.Torch]);
         Assert.Equal(0, Wood);
         Assert.Equal("Torch(1)", Play.Text("Crafting/Torch/Name"));
     }
@@ -154,7 +142,7 @@ public class WorldTests
         int wood = Wood;
         Play.Run("click DailyBonus/Day1", "click BtnNo", "wait 0.5", "click BtnYes");
         Assert.Equal(wood + 50, Wood);
-        Assert.Equal(2, Save.itemQuantity[(int)Item.Cart]);
+        Assert.Equal(2, Play.Save.itemQuantity[(int)Item.Cart]);
         Assert.True(Play.Find("DailyBonus/Day1/Got").GetComponent<Image>().enabled);
 
         // The same date again: the claimed day stays the login day and the bonus stays shut.
@@ -172,7 +160,7 @@ public class WorldTests
     [Fact]
     public void ABuildingsMessageShowsInTheCurrentLanguage()
     {
-        Continue(save =>
+        Play.Continue(save =>
         {
             save.resourceQuantity[(int)Resource.Wood] = 10;
             save.isBuilt[(int)Building.Bonfire] = true;
