@@ -39,8 +39,8 @@ public class BuildUI : MonoBehaviour, ITabs
 
     private void OnEnable()
     {
-        // Subscribed only while enabled, so a hidden tab does not refresh; it refreshes on the
-        // next event after showing.
+        // Subscribed only while enabled; Show refreshes as well, since no event may have come
+        // before the tab is shown.
         ResourceManager.OnUpdateResource += UpdateBuildUI;
         BuildingsManager.OnBuildingComplete += UpdateBuildUI;
         GameAreas.OnAreaUnlock += UpdateBuildUI;
@@ -150,6 +150,7 @@ public class BuildUI : MonoBehaviour, ITabs
     public void Show()
     {
         contentParent.SetActive(true);
+        UpdateBuildUI();
         SelectFirstButton();
     }
 

@@ -84,6 +84,22 @@ public class WorldTests
     }
 
     [Fact]
+    public void BuildTabOfAContinuedGameShowsWhatIsUnlockedAndAffordable()
+    {
+        Play.Continue(save =>
+        {
+            save.resourceQuantity[(int)Resource.Wood] = 2;
+            save.isBuilt[(int)Building.Bonfire] = true;
+            save.isUIOptionUnlocked[(int)BottomUIState.Build] = true;
+        });
+        Play.Run("click TabBar/Build");
+
+        Assert.Contains("Wood 2/10", Play.Text("Build/Farm/Cost"));
+        Assert.False(Play.Find("Build/Farm").GetComponent<Button>().interactable);
+        Assert.Null(Play.Find("Build/Pasture"));
+    }
+
+    [Fact]
     public void CraftingATorchAddsOne()
     {
         Play.Continue(save =>
