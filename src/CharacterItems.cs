@@ -26,11 +26,14 @@ public class CharacterItems : MonoBehaviour
     public GameObject[] itemVisuals = new GameObject[0];
 
     /// <summary>
-    /// The item goes into the slot ItemsManager gives it, replacing whatever was there.
+    /// The item goes into the slot ItemsManager gives it; an item already there goes back to the
+    /// stock.
     /// </summary>
     public void AddItem(Item type)
     {
         int slot = (int)ItemsManager.GetInstance().GetSlot(type);
+        if (hasSlotItems[slot])
+            ItemsManager.GetInstance().AddItem(slotItems[slot], 1);
         hasSlotItems[slot] = true;
         slotItems[slot] = type;
         ItemVisiblityCheck();

@@ -16,7 +16,8 @@ public class DayNightController : MonoBehaviour
     //seconds passed since the current day's dawn
     public float currentCycleTime;
 
-    private DayPhase mCurrentPhase = DayPhase.Dawn;
+    // The slot is saved as the night ends, so the scene starts in that night.
+    private DayPhase mCurrentPhase = DayPhase.Night;
     private bool mHasStarted;
 
     void Awake()
@@ -37,11 +38,12 @@ public class DayNightController : MonoBehaviour
     void Update()
     {
         // The slot is saved at dawn, before the dawn's events, and keeps no time of day; so the
-        // scene starts at that dawn and raises it on the first frame, once every Start has run,
-        // without counting a day or saving.
+        // scene begins that dawn on the first frame, once every Start has run, without counting a
+        // day or saving.
         if (!mHasStarted)
         {
             mHasStarted = true;
+            mCurrentPhase = DayPhase.Dawn;
             if (OnDayPhaseChange != null)
             {
                 OnDayPhaseChange(mCurrentPhase);

@@ -171,6 +171,24 @@ public class VillagerTests
     }
 
     [Fact]
+    public void AWoodcutterOfAContinuedGameWorksThroughTheDayAwake()
+    {
+        // Saved at dawn with the energy its night left, as uninterrupted play saves it.
+        Continue(s =>
+        {
+            WorkerData ana = Villager("Ana", Job.Woodcutter, Traits.Brave);
+            ana.mEnergy = Energy.Rested;
+            s.workerSaveData.Add(ana);
+        });
+        Play.Run("wait 15.5");
+        int dawn = Stock(Resource.Wood);
+
+        Play.Run("wait 14");
+        Assert.NotEqual(CharacterState.Sleep, Worker("Ana").currentState);
+        Assert.True(Stock(Resource.Wood) > dawn);
+    }
+
+    [Fact]
     public void J16_AnItemIsEquippedUpgradedAndUnequipped()
     {
         Continue(s =>
@@ -263,7 +281,6 @@ public class VillagerTests
         {
             s.isBuilt[(int)Building.Bonfire] = true;
             s.isUIOptionUnlocked[(int)BottomUIState.Workers] = true;
-            SetStock(s, Resource.Food, 3);
             SetStock(s, Resource.Wood, 30);
             // The scholars come first: at the dusk check the madman is listed before the thieves, so the guard, who
             // takes on the last list given, goes for a thief.
@@ -272,6 +289,8 @@ public class VillagerTests
             for (int i = 1; i <= 6; i++) s.workerSaveData.Add(Villager("T" + i, Job.Woodcutter, Traits.Brave, Hunger.HasNotEatenInDays));
             s.workerSaveData.Add(Villager("Guard", Job.Guard, Traits.Brave, Hunger.WellFed, Item.WoodenSpear));
         });
+        // Food comes in after the night the save ends, at which the sleepers have had their meal.
+        SetStock(Play.Save, Resource.Food, 3);
         List<AI> hungry = Workers.FindAll(a => a.mName.StartsWith("T"));
         List<AI> sleepers = Workers.FindAll(a => a.myType != Job.Guard);
         AI guard = Worker("Guard");
@@ -344,7 +363,9 @@ public class VillagerTests
         {
             s.isBuilt[(int)Building.Bonfire] = true;
             s.isUIOptionUnlocked[(int)BottomUIState.Workers] = true;
+            s.isBuilt[(int)Building.Forge] = true;
             SetStock(s, Item.WoodenSpear, 1);
+            SetStock(s, Item.SteelSword, 1);
             SetStock(s, Resource.AncientText, 2);
             s.workerSaveData.Add(Villager("Mo", Job.IronMiner, Traits.Brave, Hunger.WellFed, Item.Pickaxe, Item.Torch, Item.Cart));
             s.workerSaveData.Add(Villager("Li", Job.Idler, Traits.Wise));
@@ -368,6 +389,13 @@ public class VillagerTests
         Play.Run("click Jobs/StudyingTexts");
         Assert.Equal(Job.StudyingTexts, Worker("Li").myType);
         Assert.Equal(1, Stock(Resource.AncientText));
+
+        // The warrior's sword takes the spear's hand, and the spear goes back to the stock.
+        Play.Run("click WorkerTypes/Guard", "click WorkersList/Rows/Worker", "click WorkerMenu/Job", "click Jobs/Warrior");
+        Assert.Equal(Job.Warrior, mo.myType);
+        Assert.True(mo.HasItemInSlot(Item.SteelSword, ItemSlot.RightHand));
+        Assert.Equal(0, Stock(Item.SteelSword));
+        Assert.Equal(1, Stock(Item.WoodenSpear));
     }
 
     [Fact]
