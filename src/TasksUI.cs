@@ -150,9 +150,11 @@ public class TasksUI : MonoBehaviour, ITabs
         }
         else if (task == Tasks.EnterDungeon)
         {
-            // The villagers and the slot are stored, so the dungeon loads the party from the save.
-            // One temple story leads to one run.
+            // The run takes a day: the villagers and the slot are stored with the next day, which
+            // DungeonHud.Restart takes off again when it reloads this save. One temple story leads
+            // to one run.
             MakeTaskUnavailable(Tasks.EnterDungeon);
+            SaveLoadUtility.GetInstance().GetCurrentSaveSlot().gameDays += 1;
             SaveLoadUtility.GetInstance().UpdateWorkerData();
             SaveLoadUtility.GetInstance().SaveCurrentSlot();
             SceneManager.LoadScene("dungeon");

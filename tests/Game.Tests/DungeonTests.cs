@@ -1,5 +1,5 @@
 // J28: a dungeon run, and the rules it rests on: Heal once per room-clear screen, the player's death (game over; a
-// hardcore save is erased).
+// hardcore save is erased; a restart returns to the day the run began).
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -123,5 +123,23 @@ public class DungeonTests
         Assert.Null(Play.Find("GameOver/RestartButton"));
         Assert.Null(SaveLoadUtility.GetInstance().GetSaveSlot(SaveSlots.Slot1));
         Assert.False(PlayerPrefs.HasKey("Slot1"));
+    }
+
+    [Fact]
+    public void RestartAfterADeathReturnsToTheDayTheRunBegan()
+    {
+        Play.Continue(save =>
+        {
+            save.gameDays = 5;
+            save.taskButtonAvailable[(int)TasksUI.Tasks.EnterDungeon] = true;
+        });
+        Random.InitState(1);
+        Play.Run("click Tasks/EnterDungeon", "wait 0.1");
+        Play.Find("Dungeon/Player").GetComponent<PlayerStateManager>().playerCharacter.currentHealth = 1;
+        ClearRoom();
+
+        Play.Run("click RestartButton", "wait 0.1");
+        Assert.Equal("world", StandIn.SceneLog[StandIn.SceneLog.Count - 1]);
+        Assert.Equal(5, Play.Save.gameDays);
     }
 }
