@@ -16,7 +16,8 @@ public class DayNightController : MonoBehaviour
     //seconds passed since the current day's dawn
     public float currentCycleTime;
 
-    // The slot is saved as the night ends, so the scene starts in that night.
+    // The slot is saved as the night ends, so the scene starts in that night: loaded villagers
+    // take up their night's state, and the first dawn counts for them as it does in play.
     private DayPhase mCurrentPhase = DayPhase.Night;
     private bool mHasStarted;
 
