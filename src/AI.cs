@@ -283,7 +283,8 @@ public class AI : MonoBehaviour, AIInterface
         }
         else if(currentState != CharacterState.ReadAncientScript)
         {
-            mEnergyLevel = (Energy)((int)mEnergyLevel + 1);
+            // Exhausted is the top, so a villager kept awake while exhausted is sent to sleep again.
+            mEnergyLevel = (Energy)Mathf.Min((int)mEnergyLevel + 1, (int)Energy.Exhausted);
 
             if (mEnergyLevel == Energy.Exhausted)
             {
@@ -318,6 +319,9 @@ public class AI : MonoBehaviour, AIInterface
         // Waits an eighth of a day cycle before deciding. Example: with a 240-second cycle, that
         // is 30 seconds.
         yield return new WaitForSeconds(DayNightController.GetInstance().dayCycleLength / 8f);
+        // A scholar killed meanwhile stays dead.
+        if (!IsAlive())
+            yield break;
 
         // Only Wise scholars become alchemists; every other trait goes insane and attacks the
         // player.
@@ -339,6 +343,9 @@ public class AI : MonoBehaviour, AIInterface
     IEnumerator turnIntoThiefCheck()
     {
         yield return new WaitForSeconds(DayNightController.GetInstance().dayCycleLength / 8f);
+        // A villager killed meanwhile stays dead, and a thief is not turned again.
+        if (!IsAlive() || myType == Job.Thief)
+            yield break;
 
         //the probablity of a character becoming a theif depends on the hunger
         float random = 0;

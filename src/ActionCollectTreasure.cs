@@ -34,6 +34,7 @@ public class ActionCollectTreasure : IAction {
             mCharacter.WalkTowards(targetPosition);
             yield return null;
         }
+        audio.StopWalkSound();
 
         float duration = 1;
         // Requires a non-null caller here even though the later exit call checks for null.

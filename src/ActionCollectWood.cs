@@ -56,9 +56,10 @@ public class ActionCollectWood : IAction {
         else {
             baseTime = 1;
         }
-        int quantity = items.GetCarryCapacity();
-        // For example, capacity 4 with an axe gives 0.5 times 4, which is 2 seconds reported to
+        // Only what the load still has room for, so wood already carried counts. For example,
+        // capacity 4 with 1 carried and an axe gives 0.5 times 3, which is 1.5 seconds reported to
         // the controller.
+        int quantity = items.GetCarryCapacity() - resources.GetResourceQuantity();
         float duration = baseTime * quantity;
         caller.ProcessStarted(CharacterState.GatherWood, duration);
 

@@ -35,6 +35,7 @@ public class ActionReadScript : IAction
 			mCharacter.WalkTowards(targetPosition);
 			yield return null;
 		}
+		audio.StopWalkSound();
 		float duration = 10f;
 		caller.ProcessStarted(CharacterState.ReadAncientScript, duration);
 		mCharacter.SetAnimation("Idle");

@@ -28,13 +28,11 @@ public class ActionReleaseTitan : IAction
 		Vector3 buildingPosition = new Vector3(templeTransform.position.x, mCharacter.transform.position.y, mCharacter.transform.position.z);
 
 		mCharacter.FlipToLookAtPoint(buildingPosition.x);
-		if (Vector3.Distance(buildingPosition, mCharacter.transform.position) > 0.5f)
+		if (Vector3.Distance(buildingPosition, mCharacter.transform.position) > 0.1f)
 		{
 			audio.StartWalkSound();
 			mCharacter.SetAnimation("Walk");
 		}
-		// Arrival here uses 0.1 while the walk animation check above uses 0.5, so a character
-		// between 0.1 and 0.5 away moves while still showing its previous animation.
 		while (Vector3.Distance(buildingPosition, mCharacter.transform.position) > 0.1f)
 		{
 			mCharacter.WalkTowards(buildingPosition);

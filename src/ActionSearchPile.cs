@@ -33,6 +33,7 @@ public class ActionSearchPile : IAction
 			mCharacter.WalkTowards(targetPosition);
 			yield return null;
 		}
+		audio.StopWalkSound();
 		// ProcessStarted receives the same duration that is waited, so progress reported to the AI
 		// matches the actual wait.
 		float duration = 1f;

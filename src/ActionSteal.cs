@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Walks to the shelter and takes a random resource type until at least one unit is obtained.
+/// Walks to the shelter and takes a random resource type until at least one unit is obtained, or
+/// leaves empty-handed when the shelter holds nothing.
 /// </summary>
 public class ActionSteal : IAction
 {
@@ -45,7 +46,7 @@ public class ActionSteal : IAction
 			// when that type is empty.
 			int stolenResourceQuantity = ResourceManager.GetInstance().RemoveResource(stolenResourceType, items.GetCarryCapacity(), mCharacter.transform);
 			resources.AddResouceToInventory(stolenResourceType, stolenResourceQuantity);
-		} while (resources.GetResourceQuantity() < 1);
+		} while (resources.GetResourceQuantity() < 1 && System.Array.Exists(SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity, q => q > 0));
 		Debug.Log("successfully stole " + resources.GetResourceQuantity() + " " + resources.GetResourceType());
 
 		if (caller != null)

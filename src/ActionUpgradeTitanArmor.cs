@@ -28,13 +28,11 @@ public class ActionUpgradeTitanArmor : IAction
 		Vector3 buildingPosition = new Vector3(templeTransform.position.x, mCharacter.transform.position.y, mCharacter.transform.position.z);
 
 		mCharacter.FlipToLookAtPoint(buildingPosition.x);
-		if (Vector3.Distance(buildingPosition, mCharacter.transform.position) > 0.5f)
+		if (Vector3.Distance(buildingPosition, mCharacter.transform.position) > 0.1f)
 		{
 			audio.StartWalkSound();
 			mCharacter.SetAnimation("Walk");
 		}
-		// Arrives at 0.1 units, tighter than the 0.5 gate for starting the walk animation and
-		// sound.
 		while (Vector3.Distance(buildingPosition, mCharacter.transform.position) > 0.1f)
 		{
 			mCharacter.WalkTowards(buildingPosition);

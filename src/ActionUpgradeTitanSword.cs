@@ -28,13 +28,11 @@ public class ActionUpgradeTitanSword : IAction
 		Vector3 buildingPosition = new Vector3(templeTransform.position.x, mCharacter.transform.position.y, mCharacter.transform.position.z);
 
 		mCharacter.FlipToLookAtPoint(buildingPosition.x);
-		if (Vector3.Distance(buildingPosition, mCharacter.transform.position) > 0.5f)
+		if (Vector3.Distance(buildingPosition, mCharacter.transform.position) > 0.1f)
 		{
 			audio.StartWalkSound();
 			mCharacter.SetAnimation("Walk");
 		}
-		// Arrival uses 0.1 while the walk setup uses 0.5, so short moves happen without the walk
-		// animation.
 		while (Vector3.Distance(buildingPosition, mCharacter.transform.position) > 0.1f)
 		{
 			mCharacter.WalkTowards(buildingPosition);

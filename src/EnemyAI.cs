@@ -215,8 +215,9 @@ public class EnemyAI : MonoBehaviour, AIInterface {
 		}
 		else
 		{
-			// When knockback is off, a hit that doesn't kill leaves the current state running.
-			if (CanBeKnockedBack)
+			// When knockback is off, or the creature is escaping, a hit that doesn't kill leaves the
+			// current state running.
+			if (CanBeKnockedBack && currentState != CharacterState.Escape)
 			{
 				ChangeState(CharacterState.TakeDamage, null);
 			}

@@ -22,9 +22,9 @@ public class SheepAI : MonoBehaviour
     public string bleet;
     void OnEnable()
     {
-        // The scale is captured on every enable. If the object is re-enabled while flipped, the
-        // negative X becomes the base scale.
-        StartXScale = transform.localScale.x;
+        // The scale is captured on every enable, unflipped by the direction last walked, so a sheep
+        // re-enabled while facing left keeps its base scale.
+        StartXScale = direction * transform.localScale.x;
         StartCoroutine(idle());
     }
 

@@ -15,9 +15,9 @@ public class Wheel : MonoBehaviour {
     void Update ()
     {
         float deltaX = transform.position.x - lastX;
-        // Abs means moving left or right spins the same way. Example: 0.01 units in a 1/60 s frame
-        // gives 0.01 × 0.0167 × 20000 ≈ 3.3 degrees.
-        transform.Rotate(0, 0, Mathf.Abs(deltaX) * Time.deltaTime * 20000);
+        // Abs means moving left or right spins the same way. Example: 0.01 units gives
+        // 0.01 × 20000 / 60 ≈ 3.3 degrees, whatever the frame rate.
+        transform.Rotate(0, 0, Mathf.Abs(deltaX) * 20000 / 60);
         lastX = transform.position.x;
 	}
 }

@@ -41,6 +41,27 @@ public class NightTests
         Assert.Null(Play.Find("Tasks/Attack"));
     }
 
+    // Hit as it runs off at dawn, the night's wolf keeps running and goes back to the pool, uncounted.
+    [Fact]
+    public void AWolfHitWhileEscapingAtDawnStillLeaves()
+    {
+        Play.Start("world");
+        DayNightController.GetInstance().dayCycleLength = 40f;
+        EnemyAI wolf = null;
+        for (int i = 0; i < 3000 && (wolf == null || wolf.currentState != CharacterState.Escape); i++)
+        {
+            StandIn.Step();
+            if (wolf == null && EnemyManager.GetInstance().liveActorsList.Count > 0) wolf = EnemyManager.GetInstance().liveActorsList[0].GetComponent<EnemyAI>();
+        }
+        Assert.Equal(CharacterState.Escape, wolf.currentState);
+
+        wolf.TakeDamage(1);
+        Assert.Equal(CharacterState.Escape, wolf.currentState);
+        Play.Run("wait 15");
+        Assert.False(wolf.gameObject.activeSelf);
+        Assert.Equal(0, Play.Save.wolvesKilled);
+    }
+
     [Fact]
     public void ClearingThePathWidensTheCameraBoundsToTheRiver()
     {

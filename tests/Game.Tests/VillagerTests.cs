@@ -331,6 +331,62 @@ public class VillagerTests
         Assert.False(Shown("WorkerTypes/StudyingTexts"));
     }
 
+    // The roll comes an eighth of a day after dusk: villagers killed just before it, while they fall, stay dead, and
+    // the scholar is not driven mad.
+    [Fact]
+    public void VillagersKilledAsTheDuskRollsComeStayDead()
+    {
+        Continue(s =>
+        {
+            for (int i = 1; i <= 6; i++) s.workerSaveData.Add(Villager("T" + i, Job.Woodcutter, Traits.Brave, Hunger.HasNotEatenInDays));
+            s.workerSaveData.Add(Villager("Mad", Job.StudyingTexts, Traits.Brave));
+        });
+        List<AI> villagers = new List<AI>(Workers);
+        Play.Run("wait 37");
+        foreach (AI a in villagers) a.TakeDamage(1000);
+
+        Play.Run("wait 3");
+        Assert.Empty(Workers);
+        Assert.All(villagers, a => Assert.Equal(CharacterState.Dead, a.currentState));
+        Assert.Equal(0, Play.Save.numberOfTheives);
+        Assert.Equal(0, Play.Save.numberOfInsaneWorkers);
+    }
+
+    // A thief who finds the store empty leaves empty-handed rather than trying for ever.
+    [Fact]
+    public void AThiefFindingTheStoreEmptyRunsOffEmptyHanded()
+    {
+        Continue(s =>
+        {
+            for (int i = 1; i <= 6; i++) s.workerSaveData.Add(Villager("T" + i, Job.Idler, Traits.Brave, Hunger.HasNotEatenInDays));
+        });
+        List<AI> hungry = new List<AI>(Workers);
+        Play.Run("wait 40");
+        AI thief = hungry.Find(a => a.myType == Job.Thief);
+        Assert.NotNull(thief);
+
+        Play.Run("wait 15");
+        Assert.DoesNotContain(thief, WorkerManager.GetInstance().thievesList);
+    }
+
+    // A guard saved exhausted keeps the night's watch; at the dawn it is sent to sleep, still exhausted.
+    [Fact]
+    public void AnExhaustedGuardIsSentToSleepAtTheNextPhase()
+    {
+        Continue(s =>
+        {
+            s.isUIOptionUnlocked[(int)BottomUIState.Workers] = true;
+            WorkerData guard = Villager("Guard", Job.Guard, Traits.Brave, Hunger.WellFed, Item.WoodenSpear);
+            guard.mEnergy = Energy.Exhausted;
+            s.workerSaveData.Add(guard);
+        });
+        Assert.Equal(Energy.Exhausted, Worker("Guard").mEnergyLevel);
+        Assert.Equal(CharacterState.Sleep, Worker("Guard").currentState);
+        Assert.Equal(Message(MessageNames.TiredVillagerWentToSleep), Play.Text("Messages/MessageText"));
+        Play.Run("click TabBar/Workers", "click WorkerTypes/Guard");
+        Assert.Equal(Loc.GetLocalizedEnergyName(Energy.Exhausted), Play.Text("WorkersList/Rows/Worker/Energy"));
+    }
+
     static int Steps(List<AI> villagers)
     {
         int steps = 0;

@@ -47,6 +47,42 @@ public class WorldTests
         Assert.True(Play.Find("Tasks/CollectWood").GetComponent<Button>().interactable);
     }
 
+    // After a blow at the night's wolf the player stands idle with the load it carried; sent for wood again, it
+    // brings no more than the load holds.
+    [Fact]
+    public void CollectingWoodWithALoadCarriedFillsOnlyTheRoomLeft()
+    {
+        Play.Start("world");
+        UnityEngine.Random.InitState(1);
+        DayNightController.GetInstance().dayCycleLength = 160f;
+        CharacterResources load = GameController.GetInstance().mPlayer.playerResources;
+        for (int i = 0; i < 6000 && Play.Find("Tasks/Attack") == null; i++) StandIn.Step();
+        Play.Run("click Tasks/CollectWood");
+        for (int i = 0; i < 600 && load.GetResourceQuantity() == 0; i++) StandIn.Step();
+        Play.Run("click Tasks/Attack", "wait 3");
+        Assert.Equal(CharacterState.Idle, GameController.GetInstance().mPlayer.currentState);
+        Assert.Equal(1, load.GetResourceQuantity());
+
+        Play.Run("click Tasks/CollectWood", "wait 15");
+        Assert.Equal(1, Wood);
+    }
+
+    [Fact]
+    public void ThePlayerSmeltsIronAndCoalAtTheSteelworks()
+    {
+        Play.Continue(save =>
+        {
+            save.isBuilt[(int)Building.Steelworks] = true;
+            save.taskButtonAvailable[(int)TasksUI.Tasks.WorkInSmelter] = true;
+            save.resourceQuantity[(int)Resource.Iron] = 1;
+            save.resourceQuantity[(int)Resource.Coal] = 1;
+        });
+        Play.Run("click Tasks/WorkInSmelter", "wait 20");
+        Assert.Equal(0, Play.Save.resourceQuantity[(int)Resource.Iron]);
+        Assert.Equal(0, Play.Save.resourceQuantity[(int)Resource.Coal]);
+        Assert.Equal(1, GameController.GetInstance().mPlayer.playerResources.GetResourceQuantity());
+    }
+
     [Fact]
     public void BuildTabUnlocksWhenABonfireIsAffordable()
     {
