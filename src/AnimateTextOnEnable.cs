@@ -6,14 +6,21 @@ using UnityEngine.UI;
 public class AnimateTextOnEnable : MonoBehaviour
 {
     public Text output;
+    string mFullText;
 
 	/// <summary>
 	/// Uses the text already in the component as the target, then types it out.
 	/// </summary>
 	void OnEnable()
 	{
-		// Re-enabling mid-animation captures the partial text, so the full text would be lost.
-		StartCoroutine(typewriterEffect(output.text));
+		mFullText = output.text;
+		StartCoroutine(typewriterEffect(mFullText));
+	}
+
+	// An animation cut short leaves the whole text, so the next enable types all of it again.
+	void OnDisable()
+	{
+		output.text = mFullText;
 	}
 
     IEnumerator typewriterEffect(string toShow)

@@ -113,9 +113,10 @@ public class DailyBonus : MonoBehaviour {
         WWW www = new WWW("http://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1");
         yield return www;
 
-        // An empty or whitespace reply, e.g. on a network error, falls back to the device's local
-        // date.
-        if (www.text == string.Empty || www.text.Trim() == string.Empty)
+        // An empty or whitespace reply, e.g. on a network error, or one that is not a time in
+        // milliseconds after its two-character prefix, e.g. an error page, falls back to the
+        // device's local date.
+        if (www.text.Length <= 2 || !double.TryParse(www.text.Substring(2), out _))
         {
             todayDate = DateTime.Now.ToString("yyyyMMdd");
         }
@@ -155,10 +156,13 @@ public class DailyBonus : MonoBehaviour {
     }
 
     /// <summary>
-    /// Called from a day's button with its zero-based index; it only records the index and asks
-    /// whether to watch an ad.
+    /// Called from a day's button with its zero-based index; for a day reached and not yet claimed
+    /// it records the index and asks whether to watch an ad.
     /// </summary>
     public void onGetAward(int index) {
+        if (GetIsGot(index) == 1 || index >= GetLoginDay()) {
+            return;
+        }
         current_number = index;
         OpenTip(1, true, string.Empty);
     }
@@ -171,6 +175,8 @@ public class DailyBonus : MonoBehaviour {
     public void onWatchTheAds() {
         print("去观看广告");
         OpenTip(1, false, string.Empty);
+        // Watching instead of giving up disarms the give-up prompt's single reward.
+        isGet = false;
         // Asks the Android activity to play a video, so this works only on an Android player. The
         // reward comes later through Dailycallback.
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");

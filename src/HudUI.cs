@@ -251,6 +251,10 @@ public class HudUI : MonoBehaviour {
 		string tempText = string.Empty;
 		output.text = tempText;
 		foreach (char s in toShow) {
+			// A label rewritten meanwhile, e.g. the worker count, is left as it now reads.
+			if (output.text != tempText) {
+				yield break;
+			}
 			tempText = tempText + s;
 			output.text = tempText;
 			// WaitForSeconds uses scaled time, so the effect pauses while Time.timeScale is 0.

@@ -8,8 +8,8 @@ public class ShowGameDays : MonoBehaviour
 	
 	private void OnEnable(){
         String text = LocalizationController.GetInstance().GetLocalizedInterface(InterfaceElements.DAY) ;
-		// Unlike the save slot display, this uses gameDays without adding one.
-		text = text.Replace("...",SaveLoadUtility.GetInstance().GetCurrentSaveSlot().gameDays.ToString());
+		// Stored days count from zero, so one is added, as the save slot display does.
+		text = text.Replace("...",(SaveLoadUtility.GetInstance().GetCurrentSaveSlot().gameDays+1).ToString());
 		Debug.Log("kestrel:"+text);
 		days.text = text;
 	}

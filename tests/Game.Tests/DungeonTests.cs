@@ -123,6 +123,10 @@ public class DungeonTests
         Assert.Null(Play.Find("GameOver/RestartButton"));
         Assert.Null(SaveLoadUtility.GetInstance().GetSaveSlot(SaveSlots.Slot1));
         Assert.False(PlayerPrefs.HasKey("Slot1"));
+
+        Play.Run("click GameOver/QuitButton");
+        Assert.Equal("MainMenu", StandIn.SceneLog[StandIn.SceneLog.Count - 1]);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]

@@ -31,8 +31,9 @@ public class WorldTests
         Assert.Equal(1, Play.Save.gameDays);
         Assert.Equal(1, JsonUtility.FromJson<SaveData>(PlayerPrefs.GetString("Slot1")).gameDays);
         Assert.True(Play.Find("Saving").GetComponent<Image>().color.a > 0.5f);
+        // The second day, as the save slot shows it (stored days count from zero).
         Play.Run("click PauseButton");
-        Assert.Equal("DAY 1", Play.Text("PauseMenu/Day"));
+        Assert.Equal("DAY 2", Play.Text("PauseMenu/Day"));
     }
 
     [Fact]
@@ -196,6 +197,11 @@ public class WorldTests
         Assert.Equal(wood + 50, Wood);
         Assert.Equal(2, Play.Save.itemQuantity[(int)Item.Cart]);
         Assert.True(Play.Find("DailyBonus/Day1/Got").GetComponent<Image>().enabled);
+
+        // A claimed day, or one not reached yet, offers nothing more.
+        Play.Run("click BtnConfirm", "click DailyBonus/Day1", "click DailyBonus/Day2");
+        Assert.Null(Play.Find("BtnNo"));
+        Assert.Equal(wood + 50, Wood);
 
         // The same date again: the claimed day stays the login day and the bonus stays shut.
         Play.Start("world", prefs);
