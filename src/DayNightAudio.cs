@@ -12,7 +12,8 @@ public class DayNightAudio : MonoBehaviour
 	[EventRef]
 	public string ambience;
     /// <summary>
-    /// One instance lives for this object's lifetime and is stopped with a fade in OnDestroy.
+    /// One instance lives for this object's lifetime and is stopped with a fade and released in
+    /// OnDestroy.
     /// </summary>
     EventInstance ambienceEvent;
 
@@ -43,6 +44,7 @@ public class DayNightAudio : MonoBehaviour
         // Unsubscribing again is harmless if OnDisable already ran.
         DayNightController.OnDayPhaseChange -= OnDayPhaseChange;
         ambienceEvent.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+        ambienceEvent.release();
     }
 
     void Start()

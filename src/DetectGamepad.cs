@@ -91,10 +91,10 @@ public class DetectGamepad : MonoBehaviour
                     else
                     {
                         //controllers not connected remove canvas
-                        if (isGamepadConnected == true)
+                        if (isGamepadConnected == true && System.Array.TrueForAll(temp, string.IsNullOrEmpty))
                         {
-                            // An empty entry seen before any named one clears the connected state,
-                            // so a list of only empty names counts as disconnected.
+                            // Only a list of empty names counts as disconnected; an empty entry
+                            // before a named one leaves the pad connected.
                             RemoveGamePadUI();
                             isGamepadConnected = false;
                             Debug.Log("Controller: " + i + " is disconnected.");
@@ -130,9 +130,9 @@ public class DetectGamepad : MonoBehaviour
         isGamepadEnabled = on;
         if (on)
         {
-            PlayerPrefs.SetInt("Gamepad", 0);
+            PlayerPrefs.SetInt("Gamepad", 1);
 
-            RemoveGamePadUI();
+            ConnectGamePadUI();
         }
         else
         {
@@ -163,7 +163,7 @@ public class DetectGamepad : MonoBehaviour
 
         for (int i = 0; i < controllerUI.Length; i++)
         {
-            controllerUI[i].Toggle(false);
+            controllerUI[i].Toggle(true);
         }
         Cursor.lockState = CursorLockMode.Locked;
     }

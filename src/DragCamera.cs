@@ -30,11 +30,11 @@ public class DragCamera : MonoBehaviour
 
     void Start()
     {
-        // targetPos is built but never assigned back, so the camera starts wherever the scene
-        // placed it.
+        // The camera starts at the shelter.
         float startX = GameAreas.GetInstance().GetAreaLocation(GameArea.Shelter).position.x;
         Vector3 targetPos = transform.position;
         targetPos.Set(startX, transform.position.y, transform.position.z);
+        transform.position = targetPos;
 
         ShowValidButtons();
     }
@@ -87,10 +87,9 @@ public class DragCamera : MonoBehaviour
                     currentInputState = InputState.UpThisFrame;
                     endTime = Time.time;
                     deltaTime = endTime - startTime;
-                    // Speed uses only the last frame's delta divided by the whole touch time, so
-                    // long holds give small speeds; a zero elapsed time yields infinity or NaN,
-                    // which later code guards against.
-                    float swipeSpeed = deltaPos / deltaTime;
+                    // Speed is the whole drag's distance over the whole touch time; a zero elapsed
+                    // time yields infinity or NaN, which later code guards against.
+                    float swipeSpeed = (endPos.x - startPos.x) / deltaTime;
 
                     OnRelease(swipeSpeed);
                     deltaPos = 0;
@@ -133,7 +132,7 @@ public class DragCamera : MonoBehaviour
                         endTime = Time.time;
                         deltaTime = endTime - startTime;
 
-                        float swipeSpeedA = deltaPos / deltaTime;
+                        float swipeSpeedA = (endPos.x - startPos.x) / deltaTime;
 
                         OnRelease(swipeSpeedA);
                         deltaPos = 0;
@@ -206,9 +205,8 @@ public class DragCamera : MonoBehaviour
                     // 1.
                     moveSpeed *= friction;
                     moveTo = transform.position.x - moveSpeed * Time.deltaTime;
-                    // The clamped result is discarded, so moveTo is not limited to the bounds
-                    // here.
-                    Mathf.Clamp(moveTo, leftMostX, rightMostX);
+                    // The fling stops at the bounds.
+                    moveTo = Mathf.Clamp(moveTo, leftMostX, rightMostX);
                     Vector3 tentativePos = Vector3.Lerp(new Vector3(moveTo, transform.position.y, transform.position.z), transform.position, Time.deltaTime * dragMultiplier);
                     // A NaN speed from a zero-duration touch would otherwise poison the transform.
                     if (float.IsNaN(tentativePos.x))

@@ -34,7 +34,8 @@ public class InputStack : MonoBehaviour {
 		// prevent accidental double tap
 		ignoreInput = true;
 		// A menu opened by a button release would otherwise catch that same release; input is
-		// blocked for 0.5 s after each Add.
+		// blocked for 0.5 s after the last Add, so an earlier Add's delay is stopped.
+		StopAllCoroutines();
 		StartCoroutine(delay());
 	}
 

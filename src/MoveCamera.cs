@@ -19,10 +19,11 @@ public class MoveCamera : MonoBehaviour
     void Start()
     {
         GameArea area = GameAreas.GetInstance().GetAreaWithSpatialIndex(currentIndex);
-        // targetPos is never written back, so the starting position comes from the scene.
+        // The camera starts at the area named by currentIndex.
         float startX = GameAreas.GetInstance().GetAreaLocation(area).position.x;
         Vector3 targetPos = transform.position;
         targetPos.Set(startX, transform.position.y, transform.position.z);
+        transform.position = targetPos;
 
         ShowValidButtons();
     }
@@ -83,7 +84,7 @@ public class MoveCamera : MonoBehaviour
                 currentState = PageState.JumpingToNewPos;
                 x = leftMostX;
                 // Eases back toward the bound a fraction per frame rather than snapping.
-                transform.position = Vector3.Lerp(new Vector3(x, transform.position.y, transform.position.z), transform.position, Time.deltaTime * speed);
+                transform.position = Vector3.Lerp(transform.position, new Vector3(x, transform.position.y, transform.position.z), Time.deltaTime * speed);
             }
             // if the camera is to the right of the rightmost X axis
             // relative to the level, we reset the camera to the right.
@@ -91,7 +92,7 @@ public class MoveCamera : MonoBehaviour
             {
                 currentState = PageState.JumpingToNewPos;
                 x = rightMostX;
-                transform.position = Vector3.Lerp(new Vector3(x, transform.position.y, transform.position.z), transform.position, Time.deltaTime * speed);
+                transform.position = Vector3.Lerp(transform.position, new Vector3(x, transform.position.y, transform.position.z), Time.deltaTime * speed);
             }
             // if this the camera is within bounds, we let it stay where it is.
             else

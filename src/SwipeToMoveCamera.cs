@@ -24,12 +24,12 @@ public class SwipeToMoveCamera : MonoBehaviour
 
     void Start()
     {
-        // targetPos is never applied, so the camera starts at its scene position even though
-        // currentIndex names an area.
+        // The camera starts at the area named by currentIndex.
         GameArea area = GameAreas.GetInstance().GetAreaWithSpatialIndex(currentIndex);
         float startX = GameAreas.GetInstance().GetAreaLocation(area).position.x;
         Vector3 targetPos = transform.position;
         targetPos.Set(startX, transform.position.y, transform.position.z);
+        transform.position = targetPos;
 
         ShowValidButtons();
     }
@@ -90,9 +90,11 @@ public class SwipeToMoveCamera : MonoBehaviour
             // Stop if the mouse is over a UI element.
             if (InputManager.GetInstance().IsPointerOverUIObject(touch.position.x, touch.position.y))
             {
-                // Touches over UI are ignored entirely, including an Ended phase, so a drag
-                // released over UI stays in Dragging.
-                return;
+                // Touches over UI are ignored, except the end of a drag, so that it is released.
+                if (touch.phase != TouchPhase.Ended || currentState != PageState.Dragging)
+                {
+                    return;
+                }
             }
 
             switch (touch.phase)
@@ -273,14 +275,14 @@ public class SwipeToMoveCamera : MonoBehaviour
         // The tween time is distance over speed, e.g. 5 units at 100 takes 0.05 seconds; zero
         // distance gives an instant tween.
         float time = distance / Mathf.Abs(speed);
-        transform.DOMoveX(GameAreas.GetInstance().GetAreaLocation(toArea).position.x, time).OnComplete(delegate ()
+        moveSequence = DOTween.Sequence().Append(transform.DOMoveX(GameAreas.GetInstance().GetAreaLocation(toArea).position.x, time).OnComplete(delegate ()
     {
         // currentIndex changes only when the tween finishes, so a drag that kills the tween keeps
         // the old index.
         currentState = PageState.Stable;
         currentIndex = spatialIndex;
         ShowValidButtons();
-    });
+    }));
     }
     public void HideIndicators()
     {

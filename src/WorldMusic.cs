@@ -61,6 +61,7 @@ public class WorldMusic : MonoBehaviour
     void OnDestroy()
     {
         soundtrackEvent.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+        soundtrackEvent.release();
     }
 
     public void OnDayPhaseChange(DayPhase newPhase)

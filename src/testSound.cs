@@ -24,4 +24,10 @@ public class testSound : MonoBehaviour {
         rollingSpeedParam.setValue(value);
     }
 
+    void OnDestroy()
+    {
+        rollingEv.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+        rollingEv.release();
+    }
+
 }

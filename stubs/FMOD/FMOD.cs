@@ -25,6 +25,7 @@ namespace FMOD.Studio
     internal class State
     {
         public bool Flag;
+        public bool Released;
         public float Value;
         public Dictionary<string, State> Parameters;
     }
@@ -63,16 +64,22 @@ namespace FMOD.Studio
     {
         internal State mState;
 
+        // A released instance is gone: its handle, and every copy of it, is invalid.
+        private bool Valid
+        {
+            get { return mState != null && !mState.Released; }
+        }
+
         public RESULT start()
         {
-            if (mState == null) return RESULT.ERR_INVALID_HANDLE;
+            if (!Valid) return RESULT.ERR_INVALID_HANDLE;
             mState.Flag = true;
             return RESULT.OK;
         }
 
         public RESULT stop(STOP_MODE mode)
         {
-            if (mState == null) return RESULT.ERR_INVALID_HANDLE;
+            if (!Valid) return RESULT.ERR_INVALID_HANDLE;
             mState.Flag = false;
             return RESULT.OK;
         }
@@ -80,10 +87,19 @@ namespace FMOD.Studio
         public RESULT getParameter(string name, out ParameterInstance instance)
         {
             instance = new ParameterInstance();
-            if (mState == null) return RESULT.ERR_INVALID_HANDLE;
+            if (!Valid) return RESULT.ERR_INVALID_HANDLE;
             // One parameter per name, so a value set through it reads back through any later lookup.
             if (!mState.Parameters.TryGetValue(name, out instance.mState))
                 mState.Parameters[name] = instance.mState = new State();
+            return RESULT.OK;
+        }
+
+        // Frees the instance once it has stopped; with no audio device it stops at once.
+        public RESULT release()
+        {
+            if (!Valid) return RESULT.ERR_INVALID_HANDLE;
+            mState.Flag = false;
+            mState.Released = true;
             return RESULT.OK;
         }
     }
