@@ -448,7 +448,9 @@ public class AI : MonoBehaviour, AIInterface
             case CharacterState.SayHello:
                 break;
             case CharacterState.Steal:
-                myManager.ShowMessage(MessageNames.VillagerStoleResources);
+                // A thief who found the store empty runs off with nothing to tell of.
+                if (mCharacterResources.GetResourceQuantity() > 0)
+                    myManager.ShowMessage(MessageNames.VillagerStoleResources);
                 ChangeState(CharacterState.Escape, null);
                 break;
             case CharacterState.Sleep:

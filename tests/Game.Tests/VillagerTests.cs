@@ -365,8 +365,9 @@ public class VillagerTests
         AI thief = hungry.Find(a => a.myType == Job.Thief);
         Assert.NotNull(thief);
 
-        Play.Run("wait 15");
+        List<string> messages = Watch(15f);
         Assert.DoesNotContain(thief, WorkerManager.GetInstance().thievesList);
+        Assert.DoesNotContain(Message(MessageNames.VillagerStoleResources), messages);
     }
 
     // A guard saved exhausted keeps the night's watch; at the dawn it is sent to sleep, still exhausted.
