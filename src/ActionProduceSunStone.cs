@@ -16,9 +16,8 @@ public class ActionProduceSunStone : IAction {
 
     public void OnStart(GameObject target, Character character, CharacterItems items, CharacterResources resources, CharacterAudio audio, AIInterface caller) {
         mCharacter = character;
-        // Index 10 of isBuilt is taken as the cauldron; if it is not built, the action does
-        // nothing and never reports an exit.
-        if (!SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isBuilt[10]) {
+        // If the cauldron is not built, the action does nothing and never reports an exit.
+        if (!SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isBuilt[(int)Building.AlchemistsCauldron]) {
             return; // We don't have the alchemist cauldron built
         }
         Transform alchemyPotTransfrom = BuildingsManager.GetInstance().GetBuilding(Building.AlchemistsCauldron).transform;

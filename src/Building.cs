@@ -1,8 +1,6 @@
 /// <summary>
 /// The settlement's buildings. Values index the save's isBuilt and BuildingsManager.BuildingsData.
-/// Some code reads isBuilt by number: [0] is the Bonfire, which lets the first villagers come
-/// (WorkerManager); [10] the cauldron (ActionProduceSunStone); [12], [14] and [15] the three huts
-/// (WorkerManager.GetMaxWorkers). The Campsite is built on every new save and is the main shelter.
+/// The Campsite is built on every new save and is the main shelter.
 /// The names after it are other names for the same buildings.
 /// </summary>
 public enum Building

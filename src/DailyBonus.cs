@@ -54,8 +54,7 @@ public class DailyBonus : MonoBehaviour {
         } else {
             // With no stored date, DateTime.MinValue formats as "00010101", which never matches a
             // real today, so the first run always counts as a login day.
-            DateTime ago = DateTime.MinValue;
-            return ago.ToString("yyyyMMdd");
+            return DateTime.MinValue.ToString("yyyyMMdd");
         }
     }
 
@@ -77,8 +76,8 @@ public class DailyBonus : MonoBehaviour {
         }
     }
 
-    public void SetLoginDay(int date) {
-        PlayerPrefs.SetInt("LoginDay", date);
+    public void SetLoginDay(int day) {
+        PlayerPrefs.SetInt("LoginDay", day);
     }
     #endregion
 
@@ -87,16 +86,16 @@ public class DailyBonus : MonoBehaviour {
     /// Returns 1 once the day with this index has been claimed, otherwise 0. The key is "isDayGot"
     /// plus the zero-based slot index.
     /// </summary>
-    public int GetIsGot(int date) {
-        if (PlayerPrefs.HasKey("isDayGot" + date)) {
-            return PlayerPrefs.GetInt("isDayGot" + date);
+    public int GetIsGot(int day) {
+        if (PlayerPrefs.HasKey("isDayGot" + day)) {
+            return PlayerPrefs.GetInt("isDayGot" + day);
         } else {
             return 0;
         }
     }
 
-    public void SetIsGot(int date) {
-        PlayerPrefs.SetInt("isDayGot" + date, 1);
+    public void SetIsGot(int day) {
+        PlayerPrefs.SetInt("isDayGot" + day, 1);
     }
     #endregion
 
@@ -197,66 +196,66 @@ public class DailyBonus : MonoBehaviour {
             switch (current_number)
             {
                 case 0:
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 50;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 50;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[1] += 2;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Wood] += 50;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Food] += 50;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.Cart] += 2;
                     tip = "恭喜领取成功";
                     break;
                 case 1:
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 50;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 50;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 50;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[6]++;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[9]++;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Wood] += 50;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Food] += 50;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Iron] += 50;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.Sickle]++;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.IronArmor]++;
                     tip = "恭喜领取成功";
                     break;
                 case 2:
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 100;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 100;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 100;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 100;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[7]++;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[11]++;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[12]++;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Wood] += 100;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Food] += 100;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Iron] += 100;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.MeteorShards] += 100;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.Pickaxe]++;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.SteelArmor]++;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.WoodenShip]++;
                     tip = "恭喜领取成功";
                     break;
                 case 3:
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 150;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 150;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 150;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[3] += 150;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 150;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[5] += 2;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[10] += 2;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Wood] += 150;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Food] += 150;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Iron] += 150;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Coal] += 150;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.MeteorShards] += 150;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.Shield] += 2;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.SteelSword] += 2;
                     tip = "恭喜领取成功";
                     break;
                 case 4:
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 200;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 200;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 200;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[3] += 200;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[8] += 200;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 200;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Wood] += 200;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Food] += 200;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Iron] += 200;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Coal] += 200;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Herbs] += 200;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.MeteorShards] += 200;
                     tip = "恭喜领取成功";
                     break;
                 case 5:
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 250;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 250;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 250;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[3] += 250;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[8] += 250;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 250;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[13]++;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Wood] += 250;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Food] += 250;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Iron] += 250;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Coal] += 250;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Herbs] += 250;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.MeteorShards] += 250;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.FlamingSword]++;
                     tip = "恭喜领取成功";
                     break;
                 case 6:
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 300;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 300;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 300;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[3] += 300;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[8] += 300;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 300;
-                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[4] += 2;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Wood] += 300;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Food] += 300;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Iron] += 300;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Coal] += 300;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Herbs] += 300;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.MeteorShards] += 300;
+                    SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.IronAxe] += 2;
                     tip = "恭喜领取成功";
                     break;
             }
@@ -294,66 +293,66 @@ public class DailyBonus : MonoBehaviour {
         switch (current_number)
         {
             case 0:
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 100;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 100;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[1] += 4;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Wood] += 100;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Food] += 100;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.Cart] += 4;
                 tip = "恭喜领取成功";
                 break;
             case 1:
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 100;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 100;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 100;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[6] += 2;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[9] += 2;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Wood] += 100;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Food] += 100;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Iron] += 100;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.Sickle] += 2;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.IronArmor] += 2;
                 tip = "恭喜领取成功";
                 break;
             case 2:
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 200;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 200;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 200;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 200;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[7] += 2;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[11] += 2;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[12] += 2;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Wood] += 200;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Food] += 200;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Iron] += 200;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.MeteorShards] += 200;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.Pickaxe] += 2;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.SteelArmor] += 2;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.WoodenShip] += 2;
                 tip = "恭喜领取成功";
                 break;
             case 3:
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 300;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 300;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 300;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[3] += 300;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 300;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[5] += 4;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[10] += 4;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Wood] += 300;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Food] += 300;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Iron] += 300;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Coal] += 300;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.MeteorShards] += 300;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.Shield] += 4;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.SteelSword] += 4;
                 tip = "恭喜领取成功";
                 break;
             case 4:
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 400;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 400;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 400;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[3] += 400;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[8] += 400;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 400;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Wood] += 400;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Food] += 400;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Iron] += 400;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Coal] += 400;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Herbs] += 400;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.MeteorShards] += 400;
                 tip = "恭喜领取成功";
                 break;
             case 5:
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 500;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 500;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 500;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[3] += 500;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[8] += 500;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 500;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[13] += 2;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Wood] += 500;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Food] += 500;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Iron] += 500;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Coal] += 500;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Herbs] += 500;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.MeteorShards] += 500;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.FlamingSword] += 2;
                 tip = "恭喜领取成功";
                 break;
             case 6:
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[0] += 600;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[1] += 600;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[2] += 600;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[3] += 600;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[8] += 600;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[10] += 600;
-                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[4] += 4;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Wood] += 600;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Food] += 600;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Iron] += 600;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Coal] += 600;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.Herbs] += 600;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().resourceQuantity[(int)Resource.MeteorShards] += 600;
+                SaveLoadUtility.GetInstance().GetCurrentSaveSlot().itemQuantity[(int)Item.IronAxe] += 4;
                 tip = "恭喜领取成功";
                 break;
         }

@@ -1,6 +1,6 @@
 /// <summary>
-/// The areas of the world. Values index the save's capturedAreas; Shelter, value 0, is the starting
-/// area and the others are unlocked in play (TempleGate reads capturedAreas[3] as the Temple).
+/// The areas of the world. Values index the save's capturedAreas; Shelter is the starting area and
+/// the others are unlocked in play.
 /// </summary>
 public enum GameArea
 {

@@ -69,7 +69,7 @@ public class GameAreas : MonoBehaviour
     /// </summary>
     public GameArea GetLeftMostArea()
     {
-        GameArea leftMost = (GameArea)0;
+        GameArea leftMost = GameArea.Shelter;
         for (int i = 0; i < areaSpatialIndices.Length; i++)
         {
             if (GetIsUnlocked((GameArea)i) && areaSpatialIndices[i] < areaSpatialIndices[(int)leftMost])
@@ -85,7 +85,7 @@ public class GameAreas : MonoBehaviour
     /// </summary>
     public GameArea GetRightMostArea()
     {
-        GameArea rightMost = (GameArea)0;
+        GameArea rightMost = GameArea.Shelter;
         for (int i = 0; i < areaSpatialIndices.Length; i++)
         {
             if (GetIsUnlocked((GameArea)i) && areaSpatialIndices[i] > areaSpatialIndices[(int)rightMost])

@@ -54,20 +54,19 @@ public class HudUI : MonoBehaviour {
 		// Tasks is shown first so a visible tab exists before labels and unlock states are
 		// applied.
 		ChangeBottomUIState (BottomUIState.Tasks);
-		// Hard-coded indices 0 to 4 assume the enum order Tasks, Build, Crafting, Workers, Trade.
-		TabTexts [0].text = LocalizationController.GetInstance ().GetLocalizedInterface (InterfaceElements.ACTIONS);
-		TabTexts [1].text = LocalizationController.GetInstance ().GetLocalizedInterface (InterfaceElements.BUILD);
-		TabTexts [2].text = LocalizationController.GetInstance ().GetLocalizedInterface (InterfaceElements.CRAFT);
-		TabTexts [3].text = LocalizationController.GetInstance ().GetLocalizedInterface (InterfaceElements.WORKERS) 
+		TabTexts [(int)BottomUIState.Tasks].text = LocalizationController.GetInstance ().GetLocalizedInterface (InterfaceElements.ACTIONS);
+		TabTexts [(int)BottomUIState.Build].text = LocalizationController.GetInstance ().GetLocalizedInterface (InterfaceElements.BUILD);
+		TabTexts [(int)BottomUIState.Crafting].text = LocalizationController.GetInstance ().GetLocalizedInterface (InterfaceElements.CRAFT);
+		TabTexts [(int)BottomUIState.Workers].text = LocalizationController.GetInstance ().GetLocalizedInterface (InterfaceElements.WORKERS) 
 			+ " (" + WorkerManager.GetInstance().GetTotalWorkers() + "/" + WorkerManager.GetInstance().GetMaxWorkers() + ")";
-		TabTexts [4].text = LocalizationController.GetInstance ().GetLocalizedInterface (InterfaceElements.TRADE);
+		TabTexts [(int)BottomUIState.Trade].text = LocalizationController.GetInstance ().GetLocalizedInterface (InterfaceElements.TRADE);
 		// Every tab runs the unlock routine on start, so each label plays the typewriter effect
 		// even if it was unlocked before.
-		UnlockBottomMenu (BottomUIState.Tasks, SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[0]);
-		UnlockBottomMenu (BottomUIState.Build, SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[1]);
-		UnlockBottomMenu (BottomUIState.Crafting, SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[2]);
-		UnlockBottomMenu (BottomUIState.Workers, SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[3]);
-		UnlockBottomMenu (BottomUIState.Trade, SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[4]);
+		UnlockBottomMenu (BottomUIState.Tasks, SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[(int)BottomUIState.Tasks]);
+		UnlockBottomMenu (BottomUIState.Build, SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[(int)BottomUIState.Build]);
+		UnlockBottomMenu (BottomUIState.Crafting, SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[(int)BottomUIState.Crafting]);
+		UnlockBottomMenu (BottomUIState.Workers, SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[(int)BottomUIState.Workers]);
+		UnlockBottomMenu (BottomUIState.Trade, SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[(int)BottomUIState.Trade]);
 
 		// Worker label is refreshed again after 2 seconds, presumably once worker counts are
 		// loaded; the shown code only guarantees the delay.
@@ -108,7 +107,7 @@ public class HudUI : MonoBehaviour {
 	}
 
 	void updateText() {
-		TabTexts [3].text = LocalizationController.GetInstance ().GetLocalizedInterface (InterfaceElements.WORKERS) 
+		TabTexts [(int)BottomUIState.Workers].text = LocalizationController.GetInstance ().GetLocalizedInterface (InterfaceElements.WORKERS) 
 			+ " (" + WorkerManager.GetInstance().GetTotalWorkers() + "/" + WorkerManager.GetInstance().GetMaxWorkers() + ")";
 	}
 
@@ -118,7 +117,7 @@ public class HudUI : MonoBehaviour {
 	void CheckForBuildUIUnlock() {
 		//If the building menu is still locked, check if the player can build the Bonfire
 		//if they can, unlock the menu.
-		if(SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[1] == false 
+		if(SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[(int)BottomUIState.Build] == false 
 			&& BuildingsManager.GetInstance().HaveEnoughResourcesToBuild(Building.Bonfire)) {
 			UnlockBottomMenu(BottomUIState.Build, true);
 		}
@@ -149,7 +148,7 @@ public class HudUI : MonoBehaviour {
 		//Crafting is an unlockable system. It is unlocked at dusk.
 		switch (newPhase) {
 		case DayPhase.Dusk:
-			if (SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[2] == false) {
+			if (SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[(int)BottomUIState.Crafting] == false) {
 				UnlockBottomMenu (BottomUIState.Crafting, true);
 			}
 			break;
@@ -224,7 +223,7 @@ public class HudUI : MonoBehaviour {
 	}
 
 	public void OnWanderersArrive() {
-		if (SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[3] == false) {
+		if (SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[(int)BottomUIState.Workers] == false) {
 			UnlockBottomMenu (BottomUIState.Workers, true);
 		}
 	}
@@ -235,7 +234,7 @@ public class HudUI : MonoBehaviour {
 
 
 	public void OnNewCityDiscovered() {
-		if (SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[4] == false) {
+		if (SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isUIOptionUnlocked[(int)BottomUIState.Trade] == false) {
 			UnlockBottomMenu (BottomUIState.Trade, true);
 		}
 	}

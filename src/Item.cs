@@ -1,7 +1,6 @@
 /// <summary>
 /// The items that can be crafted and equipped. Values index ItemsManager.ItemsData, the save's
-/// itemQuantity and hasItemBeenDiscovered, and UpgradeItemUI's buttons; DailyBonus gives items by
-/// number, up to 13.
+/// itemQuantity and hasItemBeenDiscovered, and UpgradeItemUI's buttons.
 /// </summary>
 public enum Item
 {

@@ -182,13 +182,13 @@ public class SaveLoadUtility : MonoBehaviour
         {
             mSaveData[(int)currentSlot].taskButtonAvailable[i] = false;
         }
-        // Starting task, UI option and captured area are each the enum member with value 0.
-        mSaveData[(int)currentSlot].taskButtonAvailable[0] = true;
+        // The starting task, UI option and captured area.
+        mSaveData[(int)currentSlot].taskButtonAvailable[(int)TasksUI.Tasks.CollectWood] = true;
         for (int i = 0; i < mSaveData[(int)currentSlot].isUIOptionUnlocked.Length; i++)
         {
             mSaveData[(int)currentSlot].isUIOptionUnlocked[i] = false;
         }
-        mSaveData[(int)currentSlot].isUIOptionUnlocked[0] = true;
+        mSaveData[(int)currentSlot].isUIOptionUnlocked[(int)BottomUIState.Tasks] = true;
 
         mSaveData[(int)currentSlot].dayExplorerReturnsList = new List<int>();
         mSaveData[(int)currentSlot].workerSaveData = new List<WorkerData>();
@@ -196,7 +196,7 @@ public class SaveLoadUtility : MonoBehaviour
         {
             mSaveData[(int)currentSlot].capturedAreas[i] = false;
         }
-        mSaveData[(int)currentSlot].capturedAreas[0] = true;
+        mSaveData[(int)currentSlot].capturedAreas[(int)GameArea.Shelter] = true;
         mSaveData[(int)currentSlot].discoveredCities = new List<CityData>();
 
         mSaveData[(int)currentSlot].titanSwordUpgradeLevel = 0;

@@ -3,7 +3,7 @@ using DG.Tweening;
 using FMODUnity;
 
 /// <summary>
-/// Temple entrance gate: lowered when area index 3 is captured, otherwise raised until Open is
+/// Temple entrance gate: lowered when the Temple area is captured, otherwise raised until Open is
 /// called.
 /// </summary>
 public class TempleGate : MonoBehaviour
@@ -31,9 +31,7 @@ public class TempleGate : MonoBehaviour
     
     void Start()
     {
-        // Index 3 of capturedAreas is treated as the temple. The list must have at least four
-        // entries.
-        bool templeUnlocked = SaveLoadUtility.GetInstance().GetCurrentSaveSlot().capturedAreas[3];
+        bool templeUnlocked = SaveLoadUtility.GetInstance().GetCurrentSaveSlot().capturedAreas[(int)GameArea.Temple];
 
         if(templeUnlocked)
         {

@@ -95,20 +95,20 @@ public class WorkerManager : MonoBehaviour, ICharacterManager {
     }
 
     /// <summary>
-    /// Base of 10, plus 10 for each of isBuilt[14], [15] and [12], so the cap runs from 10 to 40.
+    /// Base of 10, plus 10 for each of the three huts, so the cap runs from 10 to 40.
     /// </summary>
     public int GetMaxWorkers()
     {
         int limit = 10;
-        if (SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isBuilt[14])
+        if (SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isBuilt[(int)Building.HutByTheRiver])
         {
             limit += 10;
         }
-        if (SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isBuilt[15])
+        if (SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isBuilt[(int)Building.HutByTheTemple])
         {
             limit += 10;
         }
-        if (SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isBuilt[12])
+        if (SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isBuilt[(int)Building.HutByTheWoods])
         {
             limit += 10;
         }
@@ -340,14 +340,14 @@ public class WorkerManager : MonoBehaviour, ICharacterManager {
     bool didFindDungeonYesterday;
 
     /// <summary>
-    /// Spawns one arrival group. Before isBuilt[0] is set, it waits frame by frame and then sends
+    /// Spawns one arrival group. Before the Bonfire is built, it waits frame by frame and then sends
     /// two WellFed settlers without the initial delay.
     /// </summary>
     IEnumerator generateWorkers(int maxAllowed)
     {
         int numberOfWorkersToGenerate = 0;
         Hunger status;
-        if (SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isBuilt[0])
+        if (SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isBuilt[(int)Building.Bonfire])
         {
             float randomValue = Random.Range(minSpawnDelay, maxSpawnDelay);
             Debug.Log("spawning workers in " + randomValue + " seconds ");
@@ -369,7 +369,7 @@ public class WorkerManager : MonoBehaviour, ICharacterManager {
         }
         else
         {
-            while (!SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isBuilt[0])
+            while (!SaveLoadUtility.GetInstance().GetCurrentSaveSlot().isBuilt[(int)Building.Bonfire])
             {
                 yield return null;
             }
