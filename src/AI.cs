@@ -185,7 +185,7 @@ public class AI : MonoBehaviour, AIInterface
             {
                 currentState = JobManager.GetInstance().GetDefaultAction(myType);
                 if (currentState == CharacterState.Guard)
-                    target = myManager.GetPlayerPosition();
+                    target = myManager.GetPlayer();
             }
             else
             {
@@ -336,7 +336,7 @@ public class AI : MonoBehaviour, AIInterface
             MessagesUI.GetInstance().ShowMessage(MessageNames.WorkerBecomesInsane);
             SaveLoadUtility.GetInstance().GetCurrentSaveSlot().numberOfInsaneWorkers++;
             TakeOnJob(Job.Insane);
-            ChangeState(CharacterState.Attack, GameController.GetInstance().GetPlayerPosition());
+            ChangeState(CharacterState.Attack, GameController.GetInstance().GetPlayer());
         }
     }
 
@@ -461,7 +461,7 @@ public class AI : MonoBehaviour, AIInterface
                     if (myType == Job.Insane)
                     {
                         // Insane villagers always retarget the player and never stop attacking.
-                        target = myManager.GetPlayerPosition();
+                        target = myManager.GetPlayer();
                         ChangeState(CharacterState.Attack, target);
                     }
                     else if (CanAttack())
@@ -473,7 +473,7 @@ public class AI : MonoBehaviour, AIInterface
                         if (myType == Job.Thief)
                             ChangeState(CharacterState.Escape, null);
                         else if (myType == Job.Guard)
-                            ChangeState(CharacterState.Guard, myManager.GetPlayerPosition());   //go back to village
+                            ChangeState(CharacterState.Guard, myManager.GetPlayer());   //go back to village
                         else
                             OnIdle();
                     }
@@ -496,7 +496,7 @@ public class AI : MonoBehaviour, AIInterface
             case CharacterState.TakeDamage:
             {                                                                   //current has not died
                     if (myType == Job.Alchemist || myType == Job.Wanderer)  //alchemists are afraid of everything
-                        ChangeState(CharacterState.ScaredRun, myManager.GetPlayerPosition());
+                        ChangeState(CharacterState.ScaredRun, myManager.GetPlayer());
                     else if (CanAttack())
                     {
                         if (mIsScared)
@@ -544,7 +544,7 @@ public class AI : MonoBehaviour, AIInterface
                     //default action for current job
                     CharacterState state = JobManager.GetInstance().GetDefaultAction(myType);
                     if (state == CharacterState.Guard)
-                        ChangeState(state, myManager.GetPlayerPosition());
+                        ChangeState(state, myManager.GetPlayer());
                     else
                         ChangeState(state, null);
                 }
@@ -619,7 +619,7 @@ public class AI : MonoBehaviour, AIInterface
             target = null;
             mIsScared = false;
             if(currentState == CharacterState.Attack || currentState == CharacterState.ScaredRun)
-                ChangeState(CharacterState.Guard, myManager.GetPlayerPosition());
+                ChangeState(CharacterState.Guard, myManager.GetPlayer());
             return;
         }
         if (enemies.Count < 1)
@@ -659,14 +659,14 @@ public class AI : MonoBehaviour, AIInterface
         {
             target = null;
             if (currentState == CharacterState.Attack)
-                ChangeState(CharacterState.Guard, myManager.GetPlayerPosition());
+                ChangeState(CharacterState.Guard, myManager.GetPlayer());
             return;
         }
         if (thieves.Count < 1)
         {
             target = null;
             if (currentState == CharacterState.Attack)
-                ChangeState(CharacterState.Guard, myManager.GetPlayerPosition());
+                ChangeState(CharacterState.Guard, myManager.GetPlayer());
             return;
         }
 
@@ -685,7 +685,7 @@ public class AI : MonoBehaviour, AIInterface
         {
             target = null;
             if (currentState == CharacterState.Attack)
-                ChangeState(CharacterState.Guard, myManager.GetPlayerPosition());
+                ChangeState(CharacterState.Guard, myManager.GetPlayer());
             return;
         }
 
@@ -693,7 +693,7 @@ public class AI : MonoBehaviour, AIInterface
         {
             target = null;
             if (currentState == CharacterState.Attack)
-                ChangeState(CharacterState.Guard, myManager.GetPlayerPosition());
+                ChangeState(CharacterState.Guard, myManager.GetPlayer());
             return;
         }
 
@@ -780,9 +780,9 @@ public class AI : MonoBehaviour, AIInterface
 
     public bool CanHeal()
     {
-        GameObject currentPlayerPos = myManager.GetPlayerPosition();
+        GameObject player = myManager.GetPlayer();
 
-        PlayerStateManager playerState = currentPlayerPos.GetComponent<PlayerStateManager>();
+        PlayerStateManager playerState = player.GetComponent<PlayerStateManager>();
 
         // The player is healed first. Anyone currently being revived is skipped in favour of other
         // targets.
@@ -831,9 +831,7 @@ public class AI : MonoBehaviour, AIInterface
         int totalDefense = armor + block;
         // Mixes damage, range and defense into one plain sum. Example: damage 6, range 1.5, armor
         // 2 and block 1 give 10.5.
-        float totalPower = (weaponDamage + weaponRange + totalDefense);
-
-        return totalPower;
+        return weaponDamage + weaponRange + totalDefense;
     }
 
     public void ShowSelection(bool value)

@@ -29,13 +29,13 @@ public class ActionEscape : IAction {
     private IEnumerator execute(float x, CharacterItems items, CharacterResources resources, AIInterface caller) {
         mCharacter.SetAnimation("Walk");
         mCharacter.FlipToLookAtPoint(x);
-        Vector3 buildingPosition = new Vector3(x, mCharacter.transform.position.y, mCharacter.transform.position.z);
+        Vector3 exitPosition = new Vector3(x, mCharacter.transform.position.y, mCharacter.transform.position.z);
 
         caller.ProcessStarted(CharacterState.Escape, 1);
 
         // Stops within 1 unit of the edge point.
-        while (Vector3.Distance(buildingPosition, mCharacter.transform.position) > 1f) {
-            mCharacter.WalkTowards(buildingPosition);
+        while (Vector3.Distance(exitPosition, mCharacter.transform.position) > 1f) {
+            mCharacter.WalkTowards(exitPosition);
             yield return null;
         }
         mCharacter.SetAnimation("Idle");

@@ -20,16 +20,16 @@ public class ActionRaid : IAction {
 
     private IEnumerator raid(float x, CharacterItems items, CharacterResources resources, CharacterAudio audio, AIInterface caller) {
         mCharacter.FlipToLookAtPoint(x);
-        Vector3 buildingPosition = new Vector3(x, mCharacter.transform.position.y, mCharacter.transform.position.z);
+        Vector3 raidPosition = new Vector3(x, mCharacter.transform.position.y, mCharacter.transform.position.z);
 
-        if (Vector3.Distance(buildingPosition, mCharacter.transform.position) > 1) {
+        if (Vector3.Distance(raidPosition, mCharacter.transform.position) > 1) {
             audio.StartWalkSound();
             mCharacter.SetAnimation("Walk");
         }
 
-        while (Vector3.Distance(buildingPosition, mCharacter.transform.position) > 1) {
+        while (Vector3.Distance(raidPosition, mCharacter.transform.position) > 1) {
             // Runs rather than walks, unlike the other actions.
-            mCharacter.RunTowards(buildingPosition);
+            mCharacter.RunTowards(raidPosition);
             yield return null;
         }
         audio.StopWalkSound();

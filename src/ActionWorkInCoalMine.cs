@@ -40,10 +40,10 @@ public class ActionWorkInCoalMine : IAction
 		// Carry capacity sets both the number of units and the total time; a capacity of zero ends
 		// immediately with nothing mined.
 		int quantity = items.GetCarryCapacity();
-		bool hasAxe = items.HasItemInSlot(Item.Pickaxe, ItemSlot.RightHand);
+		bool hasPickaxe = items.HasItemInSlot(Item.Pickaxe, ItemSlot.RightHand);
 		float baseTime;
 		// A pickaxe in the right hand halves the time per unit.
-		if (hasAxe)
+		if (hasPickaxe)
 			baseTime = 5f;
 		else
 			baseTime = 10f;

@@ -45,9 +45,9 @@ public class ActionWorkInFarm : IAction
 
         mCharacter.Hide();
         int quantity = items.GetCarryCapacity();
-        bool hasAxe = items.HasItemInSlot(Item.Sickle, ItemSlot.RightHand);
+        bool hasSickle = items.HasItemInSlot(Item.Sickle, ItemSlot.RightHand);
         float baseTime;
-        if (hasAxe)
+        if (hasSickle)
         {
             baseTime = 4.0f;
         }

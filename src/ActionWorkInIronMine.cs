@@ -41,9 +41,9 @@ public class ActionWorkInIronMine : IAction
 
         mCharacter.Hide();
         int quantity = items.GetCarryCapacity();
-        bool hasAxe = items.HasItemInSlot(Item.Pickaxe, ItemSlot.RightHand);
+        bool hasPickaxe = items.HasItemInSlot(Item.Pickaxe, ItemSlot.RightHand);
         float baseTime;
-        if (hasAxe)
+        if (hasPickaxe)
         {
             baseTime = 5.0f;
         }

@@ -104,8 +104,8 @@ public class BuildUI : MonoBehaviour, ITabs
 
                 // The building now under construction stays disabled even when affordable, so it
                 // cannot be started twice.
-                var otherBuilding = GameController.GetInstance().GetPlayerAction() == CharacterState.ConstructBuilding && (int)GameController.GetInstance().GetCurrentBuilding() == i;
-                BuildButtons[i].ShowEnabled(toShow && !otherBuilding, BuildingsManager.GetInstance().BuildingsData[i].numberOfResourcesRequired,
+                var isUnderConstruction = GameController.GetInstance().GetPlayerAction() == CharacterState.ConstructBuilding && (int)GameController.GetInstance().GetCurrentBuilding() == i;
+                BuildButtons[i].ShowEnabled(toShow && !isUnderConstruction, BuildingsManager.GetInstance().BuildingsData[i].numberOfResourcesRequired,
                     BuildingsManager.GetInstance().BuildingsData[i].buildingResource1,
                     BuildingsManager.GetInstance().BuildingsData[i].quantity1,
                     ResourceManager.GetInstance().GetResourceQuantity(BuildingsManager.GetInstance().BuildingsData[i].buildingResource1),

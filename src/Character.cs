@@ -191,10 +191,10 @@ public class Character : MonoBehaviour
     /// <summary>
     /// True mirrors the actor to face left, false turns it back to face right.
     /// </summary>
-    public void ForceFlip(bool b)
+    public void ForceFlip(bool faceLeft)
     {
         Vector3 scale = transform.localScale;
-        if (b)
+        if (faceLeft)
             scale.x = -Mathf.Abs(scale.x);
         else
             scale.x = Mathf.Abs(scale.x);

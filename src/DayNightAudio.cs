@@ -66,10 +66,10 @@ public class DayNightAudio : MonoBehaviour
     {
         if(rainValue > 0.0f || snowValue > 0.0f)
         {
-            // The stronger weather wins. For example, rain 0.3 and snow 0.6 give tempValue 0.6,
+            // The stronger weather wins. For example, rain 0.3 and snow 0.6 give 0.6,
             // leaving 0.4 for the day or night layer.
-            float tempValue = rainValue > snowValue ? rainValue : snowValue;
-            float remainingVolume = (tempValue * -1.0f) + 1.0f;
+            float weatherValue = rainValue > snowValue ? rainValue : snowValue;
+            float remainingVolume = (weatherValue * -1.0f) + 1.0f;
             if(isDay)
             {
                 if(nightValue > 0.0f)

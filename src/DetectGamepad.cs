@@ -47,21 +47,21 @@ public class DetectGamepad : MonoBehaviour
             // The one-second wait keeps GetJoystickNames out of every frame, so a plug or unplug
             // is noticed up to a second late.
             yield return new WaitForSeconds(1f);
-            string[] temp = Input.GetJoystickNames();
+            string[] joystickNames = Input.GetJoystickNames();
             // When the name array is empty nothing runs, and the connected state is kept as it
             // was.
-            if (temp.Length > 0)
+            if (joystickNames.Length > 0)
             {
-                for (int i = 0; i < temp.Length; i++)
+                for (int i = 0; i < joystickNames.Length; i++)
                 {
                     // An empty name entry counts as no controller in that slot.
-                    if (!string.IsNullOrEmpty(temp[i]))
+                    if (!string.IsNullOrEmpty(joystickNames[i]))
                     {
                         // Only the change from disconnected acts, so the UI and InputStack are
                         // told once per connection, not on every poll.
                         if (isGamepadConnected == false)
                         {
-                            Debug.Log("Controller " + i + " is connected using: " + temp[i]);
+                            Debug.Log("Controller " + i + " is connected using: " + joystickNames[i]);
                             isGamepadConnected = true;
                             if (PlayerPrefs.HasKey("Gamepad"))
                             {
@@ -91,7 +91,7 @@ public class DetectGamepad : MonoBehaviour
                     else
                     {
                         //controllers not connected remove canvas
-                        if (isGamepadConnected == true && System.Array.TrueForAll(temp, string.IsNullOrEmpty))
+                        if (isGamepadConnected == true && System.Array.TrueForAll(joystickNames, string.IsNullOrEmpty))
                         {
                             // Only a list of empty names counts as disconnected; an empty entry
                             // before a named one leaves the pad connected.

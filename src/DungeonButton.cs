@@ -111,7 +111,7 @@ public class DungeonButton : MonoBehaviour, ISelectHandler, IDeselectHandler
     /// <summary>
     /// Returns interactability, not whether a task is in progress.
     /// </summary>
-    public bool GetIsActivated()
+    public bool GetIsInteractable()
     {
         return myButton.interactable;
     }

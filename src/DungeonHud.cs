@@ -85,7 +85,7 @@ public class DungeonHud : MonoBehaviour {
         pointsList.Add(pointPrototype);
         for (int i = 1; i < total; i++)
         {
-            var newPoint = Instantiate<DungeonPointUI>(pointPrototype, pointsParent) as DungeonPointUI;
+            var newPoint = Instantiate<DungeonPointUI>(pointPrototype, pointsParent);
             pointsList.Add(newPoint);
         }
         

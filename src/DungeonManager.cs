@@ -382,7 +382,7 @@ public class DungeonManager : MonoBehaviour, ICharacterManager
         Debug.Log("dungeon message: " + type);
     }
 
-    public GameObject GetPlayerPosition()
+    public GameObject GetPlayer()
     {
         return mPlayer.gameObject;
     }

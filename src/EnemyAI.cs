@@ -306,7 +306,7 @@ public class EnemyAI : MonoBehaviour, AIInterface {
 				//enemy went to point (outside bonfire so it can see player)
 				case CharacterState.GotoPoint:
 					//change state to guard and go to player
-					ChangeState(CharacterState.Guard, myManager.GetPlayerPosition());
+					ChangeState(CharacterState.Guard, myManager.GetPlayer());
 				break;
 
 				//monster attacked or taken damage, if can attack/target is alive, attack, else get back to player
@@ -329,7 +329,7 @@ public class EnemyAI : MonoBehaviour, AIInterface {
 				}
 				else
 				{
-					ChangeState(CharacterState.Guard, myManager.GetPlayerPosition());
+					ChangeState(CharacterState.Guard, myManager.GetPlayer());
 				}
 				break;
 
@@ -340,7 +340,7 @@ public class EnemyAI : MonoBehaviour, AIInterface {
 			}
 			else
 			{
-				ChangeState(CharacterState.Guard, myManager.GetPlayerPosition());
+				ChangeState(CharacterState.Guard, myManager.GetPlayer());
 			}
 			break;
 

@@ -79,9 +79,9 @@ public class EnemyManager : MonoBehaviour, ICharacterManager
 			// the whole day.
 			for (int i = bonesList.Count - 1; i >= 0; i--)
 			{
-				GameObject d = bonesList[i];
-				d.SetActive(false);
-				recycledBonesStack.Push(d);
+				GameObject bones = bonesList[i];
+				bones.SetActive(false);
+				recycledBonesStack.Push(bones);
 				bonesList.RemoveAt(i);
 			}
 		}
@@ -247,21 +247,21 @@ public class EnemyManager : MonoBehaviour, ICharacterManager
 		switch (spawnTonight)
 		{
 			case EnemyType.Wolf:
-				GameObject wolfGameobject;
+				GameObject enemyGameObject;
 				if (recycledWolfStack.Count > 0)
 				{
-					wolfGameobject = recycledWolfStack.Pop();
-					wolfGameobject.SetActive(true);
-					wolfGameobject.transform.position = spawnPosition.position;
-					ai = wolfGameobject.GetComponent<AIInterface>();
-					liveActorsList.Add(wolfGameobject);
+					enemyGameObject = recycledWolfStack.Pop();
+					enemyGameObject.SetActive(true);
+					enemyGameObject.transform.position = spawnPosition.position;
+					ai = enemyGameObject.GetComponent<AIInterface>();
+					liveActorsList.Add(enemyGameObject);
 				
 				}
 				else
 				{
-					wolfGameobject = Instantiate(wolf, spawnPosition.position, Quaternion.identity);
-					ai =  wolfGameobject.GetComponent<AIInterface>();
-					liveActorsList.Add(wolfGameobject);
+					enemyGameObject = Instantiate(wolf, spawnPosition.position, Quaternion.identity);
+					ai =  enemyGameObject.GetComponent<AIInterface>();
+					liveActorsList.Add(enemyGameObject);
 				}
 				break;
 
@@ -269,17 +269,17 @@ public class EnemyManager : MonoBehaviour, ICharacterManager
 
 				if (recycledChupacabraStack.Count > 0)
 				{
-					wolfGameobject = recycledChupacabraStack.Pop();
-					wolfGameobject.SetActive(true);
-					wolfGameobject.transform.position = spawnPosition.position;
-					ai = wolfGameobject.GetComponent<AIInterface>();
-					liveActorsList.Add(wolfGameobject);
+					enemyGameObject = recycledChupacabraStack.Pop();
+					enemyGameObject.SetActive(true);
+					enemyGameObject.transform.position = spawnPosition.position;
+					ai = enemyGameObject.GetComponent<AIInterface>();
+					liveActorsList.Add(enemyGameObject);
 				}
 				else
 				{
-					wolfGameobject = Instantiate(chupacabra, spawnPosition.position, Quaternion.identity);
-					ai = wolfGameobject.GetComponent<AIInterface>();
-					liveActorsList.Add(wolfGameobject);
+					enemyGameObject = Instantiate(chupacabra, spawnPosition.position, Quaternion.identity);
+					ai = enemyGameObject.GetComponent<AIInterface>();
+					liveActorsList.Add(enemyGameObject);
 				}
 				break;
 
@@ -287,17 +287,17 @@ public class EnemyManager : MonoBehaviour, ICharacterManager
 
 				if (recycledTribeStack.Count > 0)
 				{
-					wolfGameobject = recycledTribeStack.Pop();
-					wolfGameobject.SetActive(true);
-					wolfGameobject.transform.position = spawnPosition.position;
-					ai = wolfGameobject.GetComponent<AIInterface>();
-					liveActorsList.Add(wolfGameobject);
+					enemyGameObject = recycledTribeStack.Pop();
+					enemyGameObject.SetActive(true);
+					enemyGameObject.transform.position = spawnPosition.position;
+					ai = enemyGameObject.GetComponent<AIInterface>();
+					liveActorsList.Add(enemyGameObject);
 				}
 				else
 				{
-					wolfGameobject = Instantiate(tribalWarrior, spawnPosition.position, Quaternion.identity);
-					ai = wolfGameobject.GetComponent<AIInterface>();
-					liveActorsList.Add(wolfGameobject);
+					enemyGameObject = Instantiate(tribalWarrior, spawnPosition.position, Quaternion.identity);
+					ai = enemyGameObject.GetComponent<AIInterface>();
+					liveActorsList.Add(enemyGameObject);
 				}
 				break;
 
@@ -305,17 +305,17 @@ public class EnemyManager : MonoBehaviour, ICharacterManager
 
 				if (recycledSpiderStack.Count > 0)
 				{
-					wolfGameobject = recycledSpiderStack.Pop();
-					wolfGameobject.SetActive(true);
-					wolfGameobject.transform.position = spawnPosition.position;
-					ai = wolfGameobject.GetComponent<AIInterface>();
-					liveActorsList.Add(wolfGameobject);
+					enemyGameObject = recycledSpiderStack.Pop();
+					enemyGameObject.SetActive(true);
+					enemyGameObject.transform.position = spawnPosition.position;
+					ai = enemyGameObject.GetComponent<AIInterface>();
+					liveActorsList.Add(enemyGameObject);
 				}
 				else
 				{
-					wolfGameobject = Instantiate(spider, spawnPosition.position, Quaternion.identity);
-					ai = wolfGameobject.GetComponent<AIInterface>();
-					liveActorsList.Add(wolfGameobject);
+					enemyGameObject = Instantiate(spider, spawnPosition.position, Quaternion.identity);
+					ai = enemyGameObject.GetComponent<AIInterface>();
+					liveActorsList.Add(enemyGameObject);
 				}
 				break;
 
@@ -342,9 +342,9 @@ public class EnemyManager : MonoBehaviour, ICharacterManager
 	}
 
 	//called from EnemyAI + ActionIdle to run to player
-	public GameObject GetPlayerPosition()
+	public GameObject GetPlayer()
 	{
-		return GameController.GetInstance().GetPlayerPosition();
+		return GameController.GetInstance().GetPlayer();
 	}
 
 	//caled from EnemyAI + ActionIdle when enemy died

@@ -104,7 +104,7 @@ public class FinalBattleButton : MonoBehaviour, ISelectHandler, IDeselectHandler
     /// <summary>
     /// Returns the button's interactable state, not the isActivated flag.
     /// </summary>
-    public bool GetIsActivated() {
+    public bool GetIsInteractable() {
         return myButton.interactable;
     }
 

@@ -74,7 +74,7 @@ public class GameController : MonoBehaviour, ICharacterManager {
         MessagesUI.GetInstance().ShowMessage(type);
     }
 
-    public GameObject GetPlayerPosition() {
+    public GameObject GetPlayer() {
 		return mPlayer.gameObject;
 	}
     public CharacterState GetPlayerAction() {
@@ -173,12 +173,12 @@ public class GameController : MonoBehaviour, ICharacterManager {
 		} else if (action == CharacterState.ImproveTitanArmor) {
 			// The armor upgrade applies only if exactly 10 SunStone came out; when fewer are
 			// removed, the upgrade is skipped.
-			if (ResourceManager.GetInstance().RemoveResource(Resource.SunStone, 10, GetPlayerPosition().transform) == 10) {
+			if (ResourceManager.GetInstance().RemoveResource(Resource.SunStone, 10, GetPlayer().transform) == 10) {
 				SaveLoadUtility.GetInstance().UpgradeTitanArmor();
 				TasksUI.GetInstance().UpdateTitanArmorAndSwordLevels();
 			}
 		} else if (action == CharacterState.ImproveTitanSword) {
-			if (ResourceManager.GetInstance().RemoveResource(Resource.SunStone, 10, GetPlayerPosition().transform) == 10) {
+			if (ResourceManager.GetInstance().RemoveResource(Resource.SunStone, 10, GetPlayer().transform) == 10) {
 				SaveLoadUtility.GetInstance().UpgradeTitanSword();
 				TasksUI.GetInstance().UpdateTitanArmorAndSwordLevels();
 			}

@@ -9,7 +9,7 @@ public interface ICharacterManager
 {
     void OnActorDeath(GameObject dead);
     void ShowMessage(MessageNames type);
-    GameObject GetPlayerPosition();
+    GameObject GetPlayer();
     void CanAttack();
     void CannotAttack();
     void ResetActions();

@@ -69,7 +69,7 @@ public class JobManager : MonoBehaviour {
 		}
 	}
 
-	public JobRequirement GetIsItemRequired(Job type) {
+	public JobRequirement GetJobRequirement(Job type) {
 		return mJobData[(int)type].requiresItem;
 	}
 

@@ -148,7 +148,7 @@ public class NPCManager : MonoBehaviour,ICharacterManager
         SaveLoadUtility.GetInstance().GetCurrentSaveSlot().strangersHelped += 1;
         RuntimeManager.PlayOneShot(takeFood, characterInstance.transform.position);
         isNPCWaiting = false;
-        ResourceManager.GetInstance().RemoveResource(Resource.Food,5, GetPlayerPosition().transform);
+        ResourceManager.GetInstance().RemoveResource(Resource.Food,5, GetPlayer().transform);
         MessagesUI.GetInstance().ShowMessage(spawnedNPCData.rewardMessage);
         characterInstance.TransferItemToInventory(spawnedNPCData.rewardItem,ItemsManager.GetInstance().GetSlot(spawnedNPCData.rewardItem));
         characterInstance.RecieveCommand(CharacterState.Escape, null);
@@ -159,9 +159,9 @@ public class NPCManager : MonoBehaviour,ICharacterManager
         Destroy(dead);
     }
 
-    public GameObject GetPlayerPosition()
+    public GameObject GetPlayer()
     {
-        return GameController.GetInstance().GetPlayerPosition();
+        return GameController.GetInstance().GetPlayer();
     }
 
     public void ShowMessage(MessageNames type)

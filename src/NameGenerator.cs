@@ -11,16 +11,16 @@ public static class NameGenerator
     public static string[] firstNameSyllables = new string[] { "zi", "fa", "su", "se", "za", "ze", "ra", "as", "mu", "di", "yu", "xi", "vi", "mi" };
     public static string[] lastNameSyllables = new string[] { "in", "li", "on", "ak", "ta", "ek", "ok", "ru", "mi", "ho", "ya", "an", "du", "pu", "gu" };
 
-    public static string[] myName = new string[141];
-    public static List<int> isUsed = new List<int>();
+    public static string[] names = new string[141];
+    public static List<int> usedIndices = new List<int>();
     public static string CreateNewName()
     {
        
-        for (int i = 0; i < myName.Length; i++)
+        for (int i = 0; i < names.Length; i++)
         {
             // Reloads and splits the asset on every pass and every call; the asset must hold at
             // least 141 lines or the index runs past the split result.
-            myName[i] = ((TextAsset)Resources.Load("ChineseName")).text.Split('\n')[i];
+            names[i] = ((TextAsset)Resources.Load("ChineseName")).text.Split('\n')[i];
         }
         string firstName = string.Empty;
         int length = 1;
@@ -42,34 +42,33 @@ public static class NameGenerator
             lastName += lastNameSyllables[Random.Range(0, lastNameSyllables.Length)];
         }
         // Only this draw decides the result; the syllable names built above are discarded.
-        int total = Random.Range(0, myName.Length);
-        string javaName = myName[Chongfu(total)];
-        return javaName;
+        int index = Random.Range(0, names.Length);
+        return names[GetUnusedIndex(index)];
     }
     /// <summary>
-    /// Returns an index not yet in isUsed, re-drawing at random on each collision and recording the
-    /// one it settles on.
+    /// Returns an index not yet in usedIndices, re-drawing at random on each collision and recording
+    /// the one it settles on.
     /// </summary>
-    public static int Chongfu(int total)
+    public static int GetUnusedIndex(int index)
     {
-        int t = total;
+        int t = index;
         
 
-        if (isUsed.Contains(t))
+        if (usedIndices.Contains(t))
         {
-            t = Random.Range(0, myName.Length);
-            t = Chongfu(t);
+            t = Random.Range(0, names.Length);
+            t = GetUnusedIndex(t);
         }
         else
         {
-            isUsed.Add(t);
+            usedIndices.Add(t);
         }
 
         // Once every index has been handed out the record is cleared, so names can repeat only
         // after a full cycle.
-        if (isUsed.Count == myName.Length)
+        if (usedIndices.Count == names.Length)
         {
-            isUsed.Clear();
+            usedIndices.Clear();
         }
 
         Debug.Log(t);

@@ -46,8 +46,7 @@ public class ResourceManager : MonoBehaviour
     /// </summary>
     public static GameObject GetRandomTree()
     {
-        GameObject myTree = forest[Random.Range(0, forest.Length)];
-        return myTree;
+        return forest[Random.Range(0, forest.Length)];
     }
 
     /// <summary>

@@ -126,7 +126,7 @@ public class TaskButton: MonoBehaviour, ISelectHandler, IDeselectHandler
 	}
 	
 	//Check to see if the task is interactible
-	public bool GetIsActivated( ) {
+	public bool GetIsInteractable( ) {
 		// Reports interactability rather than the isActivated flag.
 		return myButton.interactable == true;
 	}

@@ -144,12 +144,12 @@ public class UpgradeItemUI : MonoBehaviour
             bool isEqiupped= current.HasItemInSlot((Item)i, currentSlot);
             ItemSlot itemSlot=ItemsManager.GetInstance().GetSlot((Item)i);
 
-            bool isItemInBagRequired=JobManager.GetInstance().CanAcceptItem(current.myType, (Item)i, itemSlot);
+            bool canJobAcceptItem=JobManager.GetInstance().CanAcceptItem(current.myType, (Item)i, itemSlot);
 
             // A button is shown only if the job accepts the item, the item is unlocked or
             // discovered, and it belongs to the current slot. Every other path falls through to
             // hiding it.
-            if(isItemInBagRequired)
+            if(canJobAcceptItem)
             {
                 if(isItemUnlocked||hasItemBeenDiscovered)
                 {

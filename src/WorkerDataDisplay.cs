@@ -72,7 +72,7 @@ public class WorkerDataDisplay : MonoBehaviour
 
         // A job that requires an item shows that item fixed in its slot, whatever the worker holds
         // there.
-        bool isItemRequired=JobManager.GetInstance().GetIsItemRequired(mAssigned.myType)==JobRequirement.Item;
+        bool isItemRequired=JobManager.GetInstance().GetJobRequirement(mAssigned.myType)==JobRequirement.Item;
         Item requiredItem=JobManager.GetInstance().GetRequiredItem(mAssigned.myType);
 
         ItemSlot requiredItemSlot=ItemsManager.GetInstance().GetSlot(requiredItem);
@@ -87,9 +87,9 @@ public class WorkerDataDisplay : MonoBehaviour
             }
             else
             {
-                bool isJobRequired=JobManager.GetInstance().CanAcceptItemInSlot(mAssigned.myType, (ItemSlot)i);
+                bool canJobUseSlot=JobManager.GetInstance().CanAcceptItemInSlot(mAssigned.myType, (ItemSlot)i);
 
-                if(isJobRequired)
+                if(canJobUseSlot)
                 {
                     ItemType type=JobManager.GetInstance().GetSlotItemType(mAssigned.myType,(ItemSlot)i);
                     

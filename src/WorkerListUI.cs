@@ -102,7 +102,7 @@ public class WorkerListUI : MonoBehaviour
             // create buttons and add to pool
             for(int i=0;i<numButtonsNeeded;i++)
             {
-                WorkerButton obj=Instantiate(buttonPrototype, buttonParent) as WorkerButton;
+                WorkerButton obj=Instantiate(buttonPrototype, buttonParent);
                 
                 buttonPool.Add(obj);
             }

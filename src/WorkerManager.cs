@@ -202,9 +202,9 @@ public class WorkerManager : MonoBehaviour, ICharacterManager {
 
                     // A hunter is removed and counted in workersDied when the roll lands at or
                     // above the rate. At 60 that happens 40% of the time, at 90 only 10%.
-                    bool died = Random.Range(0f, 100f) < (float)successRate;
+                    bool survived = Random.Range(0f, 100f) < successRate;
 
-                    if (!died)
+                    if (!survived)
                     {
                         AI scout = huntersOnHuntList[i];
                         huntersOnHuntList.Remove(scout);
@@ -413,7 +413,7 @@ public class WorkerManager : MonoBehaviour, ICharacterManager {
             spawnedActor.SetActive(true);
             ai = spawnedActor.GetComponent<AIInterface>();
         } else {
-            spawnedActor = Instantiate(characterPrefab, spawnPoint.position, Quaternion.identity) as GameObject;
+            spawnedActor = Instantiate(characterPrefab, spawnPoint.position, Quaternion.identity);
             ai = spawnedActor.GetComponent<AIInterface>();
         }
         liveActorsList.Add(spawnedActor);
@@ -431,9 +431,9 @@ public class WorkerManager : MonoBehaviour, ICharacterManager {
         MessagesUI.GetInstance().ShowMessage(type);
     }
 
-    public GameObject GetPlayerPosition()
+    public GameObject GetPlayer()
     {
-        return GameController.GetInstance().GetPlayerPosition();
+        return GameController.GetInstance().GetPlayer();
     }
 
     /// <summary>
@@ -678,7 +678,7 @@ public class WorkerManager : MonoBehaviour, ICharacterManager {
             SaveLoadUtility.GetInstance().GetCurrentSaveSlot().dayExplorerReturnsList.Add(returnDay);
             
             //Animate boat
-            GameObject shipInstance = Instantiate(shipPrefab, shipSpawnPoint.position, Quaternion.identity) as GameObject;
+            GameObject shipInstance = Instantiate(shipPrefab, shipSpawnPoint.position, Quaternion.identity);
             FMODUnity.RuntimeManager.PlayOneShot(explorerLeavingOnShipSound, shipInstance.transform.position);
             // The ship crosses in 50 s at constant speed and is destroyed on arrival.
             shipInstance.transform.DOMoveX(shipDestinationPoint.position.x, 50f).SetEase(Ease.Linear).OnComplete(()=> 

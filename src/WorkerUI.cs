@@ -226,7 +226,7 @@ public class WorkerUI : MonoBehaviour, ITabs
         mCurrentSelection.TakeOnJob(type);
 
         // check if job requires item to be taken from world
-        if(JobManager.GetInstance().GetIsItemRequired(type)==JobRequirement.Item)
+        if(JobManager.GetInstance().GetJobRequirement(type)==JobRequirement.Item)
         {
             Item item=JobManager.GetInstance().GetRequiredItem(type);
 
@@ -234,7 +234,7 @@ public class WorkerUI : MonoBehaviour, ITabs
 
             mCurrentSelection.TakeItem(item);
         }
-        else if(JobManager.GetInstance().GetIsItemRequired(type)==JobRequirement.Resource)
+        else if(JobManager.GetInstance().GetJobRequirement(type)==JobRequirement.Resource)
         {
             // deduct resources
             Resource res=JobManager.GetInstance().GetRequiredResource(type);

@@ -117,8 +117,8 @@ public class WorldMusic : MonoBehaviour
     IEnumerator earlyNightTransition()
     {
         // Half of a quarter cycle. For example, a 240 s cycle gives 30 s.
-        float quaterDay = DayNightController.GetInstance().dayCycleLength / 4f * 0.5f;
-        yield return new WaitForSeconds(quaterDay);
+        float eighthOfDay = DayNightController.GetInstance().dayCycleLength / 4f * 0.5f;
+        yield return new WaitForSeconds(eighthOfDay);
         isDay = false;
         // An exact float comparison. It only matches if 115 was assigned directly, not reached by
         // a tween.
@@ -129,7 +129,7 @@ public class WorldMusic : MonoBehaviour
         }
         else
         {
-            FadeTransitionValue(50.0f, quaterDay);
+            FadeTransitionValue(50.0f, eighthOfDay);
             transitionValueBeforeBattle = 50f;
         }
     }
