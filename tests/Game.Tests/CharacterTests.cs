@@ -1,4 +1,4 @@
-// Issue 4: the villager template at work in the world scene. Villagers come from the save, as a continued game
+// The villager template at work in the world scene. Villagers come from the save, as a continued game
 // spawns them (WorkerManager.Start → AI.InitFromLoadedData).
 using System.Collections.Generic;
 using System.Linq;

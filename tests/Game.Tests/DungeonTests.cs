@@ -1,4 +1,4 @@
-// J28: a dungeon run, and the rules it rests on: Heal once per room-clear screen, the player's death (game over; a
+// A dungeon run, and the rules it rests on: Heal once per room-clear screen, the player's death (game over; a
 // hardcore save is erased; a restart returns to the day the run began).
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// J29 and J30: the cutscene after the titan's release, the final battle and the victory screen.
+// The cutscene after the titan's release, the final battle and the victory screen.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

@@ -1,4 +1,5 @@
-// Issue 6's tests: jobs J2 to J8 of JOBS.md, driven through the MainMenu scene as the player does.
+// The main menu: new game, continue and delete in the save slots, sound, video, language and the about links,
+// driven through the MainMenu scene as the player does.
 using FMOD.Studio;
 using UnityEngine;
 using UnityEngine.UI;
@@ -6,7 +7,7 @@ using Xunit;
 
 public class MainMenuTests
 {
-    // A run of the host at MainMenu. The world scene is another issue's: here only its request counts.
+    // A run of the host at MainMenu. The world scene is left empty: here only its request counts.
     static string Menu(string prefs = null)
     {
         prefs = Play.Start("MainMenu", prefs);

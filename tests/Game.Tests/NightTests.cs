@@ -1,4 +1,4 @@
-// J20, J22 and J23 in the world scene: a night wave and the Attack task, an area unlock and the camera's bounds,
+// In the world scene: a night wave and the Attack task, an area unlock and the camera's bounds,
 // the titan armor upgrade and the release. Each starts from a save set up as play would have left it.
 using System;
 using UnityEngine;

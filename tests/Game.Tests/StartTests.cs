@@ -1,4 +1,4 @@
-// Issue 2's tests: the start behind the activation check (J1) and a save slot's round trip through SaveLoadUtility.
+// The start behind the activation check and a save slot's round trip through SaveLoadUtility.
 using UnityEngine;
 using Xunit;
 

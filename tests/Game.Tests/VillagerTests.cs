@@ -1,5 +1,5 @@
 // The villagers of the settlement (`world`): arrival and lists, jobs, items, exploration and trade, strangers, hunger
-// and thieves, hunting (jobs J14-J19, J21), then the rules they rest on.
+// and thieves, hunting, then the rules they rest on.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -97,7 +97,7 @@ public class VillagerTests
     }
 
     [Fact]
-    public void J14_WanderersArriveAtTheBonfireAndAreListedByJobWithTheirEquipment()
+    public void WanderersArriveAtTheBonfireAndAreListedByJobWithTheirEquipment()
     {
         Continue(s =>
         {
@@ -139,7 +139,7 @@ public class VillagerTests
     }
 
     [Fact]
-    public void J15_AnAssignedWoodcutterWorksDayAfterDaySleepsEatsAndDeposits()
+    public void AnAssignedWoodcutterWorksDayAfterDaySleepsEatsAndDeposits()
     {
         Continue(s =>
         {
@@ -189,7 +189,7 @@ public class VillagerTests
     }
 
     [Fact]
-    public void J16_AnItemIsEquippedUpgradedAndUnequipped()
+    public void AnItemIsEquippedUpgradedAndUnequipped()
     {
         Continue(s =>
         {
@@ -216,7 +216,7 @@ public class VillagerTests
     }
 
     [Fact]
-    public void J17_AnExplorerSailsFromTheShipyardAndItsCityTradesGems()
+    public void AnExplorerSailsFromTheShipyardAndItsCityTradesGems()
     {
         Continue(s =>
         {
@@ -253,7 +253,7 @@ public class VillagerTests
     }
 
     [Fact]
-    public void J18_AStrangerComesOnItsDayTalksAndLeavesUnfedAtDusk()
+    public void AStrangerComesOnItsDayTalksAndLeavesUnfedAtDusk()
     {
         Continue(s => { s.gameDays = 2; }, 120f);
         GameObject talk = Lookup("Tasks/TalkToStranger");
@@ -275,7 +275,7 @@ public class VillagerTests
     }
 
     [Fact]
-    public void J19_HungerRisesAtDuskThievesStealAndFleeAndScholarsTurn()
+    public void HungerRisesAtDuskThievesStealAndFleeAndScholarsTurn()
     {
         Continue(s =>
         {
@@ -396,7 +396,7 @@ public class VillagerTests
     }
 
     [Fact]
-    public void J21_ScoutsHuntBringLootAndTheirTempleStoryOpensTheDungeon()
+    public void ScoutsHuntBringLootAndTheirTempleStoryOpensTheDungeon()
     {
         Continue(s =>
         {

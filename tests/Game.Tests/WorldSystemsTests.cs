@@ -1,5 +1,5 @@
-// Issue 5: the day, the areas, the messages and the pause menu's keys in the world scene. The day's count and the
-// saved slot are J9's (WorldTests.DayTurnsAndSaves); here the order of the phases and what the dawn stores first.
+// The day, the areas, the messages and the pause menu's keys in the world scene. The day's count and the
+// saved slot are tested in WorldTests.DayTurnsAndSaves; here the order of the phases and what the dawn stores first.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;

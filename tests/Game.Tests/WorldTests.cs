@@ -1,5 +1,5 @@
 // The settlement (`world`): the day, the player's tasks, building, crafting, pause, game over, the daily bonus and
-// the messages (jobs J9-J13, J24-J27).
+// the messages.
 using System;
 using System.Diagnostics;
 using System.Threading;
