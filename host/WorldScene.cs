@@ -83,7 +83,7 @@ public static class WorldScene
 
         // The camera (with the pause blur) and its two movers; InputManager picks one.
         GameObject camera = global::Build.Obj("Main Camera", null, false);
-        camera.transform.position = new Vector3(WorldData.AreaX[0], 0f, -10f);
+        camera.transform.position = new Vector3(WorldData.AreaX[(int)GameArea.Shelter], 0f, -10f);
         camera.AddComponent<Camera>();
         camera.AddComponent<UnityStandardAssets.ImageEffects.BlurOptimized>();
         DragCamera drag = camera.AddComponent<DragCamera>();

@@ -78,7 +78,7 @@ namespace UnityEngine
 
         // ---- activation ----
 
-        static bool Computed(GameObject go)
+        static bool ShouldBeActive(GameObject go)
         {
             Transform p = go.transform.mParent;
             return go.mActiveSelf && !go.mDestroyed && (p == null || p.gameObject.mActive);
@@ -103,7 +103,7 @@ namespace UnityEngine
 
         static void Mark(GameObject go, List<GameObject> changed)
         {
-            bool now = Computed(go);
+            bool now = ShouldBeActive(go);
             if (now == go.mActive) return;
             go.mActive = now;
             changed.Add(go);
